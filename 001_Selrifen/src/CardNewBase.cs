@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public class CardNewBase : CardBase
+{
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ParticleAct : MonoBehaviour {
+
+    void OnEnable()
+    {
+        GetComponent<ParticleSystem>().Play();
+    }
+}

@@ -1,0 +1,37 @@
+using System.Text;
+using System.Collections.Generic;
+using Selrifen.NetWorker;
+/// <summary>
+/// 获取积分赛排名奖励.id = 121202.
+/// </summary>
+public class ReqJifenScoreRewardInfoMessage:Message{
+	
+	public ReqJifenScoreRewardInfoMessage(){
+	}
+	
+	public override bool WriteBuff(ByteBuffer buf){
+		return true;
+	}
+	
+	public override bool ReadBuff(ByteBuffer buf){
+		return true;
+	}
+	
+	public override int GetId(){
+		return 121202;
+	}
+	
+	public override string GetQueue(){
+		return null;
+	}
+
+	public override string ToString(){
+		StringBuilder sb = new StringBuilder("[");
+		if (sb[sb.Length - 1] == ','){
+			sb.Remove(sb.Length - 1, 1);
+		}
+		sb.Append("]");
+		return sb.ToString();
+	}
+
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Selrifen.NetWorker;
+/*
+请求玩家名人堂信息
+*/
+public class ReqPlayerHonorMessage:Message {
+	
+	public ReqPlayerHonorMessage():base(){
+	}
+	
+	/// 序列化；数据 -> 流
+	public override bool WriteBuff( ByteBuffer buf ) {
+		return true;
+	}
+	
+	/// 反序列化；流 -> 数据
+	public override bool ReadBuff( ByteBuffer buf ) {
+		return true;
+	}
+	
+	public override int GetId() {
+		return 102205;
+	}
+
+	public override string GetQueue() {
+		return null;
+	}
+
+
+	public override string ToString ()
+	{
+		System.Text.StringBuilder builder = new System.Text.StringBuilder("[");
+		if (builder[builder.Length-1] == ',') {
+			builder.Remove(builder.Length-1, 1);
+		}
+  		builder.Append("]");
+		return builder.ToString();
+	}
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using Selrifen.NetWorker;
+
+//世界通知跨天
+public class ResCrossDayMessage : Message {
+	
+	public ResCrossDayMessage(){
+	}
+
+	public override bool WriteBuff (ByteBuffer buf)
+	{
+		return true;
+	}
+	
+	public override bool ReadBuff (ByteBuffer buf)
+	{
+		return true;
+	}
+
+	public override int GetId ()
+	{
+		return 100103;
+	}
+
+	public override string GetQueue ()
+	{
+		return null;
+	}
+
+	public override string ToString ()
+	{
+		StringBuilder sb = new StringBuilder("[");
+		if (sb[sb.Length-1] == ','){
+			sb.Remove(sb.Length-1,1);
+		}
+		sb.Append("]");
+		return sb.ToString();
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using Selrifen.NetWorker;
+
+public class ResHeartHandler : Handler {
+	
+	public ResHeartHandler()
+    {
+	}
+
+	public override void Action ()
+	{
+		ResHeartMessage o = (ResHeartMessage)message;
+        GameCenter.heartSystem.OnHearMsgReceive(o);
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using Selrifen.NetWorker;
+
+	/// <summary>
+	/// 服务器消息机制
+	/// </summary>
+public class ResLivenessRewardHandler : Handler
+{
+	public ResLivenessRewardHandler ()
+	{		
+		
+	}
+	public override void Action(){
+		var msg = (ResLivenessRewardMessage)message;
+	}
+}

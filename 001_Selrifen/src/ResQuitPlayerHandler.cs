@@ -1,0 +1,13 @@
+using Selrifen.NetWorker;
+
+
+public class ResQuitPlayerHandler : Handler {
+
+
+	public override void Action()
+	{
+	    ResQuitPlayerMessage realmsg = (ResQuitPlayerMessage)message;
+
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIRegisterManage
+{
+    public static void RegisterUIs()
+    {
+        UIManager uiManager = UIManager.Instance;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class loopFlip : MonoBehaviour
+{
+    public SpriteRenderer sp;
+    // Update is called once per frame
+    void Update()
+    {
+        sp.flipY = !sp.flipY;
+    }
+}
