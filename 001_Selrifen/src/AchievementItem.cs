@@ -63,7 +63,7 @@ public class AchievementItem : MonoBehaviour
         int taskrewardID = 0;
         if (taskArray.Count - 1 < taskInfo.Reward)
         {
-            if (taskRewaraArray.Count < (taskInfo.Reward - 1))
+            if (taskRewaraArray.Count > (taskInfo.Reward - 1))
             {
                 taskrewardID = int.Parse((string)taskRewaraArray[taskInfo.Reward - 1]);
             }

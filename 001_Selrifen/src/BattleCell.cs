@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UIFramework;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -440,7 +439,7 @@ public class BattleCell : MonoBehaviour
                 }
                 动作控制器.Play("In", 2);
                 break;
-            case BattleState.单位生成表现枚举.直接出现:
+            case BattleState.单位生成表现枚举.瞬间切换:
                 切换显示已部署单位();
                 if (GameCenter.IsSpineAnimation && spineModel != null)
                 {

@@ -1,11 +1,6 @@
-using Battle;
-using Game;
 using RalsaRaDate = RalsaRa;
-using Game.Config;
-using Net.MessageDefine;
 using System;
 using System.Collections.Generic;
-using Shared.Core;
 using SimpleJSON;
 using UnityEngine;
 using DG.Tweening;
@@ -70,7 +65,7 @@ public class BattleGuideController : Singleton<BattleGuideController>
         pauseIndex = 0;
         _callBack = call;
         guideBean = null;
-        guideBean = Game.Config.SrcFactory.t_guideStageContainer.GetBean(id);
+        guideBean = SrcFactory.t_guideStageContainer.GetBean(id);
         if (guideBean == null)
         {
             FLogger.LogError(LanguageTool.GetTextByKey("未找到当前战斗指引配置"));

@@ -109,7 +109,8 @@ public abstract class BattleState
     {
         瞬间切换,
         渐入,
-        克隆
+        克隆,
+        无
     }
 
     /// <summary>
@@ -3125,7 +3126,8 @@ public abstract class BattleState
         从牌库获得,
         从场上获得,
         从牌库并展示,
-        复制对手手牌
+        复制对手手牌,
+        不显示
     }
     private Vect[] 查询位置顺序 = new Vect[]
     {

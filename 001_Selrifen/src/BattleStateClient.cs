@@ -1,14 +1,11 @@
 using DG.Tweening;
 using Selrifen.NetWorker;
-using GameLogic;
-using player;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using Name = UINameConst;
 public class BattleStateClient : BattleState
 {
     BattleSystem ClientUISys;
@@ -352,7 +349,7 @@ public class BattleStateClient : BattleState
         持续时间 -= 0.1f;
         if (type != BattleState.异能提示类型.弃牌)
         {
-            if (相关卡牌.类型 == CardType.单位)
+            if (相关卡牌.类型 == 卡牌类型.单位)
             {
                 var 起始格子 = ClientUISys.uiSys.CellsGird[触发坐标X, 触发坐标Y];
                 if (当前部署[触发坐标X, 触发坐标Y] != null)
@@ -373,7 +370,7 @@ public class BattleStateClient : BattleState
                 foreach (var 格 in 影响区域)
                 {
                     ClientUISys.uiSys.CellsGird[格.X, 格.Y].异能时闪动单位(持续时间, false);
-                    ClientUISys.uiSys.CellsGird[格.X, 格.Y].异能时闪动(持续时间, type != BattleState.异能提示类型.有益 ? BattleCell.格子区域状态.可攻击 : BattleCell.格子区域状态.可治疗);
+                    ClientUISys.uiSys.CellsGird[格.X, 格.Y].异能时闪动(持续时间, type != BattleState.异能提示类型.有益 ? BattleCell.格子区域状态.威胁范围 : BattleCell.格子区域状态.治疗范围);
                 }
             }
         }

@@ -2773,7 +2773,7 @@ public class BattleUI_Sys : MonoBehaviour
         //正在等待对方库存消息
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleWaiting, OnBattleWaiting);
 
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(GameEventType.OnConnect, 重连);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(EventType.OnConnect, 重连);
 
         GameMain.Instance.ExitBattle();
 

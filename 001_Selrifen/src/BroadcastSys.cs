@@ -310,7 +310,7 @@ public class BroadcastSys : MonoBehaviour
         公告缓存.Sort(new NoticeFunc());
         for (int i = 0; i < (公告Item缓存.Count < 10 ? 公告Item缓存.Count : 10); i++)
         {
-            if (公告缓存.Count >= i)//这个是当激活的公告比收到的公告数量还大时，多余的公告关闭
+            if (公告缓存.Count > i)//这个是当激活的公告比收到的公告数量还大时，多余的公告关闭
             {
                 公告Item缓存[i].Refresh(公告缓存[i]);
             }
@@ -417,7 +417,7 @@ public class BroadcastSys : MonoBehaviour
         {
             if (item.已失效)
             {
-                break;
+                continue;
             }
             var result = 公告缓存.Find(s => { return s.ID == item.ID; });
             //公告在列表内，所以是更新公告信息

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CardCommon : CardBase
+public class CardCommon : CardBaseOld
 {
     // Use this for initialization
     void Awake()

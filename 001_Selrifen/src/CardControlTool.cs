@@ -82,7 +82,7 @@ public class CardControlTool
             for (int i = 3; i >= 0; i--)
             {
                 List<CardInfo> tempCards = selfList.FindAll(s =>
-                s.GetCardRarity() == (Rarity)(i));
+                s.GetCardRarity() == (卡牌稀有度)(i));
                 bool start = tempCards.Count <= (30 - num);
                 tempCards.Sort(new CalDeckFunc());
                 for (int j = 0; j < tempCards.Count; j++)
@@ -183,7 +183,7 @@ public class CardControlTool
             for (int i = 3; i >= 0; i--)
             {
                 List<CardInfo> tempCards = selfList.FindAll(s =>
-                s.GetCardRarity() == (Rarity)(i));
+                s.GetCardRarity() == (卡牌稀有度)(i));
 
                 bool start = tempCards.Count <= (30 - num);
                 tempCards.Sort(new CalDeckFunc());

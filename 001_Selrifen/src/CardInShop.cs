@@ -82,7 +82,7 @@ public class CardInShop : MonoBehaviour
         }
         if (折扣值 >0)
         {
-            OldPriceText.gameObject.SetActive(false);
+            OldPriceText.gameObject.SetActive(true);
             // The original price is written into the label before _Price is overwritten with the
             // discounted value.
             OldPriceText.text = LanguageTool.GetTextByKey("原价", _Price);
@@ -125,8 +125,7 @@ public class CardInShop : MonoBehaviour
         {
             SellOut();
         }
-        // For discounted 粉尘秘店 slots, the discount labels' Text components are enabled again;
-        // OldPriceText's game object keeps the state set above.
+        // For discounted 粉尘秘店 slots, the discount labels' Text components are enabled again.
         if (位置 == 购买位置.粉尘秘店 && 折扣值 >0)
         {
             DiscountText.enabled = true;

@@ -155,6 +155,8 @@ public class CardPackageSystem
         {
             m_DicPackages[cardpackInfo.PackageId] = cardpackInfo;
         }
+        InitCardPack(cardpackInfo.PackageId, cardpackInfo.TotalTimes);
+        GetPackPayTimes(cardpackInfo.PackageId, cardpackInfo.PayTimes);
     }
 
     /// <summary>

@@ -310,11 +310,11 @@ public class CardSystem
     public Vector3 CardofPlayerTran;
     public void RefreshCardInfo()
     {
-        DeckTools.重算套牌(deckInfo);
         if (deckInfo == null || deckInfo.Deck == null)
         {
             return;
         }
+        DeckTools.重算套牌(deckInfo);
         cardInfoInDeck.Clear();
         deckInfo.Deck.Sort();
         RaceIndex.Clear();
@@ -344,7 +344,7 @@ public class CardSystem
 
     public void AddCard(int id) //添加卡牌
     {
-        if (id <= 0 || cardInDeck.Count > DeckMaxNum)
+        if (id <= 0 || (cardInDeck != null && cardInDeck.Count >= DeckMaxNum))
         {
             return;
         }

@@ -155,7 +155,7 @@ public class ChallengeItem : MonoBehaviour
             return;
         }
 
-        if (this.m_challengeState != SocialSystem.ChallengeStateEnum.ChallengeStateWait)
+        if (this.m_challengeState != SocialSystem.ChallengeStateEnum.ChallengeStateRequest)
         {            
             FLogger.LogError("challengeState is error = " + this.m_challengeState);            
             return;

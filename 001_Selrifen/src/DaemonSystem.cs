@@ -76,7 +76,7 @@ public class DaemonSystem : Singleton<DaemonSystem>
     public void 返回标题画面()
     {
         Network.Instance.isLogin = false;
-        FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+        FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
         SceneManager.LoadScene("Title");
         KTPlayManager.LogOut();
     }

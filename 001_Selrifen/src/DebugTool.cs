@@ -59,8 +59,7 @@ public class DebugTool : MonoBehaviour
     /// <summary>
     /// Relies on Instance and its debugText being set, since messages are written to the text.
     /// Identical condition-plus-trace strings are shown once; after messageList passes
-    /// messageCount, a call drops the oldest entry and re-appends the rest instead of the new
-    /// message.
+    /// messageCount, each new message replaces the oldest one and the text is rebuilt.
     /// </summary>
     public static void addlog(string condition, string trace, LogType type)
     {
@@ -74,10 +73,8 @@ public class DebugTool : MonoBehaviour
         if (messageList != null && messageList.Count > messageCount)
         {
             messageList.RemoveAt(0);
-            for (int i = 0; i < messageList.Count; i++)
-            {
-                Instance.debugText.text += messageList[i];
-            }
+            messageList.Add(str);
+            Instance.debugText.text = string.Concat(messageList);
         }
         else
         {

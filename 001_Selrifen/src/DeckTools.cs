@@ -31,7 +31,7 @@ public class DeckTools
                 }
                 else
                 {
-                    if (dictionary.Count > 2)
+                    if (dictionary.Count >= 2)
                     {
                         continue;
                     }

@@ -1,7 +1,5 @@
 public class Define
 {
-#if UNITY_ANDROID
     public static string channelName = "Android";
     public static string UmengDataAppID = "YOUR_UMENG_APP_ID";
-#endif
 }

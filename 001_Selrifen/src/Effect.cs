@@ -67,7 +67,7 @@ public class Effect
 	public void Create(Vector3? pos = null)
 	{
 		GameObject go = null;
-		go = UnitySingleton<ResourcesManager>.Instance.Load<GameObject>(resPaht + ResName, false);
+		go = UnitySingleton<ResourcesMgr>.Instance.Load<GameObject>(resPaht + ResName, false);
 
 		if (go == null)
 		{

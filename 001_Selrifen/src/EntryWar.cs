@@ -84,7 +84,7 @@ public class EntryWar : MonoBehaviour {
             {
                 tipScale.gameObject.SetActive(false);
             }
-            ScenePVE.Instance.ShowWarMap(war, 1);
+            ScenePVE.Instance.ShowWarMap(war.编号, 1);
         }
 
     }

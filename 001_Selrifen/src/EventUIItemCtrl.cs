@@ -148,7 +148,7 @@ public class EventUIItemCtrl : MonoBehaviour
 
                 foreach (var item in 影响位置)
                 {
-                    GameCenter.battleSystem.uiSys.CellsGird[item.X, item.Y].异能时闪动(99, 类型 == BattleState.异能提示类型.有益 ? BattleCell.格子区域状态.额外可影响 : BattleCell.格子区域状态.注意警戒);
+                    GameCenter.battleSystem.uiSys.CellsGird[item.X, item.Y].异能时闪动(99, 类型 == BattleState.异能提示类型.有益 ? BattleCell.格子区域状态.治疗范围 : BattleCell.格子区域状态.威胁范围);
                 }
                 return;
             }

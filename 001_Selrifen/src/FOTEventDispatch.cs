@@ -1,5 +1,5 @@
 /*
- * Static event bus keyed by GameEventType: handlers are chained into one multicast delegate per
+ * Static event bus keyed by EventType: handlers are chained into one multicast delegate per
  * key, and BroardcastEvent calls each with the payload.
  */
 using System;
@@ -9,10 +9,10 @@ using UnityEngine;
 public class FOTEventDispatch
 {
     public delegate void DelegateEvent(object data);
-    static Dictionary<GameEventType, DelegateEvent> dictEvents = new Dictionary<GameEventType, DelegateEvent>();
+    static Dictionary<EventType, DelegateEvent> dictEvents = new Dictionary<EventType, DelegateEvent>();
     
     //增加一个消息监听
-    public static void RegisterEvent(GameEventType event_name, DelegateEvent d)
+    public static void RegisterEvent(EventType event_name, DelegateEvent d)
     {
         if (dictEvents.ContainsKey(event_name))
         {
@@ -25,7 +25,7 @@ public class FOTEventDispatch
         }
     }
     //移除一个消息监听
-    public static void UnregisterEvent(GameEventType event_name, DelegateEvent d)
+    public static void UnregisterEvent(EventType event_name, DelegateEvent d)
     {
         if(!dictEvents.ContainsKey(event_name))
         {
@@ -36,7 +36,7 @@ public class FOTEventDispatch
         dictEvents[event_name] -= d;
     }
     //发布消息
-    public static void BroardcastEvent(GameEventType event_name, object ob=null)
+    public static void BroardcastEvent(EventType event_name, object ob=null)
     {
         if (!dictEvents.ContainsKey(event_name))
         {

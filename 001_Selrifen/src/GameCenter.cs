@@ -192,6 +192,9 @@ public static class GameCenter {
 
         Singleton<SpineModelMgr>.Initialize();
         FLogger.Log("SpineUnitManager.Initialize() ok!");
+
+        Singleton<DaemonSystem>.Initialize();
+        FLogger.Log("DaemonSystem.Initialize() ok!");
     }
 
     /// <summary>
@@ -215,6 +218,9 @@ public static class GameCenter {
 
         Singleton<SpineModelMgr>.Uninitialize();
         FLogger.Log("SpineUnitManager.Uninitialize() ok!");
+
+        Singleton<DaemonSystem>.Uninitialize();
+        FLogger.Log("DaemonSystem.Uninitialize() ok!");
     }
 
     /// <summary>

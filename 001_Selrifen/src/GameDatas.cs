@@ -37,7 +37,7 @@ public class GameDatas
 
     public static GameObject UseObject(string name)
     {
-        GameObject result = UnitySingleton<ResourcesManager>.Instance.Load<GameObject>("Prefabs/" + name, true);
+        GameObject result = UnitySingleton<ResourcesMgr>.Instance.Load<GameObject>("Prefabs/" + name, true);
         return result;
     }
 

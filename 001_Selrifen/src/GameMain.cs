@@ -7,9 +7,7 @@ using Selrifen.NetWorker;
 using System;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using JT.FWW.Tools;
 using SimpleJSON;
-using UltimateColor;
 using Go = UnityEngine;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
@@ -202,16 +200,18 @@ public class GameMain : MonoBehaviour {
 
         检测福利红点();
 
-        Timer timer = Singleton<TimerManager>.Instance.NewTimer(180, 0, true);
-        timer.mTickHandler = this.检测福利红点;
+        welfareTimer = Singleton<TimerManager>.Instance.NewTimer(180, 0, true);
+        welfareTimer.mTickHandler = this.检测福利红点;
 
         前往客服中心界面.SetActive(false);
         LanguageDropDown.transform.parent.localScale = Vector3.zero;
 
         this.initGuide();
     }
+    private Timer welfareTimer;
     private void OnDestroy()
     {
+        if (welfareTimer != null) welfareTimer.Stop();
 
         // 取消监听国旗播放事件
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UINationalFlagOpen, OnNationalFlagOpen);

@@ -84,13 +84,13 @@ public class GameSetting : MonoBehaviour {
 
         Singleton<EventManager>.Instance.UnRegisterAll();
         Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
-        FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut);
+        FOTEventDispatch.BroardcastEvent(EventType.LoginOut);
 
         //清空玩家数据
         Player.PlayerData.ClearInof();
 
         //这里要进行GameCenter的重置
-        RalsaRa.GameCenter.ResetSystem();
+        GameCenter.ResetSystem();
         KTPlayManager.LogOut();
         Resources.UnloadUnusedAssets();
         GC.Collect();

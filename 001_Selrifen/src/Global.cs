@@ -1,7 +1,6 @@
 using System;
 using RalsaRa;
 using UnityEngine;
-using UnityEngine.Assertions;
 using Object = UnityEngine.Object;
 
 public static class Global

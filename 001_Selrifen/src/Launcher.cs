@@ -1,12 +1,10 @@
 using RalsaRa;
-using Selrifen.Audio;
 using Selrifen.NetWorker;
 using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using Selrifen.MainCore;
 
 public class Launcher : MonoBehaviour
 {
@@ -111,7 +109,7 @@ public class Launcher : MonoBehaviour
 		Networker.Instance.SendMessage(reqQuitPlayerMessage, reqQuitPlayerMessage.GetId());
 		Singleton<EventManager>.Instance.UnRegisterAll();
 		Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
-		FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+		FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
 		Player.PlayerData.ClearInof();
 		GameCenter.ResetSystem();
 		KTPlayManager.LogOut();

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using WELRITEC.Libraries.StaticDB;
-using Selrifen.NetWorker.TCP;
 using SimpleJSON;
-using AppDto;
 using Selrifen.NetWorker;
 
 /// <summary>
@@ -306,10 +303,12 @@ public class LoginSystem
                 LsIp = Networker.Instance.IP;
                 LsPort = Networker.Instance.Port;
                 sendLoginMsgWithSDK();
+                FOTEventDispatch.BroardcastEvent(EventType.OnConnect);
             }
             else
             {
                 StatisticsSelriFen.LogMark(GameInfoCollect.ConnectGSFail, "Socket创建失败");
+                FOTEventDispatch.BroardcastEvent(EventType.ConnectError);
                 MessageBox.ShowMessage("提示", LanguageTool.GetTextByKey("无法连接网络"), MessageBoxButtonChoice.Ok, ReLogin, null);
             }
         }
@@ -317,7 +316,7 @@ public class LoginSystem
 
     private void ReLogin()
     {
-        FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+        FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
         KTPlayManager.LogOut();
         MessageTipControl.Instance.EndLoading();
     }

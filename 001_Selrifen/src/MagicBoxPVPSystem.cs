@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using WELRITEC.Libraries.StaticDB;
-using AppDto;
 using Selrifen.NetWorker;
 
 /// <summary>

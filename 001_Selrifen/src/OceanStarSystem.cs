@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using WELRITEC.Libraries.StaticDB;
-using AppDto;
 
 /// <summary>
 /// 星海系统

@@ -137,7 +137,7 @@ public class PVESystem
                 BattleResult = true;
                 logData.胜利次数++;
                 PlayerPrefs.SetInt(ClientSetting.Account + "当前负场", 0);
-                if (logData.胜利次数 <= 2)
+                if (logData.胜利次数 <= 3)
                 {
                     if (logData.胜利次数 == 1)
                     {

@@ -99,7 +99,7 @@ public class PVPSystem
         switch (msg.Result)
         {
             case 0:
-                float match = 60f;
+                double match = 60;
                 switch ((FightType)msg.FightType)
                 {
                     case FightType.PVP金库:

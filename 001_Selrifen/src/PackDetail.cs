@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PackDetail : CardBase
+public class PackDetail : CardBaseOld
 {
 
     Text isOverStep;

@@ -10,12 +10,9 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using ConfigData;
-using go.pbmessage;
 using Selrifen.NetWorker;
 using DG.Tweening;
 using System;
-using GameMessage;
 
 public class PackDetailShow : MonoBehaviour
 {

@@ -10,11 +10,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;using System.Collections.Generic;
-using ConfigData;
 using Selrifen.NetWorker;
 using System;
-using GameMessage;
-using go.pbmessage;
 
 public class PackShop : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
 
-public class PackShow : CardBase
+public class PackShow : CardBaseOld
 {
 
 

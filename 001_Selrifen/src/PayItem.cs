@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Selrifen.SelrifenSDK;
-using ProtoCmdMsg;
 
 public class PayItem : MonoBehaviour
 {

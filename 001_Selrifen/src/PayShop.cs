@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Selrifen.SelrifenSDK;
 using System.Collections.Generic;
-using LuaInterface;
-using ProtoCmdMsg;
-using GameData;
 using System.Text;
 
 public class PayShop : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
 using System;
-using Logic;
 using SimpleJSON;
 public class Player
 {
@@ -303,6 +302,7 @@ public class Player
 
     public static void 刷新信息()
     {
+        Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UICurrency_Refresh);
     }
     public static 卡牌数据 获得卡牌数据(int cardId)
     {

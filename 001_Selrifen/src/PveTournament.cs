@@ -7,7 +7,6 @@ using ProtoBuf;
 using System;
 using System.Linq;
 using DG.Tweening;
-using UnityEngine.Assertions;
 
 public class PveTournament : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections;
-using KBEngine;
 
 /// <summary>
 /// 段位结果

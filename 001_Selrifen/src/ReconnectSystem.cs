@@ -161,7 +161,7 @@ public class ReconnectSystem
         Singleton<EventManager>.Instance.UnRegisterAll();
         Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
         // 这个是为了登出相应系统中的监听和委托
-        FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+        FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
         //清空部分玩家数据，用于临时解决未知错误（登录灰屏后数据重置问题）
         Player.PlayerData.ClearInof();
         SceneManager.LoadScene("Title");

@@ -7,7 +7,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Selrifen.NetWorker;
-using com.game.protocol;
 using System;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

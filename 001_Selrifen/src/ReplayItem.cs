@@ -5,8 +5,8 @@
  * ReqFightRecordMessage with the stored FightId and starts the loading indicator. replayInfo is
  * the only state linking Refresh to the click handler and to getTime.
  */
+using System;
 using UnityEngine;
-using com.game.protocol;
 using UnityEngine.UI;
 using Selrifen.NetWorker;
 

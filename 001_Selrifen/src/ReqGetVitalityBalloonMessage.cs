@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Selrifen.NetWorker;
-using Protocol;
 
 public class ReqGetVitalityBalloonMessage : Selrifen.NetWorker.Message
 {

@@ -26,7 +26,7 @@ public class ResSubstituteHandler : Handler
             {
                 MessageTipControl.Instance.BeginLoading();
                 Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
-                FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+                FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
                 SceneManager.LoadScene("Title");//载入Title场景
                 Player.PlayerData.ClearInof();
                 GameCenter.ResetSystem();
@@ -38,7 +38,7 @@ public class ResSubstituteHandler : Handler
         {
             MessageBox.ShowMessage("提示", "您的账号已在其他设备上登录", MessageBoxButtonChoice.Ok, () =>
             {
-                FOTEventDispatch.BroardcastEvent(GameEventType.LoginOut, null);
+                FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
             }, null, string.Empty, string.Empty);
         }
 	}

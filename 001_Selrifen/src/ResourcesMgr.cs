@@ -500,6 +500,55 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
     }
 
     #endregion
+    #region Typed interface
+
+    public enum LoadPriority
+    {
+        AA
+    }
+
+    /// <summary>
+    /// 类型化加载，instantiate为true时返回实例
+    /// </summary>
+    public T Load<T>(string resName, bool instantiate = false) where T : UnityEngine.Object
+    {
+        T asset = UnityEngine.Resources.Load<T>(resName);
+        if (asset == null)
+        {
+            FLogger.LogError("load Resources {0} in Resources.Load failed", resName);
+            return null;
+        }
+        return instantiate ? UnityEngine.Object.Instantiate(asset) : asset;
+    }
+
+    /// <summary>
+    /// 异步加载并实例化，完成前可用Release取消回调
+    /// </summary>
+    public void LoadAsync<T>(string resName, Action<T> handler, LoadPriority priority) where T : UnityEngine.Object
+    {
+        typedLoading.Add(new System.Collections.Generic.KeyValuePair<string, Delegate>(resName, handler));
+        StartCoroutine(BeginLoadAsync(resName, handler));
+    }
+
+    public void Release<T>(string resName, Action<T> handler) where T : UnityEngine.Object
+    {
+        typedLoading.Remove(new System.Collections.Generic.KeyValuePair<string, Delegate>(resName, handler));
+    }
+
+    System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, Delegate>> typedLoading = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, Delegate>>();
+
+    IEnumerator BeginLoadAsync<T>(string resName, Action<T> handler) where T : UnityEngine.Object
+    {
+        ResourceRequest loadRequest = UnityEngine.Resources.LoadAsync<T>(resName);
+        yield return loadRequest;
+        if (typedLoading.Remove(new System.Collections.Generic.KeyValuePair<string, Delegate>(resName, handler)))
+        {
+            T asset = loadRequest.asset as T;
+            handler(asset == null ? null : UnityEngine.Object.Instantiate(asset));
+        }
+    }
+
+    #endregion
     #region resource info
 
     class ResourceInfo

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RalsaRa;
+using Ecs;
 using LitJson;
 using ProtoBuf;
 

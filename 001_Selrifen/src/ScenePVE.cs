@@ -5,7 +5,6 @@ using Map = System.Collections.Generic.Dictionary<int, int>;
 using UnityEngine;
 using System.Text;
 using UnityEngine.Events;
-using SERVER;
 
 public class ScenePVE : MonoBehaviour
 {

@@ -327,7 +327,7 @@ public class SceneTournament : MonoBehaviour
         // again, so these two steps must stay in this order.
         RefreshDeck();
 
-        if(GameDatas.clientGameData.金库失败次数每日上限 >= GameCenter.treasurePVPSystem.FailCount)
+        if(GameCenter.treasurePVPSystem.FailCount >= GameDatas.clientGameData.金库失败次数每日上限)
         {
             按钮状态(false);
         }

@@ -93,6 +93,10 @@ public class ServerInfo
         set { port = value; }
 	}
 	/// <summary>
+	/// 第二条连接（RalsaRa）端口
+	/// </summary>
+	public int GsPort { get; set; }
+	/// <summary>
 	/// 频道
 	/// </summary>
     /// <value>

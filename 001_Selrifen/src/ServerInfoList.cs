@@ -13,6 +13,8 @@ public class ServerInfoList : Singleton<ServerInfoList>
     /// </summary>
     public void SetServerList()
     {
+        serverInfoList.Clear();
+        ParseServerListJson(System.IO.File.ReadAllText(Application.streamingAssetsPath + "/ServerList.json"));
     }
 
 
@@ -136,6 +138,7 @@ public class ServerInfoList : Singleton<ServerInfoList>
                    
                     info.Ip = serverNodeJSON[ServerAttributes.ip.ToString()];
                     info.Port = int.Parse(serverNodeJSON[ServerAttributes.port.ToString()]);
+                    info.GsPort = int.Parse(serverNodeJSON[ServerAttributes.gsport.ToString()]);
                 }
                 catch (Exception ex)
                 {

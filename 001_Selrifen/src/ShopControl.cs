@@ -267,11 +267,10 @@ public class ShopControl : MonoBehaviour
     /// </summary>
     public void RefreshCardPackage(int index)
     {
-        // Only tab 0 has refreshable packs. The PackShop is looked up on the first tab button's
-        // object, and other indices do nothing.
+        // Only tab 0 has refreshable packs; other indices do nothing.
         if (index == 0)
         {
-            PackShop _ps = ButtonDown[0].transform.GetComponent<PackShop>();
+            PackShop _ps = PackShop.Instance;
             if (_ps != null)
             {
                 _ps.RefreshCardPackage();

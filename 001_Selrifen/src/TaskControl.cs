@@ -242,9 +242,21 @@ public class TaskControl : MonoBehaviour {
 
     public static string RefreshInfo;
     void 刷新活跃度() {
+        ResLivenessMessage info = GameCenter.taskSystem.LivenessInfo;
+        mDailyValue.text = info.DayLiveness.ToString();
+        mWeekValue.text = info.WeekLiveness.ToString();
+        DailySlider.value = Mathf.Max(0.05f, Mathf.Min(1f, info.DayLiveness / (float)mitemNum[mitemNum.Count - 1]));
+        刷新宝箱状态();
     }
 
     public void 刷新宝箱状态() {
+        for (int i = 0; i < mItems.Count; i++) {
+            LivenessRewardInfo reward = GameCenter.taskSystem.LivenessInfo.Rewards.Find(s => s.RewardId == mItems[i].mItemindex);
+            if (reward != null)
+                mItems[i].UpdateState((宝箱领取状态)reward.State);
+            else
+                mItems[i].UpdateState(GameCenter.taskSystem.LivenessInfo.DayLiveness >= mitemNum[mItems[i].mItemindex] ? 宝箱领取状态.可以领取 : 宝箱领取状态.未领取);
+        }
     }
     
     private void 消息处理_删除任务结果(MemoryStream ms) {
@@ -253,6 +265,7 @@ public class TaskControl : MonoBehaviour {
     }
 
     void 更新活跃度() {
+        刷新活跃度();
     }
     /// <summary>
     /// 刷新任务进度

@@ -1,6 +1,5 @@
 using Selrifen.SelrifenSDK;
 using Selrifen.Update.Manager;
-using Selrifen.Lbs;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Net;
@@ -8,7 +7,6 @@ using Selrifen.NetWorker;
 using Spine.Unity;
 using System.Collections;
 using Spine;
-using Selrifen.TianTi.Component.NetWork;
 
 public class Title : MonoBehaviour
 {
@@ -117,10 +115,10 @@ public class Title : MonoBehaviour
         Singleton<UpdateManager>.Instance.GetVersionInfo(out ScriptVersion, out GameDataVersion);
         textVersion.text = string.Format("Ver {0}", ScriptVersion);
 
-        FOTEventDispatch.RegisterEvent(GameEventType.OnConnect, OnLoginConnect);
-        FOTEventDispatch.UnregisterEvent(GameEventType.ConnectError, OnLoginConnectError);
-        FOTEventDispatch.RegisterEvent(GameEventType.ConnectError, OnLoginConnectError);
-        FOTEventDispatch.RegisterEvent(GameEventType.LoginOut, OnLoginOut);
+        FOTEventDispatch.RegisterEvent(EventType.OnConnect, OnLoginConnect);
+        FOTEventDispatch.UnregisterEvent(EventType.ConnectError, OnLoginConnectError);
+        FOTEventDispatch.RegisterEvent(EventType.ConnectError, OnLoginConnectError);
+        FOTEventDispatch.RegisterEvent(EventType.LoginOut, OnLoginOut);
 
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIReturnLand, OnReturnLand);
 
@@ -139,6 +137,7 @@ public class Title : MonoBehaviour
         SelriFenObj.SetActive(true);
         goLogin.SetActive(false);
         StaticTips.transform.localPosition = Vector3.zero;
+        GetServerList();
     }
 
     //初始化服务器列表
@@ -173,6 +172,8 @@ public class Title : MonoBehaviour
             Networker.Instance.IP = ips[0].ToString();
             Networker.Instance.Port = info.Port;
         }
+        Network.serverIP = IPAddress.Parse(Networker.Instance.IP);
+        Network.serverPort = info.GsPort;
     }
     void OnEnable()
     {

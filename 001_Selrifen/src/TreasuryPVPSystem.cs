@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Selrifen.Audio;
 using Selrifen.NetWorker;
 using UnityEngine;
-using Selrifen.MainCore;
 
 public class TreasuryPVPSystem
 {

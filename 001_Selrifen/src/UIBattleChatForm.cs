@@ -32,7 +32,7 @@ public class UIBattleChatForm : MonoBehaviour {
         for (int index = 1; index <= 4; ++index)
         {
             string path = string.Format("Sprites/BattleExpression/&0{0}_1", index);
-            Sprite expressionSprite = UnitySingleton<ResourcesManager>.Instance.Load<Sprite>(path, false);
+            Sprite expressionSprite = UnitySingleton<ResourcesMgr>.Instance.Load<Sprite>(path, false);
             string pre = expressionSprite.name.Substring(0, 1);
             if (pre != "&")
             {

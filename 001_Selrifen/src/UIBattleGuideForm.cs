@@ -1,11 +1,7 @@
-using Game;
 using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
 using RalsaRa;
-using Game.Config;
-using Battle;
-using Net.MessageDefine;
 
 public class UIBattleGuideForm : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Shared enums and delegate shapes: an audio channel, buff polarity, trigger conditions, welfare
+/// Shared enums and delegate shapes: an audio channel, trigger conditions, welfare
 /// buttons, asset classes and card pack kinds, plus generic callback signatures with return, ref,
 /// out and params variants.
 /// </summary>
@@ -34,9 +34,6 @@ public delegate void Callback<T, U, V, X>(T arg1, U arg2, V arg3, X arg4);
 public delegate System.Collections.IEnumerator ActionEnumerator();
 public delegate void BattleOverCallback();
 
-public enum BUFF类型枚举 {
-    有益,有害, 中立
-}
 public enum ConditionType
 {
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using CardGame.Resource;
 using Selrifen.NetWorker;
 /// <summary>
 /// 邮件系统

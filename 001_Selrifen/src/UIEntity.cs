@@ -93,7 +93,7 @@ public class UIEntity : Ref {
     /// </summary>
     public virtual void __Destroy(bool isCache) {
         if (!isCache) {
-            ResourcesManager.Instance.Release<GameObject>(PrefabName, OnLoadFinish);
+            ResourcesMgr.Instance.Release<GameObject>(PrefabName, OnLoadFinish);
             if (mRoot != null) {
                 if (IsNeedDestroy) {
                     Object.Destroy(mRoot);
@@ -139,7 +139,7 @@ public class UIEntity : Ref {
     ///    2. 设置默认Transform
     /// </summary>
     void Load() {
-        var obj = ResourcesManager.Instance.Load<GameObject>(PrefabName, true);
+        var obj = ResourcesMgr.Instance.Load<GameObject>(PrefabName, true);
         Load(obj);
     }
 
@@ -147,7 +147,7 @@ public class UIEntity : Ref {
     ///  异步加载
     /// </summary>
     void LoadAsync() {
-        ResourcesManager.Instance.LoadAsync<GameObject>(PrefabName, OnLoadFinish, ResourcesManager.LoadPriority.AA);
+        ResourcesMgr.Instance.LoadAsync<GameObject>(PrefabName, OnLoadFinish, ResourcesMgr.LoadPriority.AA);
     }
 
     /// <summary>

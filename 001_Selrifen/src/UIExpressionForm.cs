@@ -27,7 +27,7 @@ public class UIExpressionForm : MonoBehaviour {
     {
         for (int index = 1; index <= 5; ++index)
         {
-            Sprite expressionSprite = UnitySingleton<ResourcesManager>.Instance.Load<Sprite>(
+            Sprite expressionSprite = UnitySingleton<ResourcesMgr>.Instance.Load<Sprite>(
                 string.Format("Sprites/Expression/&0{0}_1", index),true);
             string pre = expressionSprite.name.Substring(0, 1);
             if (pre != "&")

@@ -176,14 +176,14 @@ public class UIGM : MonoBehaviour
                 Player.玩家数据.付费金额 += 执行结果.结果.数量;
                 break;
             case GM命令执行结果枚举.加梅基幻术盒成功:
-                Player.增加BUFF(CardGame.Resource.BUFF效果.攻击翻倍, 1);
+                Player.增加BUFF((int)CardGame.Resource.BUFF效果.攻击翻倍, 1);
                 break;
             case GM命令执行结果枚举.加班尼热气球成功:
-                Player.增加BUFF(CardGame.Resource.BUFF效果.跳过下次铲子, 1);
+                Player.增加BUFF((int)CardGame.Resource.BUFF效果.跳过下次铲子, 1);
                 break;
 
             case GM命令执行结果枚举.加蕾拉许愿成功:
-                Player.增加BUFF(CardGame.Resource.BUFF效果.随机获得一张牌, 1);
+                Player.增加BUFF((int)CardGame.Resource.BUFF效果.随机获得一张牌, 1);
                 break;
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using Selrifen.NetWorker;
 
-using Selrifen.Protocol.Basic.Customize.GameMsg;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
 
 public class UIGetFragmentForm : MonoBehaviour
 {

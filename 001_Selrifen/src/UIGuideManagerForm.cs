@@ -9,18 +9,7 @@
  * image or prefab step reads them.
  */
 using DG.Tweening;
-using Selrifen.Card.Common;
-using Selrifen.Card.PvP;
 using Selrifen.NetWorker;
-using Selrifen.NetWorker.Messages;
-using Selrifen.NetWorker.Timer;
-using Selrifen.Optimize;
-using Selrifen.Resource;
-using Selrifen.Ui;
-using Selrifen.Ui.Component;
-using Selrifen.Ui.Components;
-using GameFramework;
-using GameFramework.Entity;
 using Spine.Unity;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,7 +17,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using static Language.Language;
 using static UIGuideManagerForm;
 
 public partial class UIGuideManagerForm : MonoBehaviour

@@ -6,7 +6,6 @@
  * and logged.
  */
 using DG.Tweening;
-using Selrifen.Resource;
 using System;
 using UnityEngine;
 
@@ -80,9 +79,9 @@ public partial class UIGuideManagerForm : MonoBehaviour
                 Debug.Log(_NowGuideInfo.ID);
                 // A step triggered by a deployed hero passes the PVE pass count as index when it
                 // equals conditions[1], so DoGuideUI's second-condition rule fires it.
-                if (_NowGuideInfo.conditions[0] == (int)UIGuide.出战武将直接触发 && _NowGuideInfo.conditions[1] == Player.GetPVEPassCount())
+                if (_NowGuideInfo.conditions[0] == (int)UIGuide.出战武将直接触发 && _NowGuideInfo.conditions[1] == Player.GetPVEPassCount(0))
                 {
-                    DoGuideUI((UIGuide)_NowGuideInfo.conditions[0], Player.GetPVEPassCount());
+                    DoGuideUI((UIGuide)_NowGuideInfo.conditions[0], Player.GetPVEPassCount(0));
                 }
                 else
                 {

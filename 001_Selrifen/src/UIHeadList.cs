@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Selrifen.NetWorker;
-using Selrifen.Protocol.Basic.Customize.GameMsg;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
 using SimpleJSON;
 
 public class UIHeadList : MonoBehaviour
@@ -35,7 +33,7 @@ public class UIHeadList : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle<T_headBean>(UIEventDefine.UIRefreshHead, OnChangeHead);
         Singleton<EventManager>.Instance.RegisterEventHandle<HeadInfo>(UIEventDefine.UIActivation, OnActivateHead);
         Singleton<EventManager>.Instance.RegisterEventHandle<int>(UIEventDefine.UIUndoActivation, OnBeOverdueHead);
-        FOTEventDispatch.RegisterEvent(GameEventType.LoginOut, OnConnect);
+        FOTEventDispatch.RegisterEvent(EventType.LoginOut, OnConnect);
 	}
 
     private void OnConnect(object ob)

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Selrifen.NetWorker;
-using Selrifen.Protocol.Basic.Customize.GameMsg;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
 using SimpleJSON;
 
 public class UIHeadPreview : MonoBehaviour

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
 using DG.Tweening;
-using SelriFen.Conf;
 using SimpleJSON;
 /// <summary>
 /// 为指定步骤提供引导信息的类

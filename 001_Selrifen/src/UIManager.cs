@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DG;
 using System;
 
 
@@ -77,7 +76,7 @@ public sealed class UIManager : Singleton<UIManager>
         String uiRootPrefabName = "Prefab/UI/pfb_UIRoot";
 
 
-        UIRoot = UnitySingleton<ResourcesManager>.Instance.Load<GameObject>(uiRootPrefabName, true);
+        UIRoot = UnitySingleton<ResourcesMgr>.Instance.Load<GameObject>(uiRootPrefabName, true);
         UIRoot.SetActive(true);
         UIRoot.name = uiRootPrefabName;
 

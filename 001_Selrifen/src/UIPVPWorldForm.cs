@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Games.GlobeDefine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -267,6 +266,6 @@ public class UIPVPWorldForm : MonoBehaviour
     }
     private void OnDestroy()
     {
-        Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIPVPJiFenRefresh, Refresh);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIPVPJiFenRefresh, Refresh);
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Selrifen.NetWorker;
-using Selrifen.Protocol.Basic.Customize.GameMsg;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
 
 public class UIPlayerHeadIconForm : MonoBehaviour
 {

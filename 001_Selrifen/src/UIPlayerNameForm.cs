@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
 
 
 public class UIPlayerNameForm : MonoBehaviour

@@ -62,7 +62,7 @@ public class UIRankInfo : MonoBehaviour {
                         break;
                     case 3: Icon.enabled = true; Icon.sprite = CustomResources.GetSpriteByName("UI/Common/rank_third"); RangNum.enabled = false;
                         break;
-                    default: Icon.enabled = false; RangNum.text = rank.ToString();
+                    default: Icon.enabled = false; RangNum.enabled = true; RangNum.text = rank.ToString();
                         break;
                 }
                 NameText.text = tempRank.ShowInfo.Name;
@@ -109,7 +109,7 @@ public class UIRankInfo : MonoBehaviour {
                         break;
                     case 3: Icon.enabled = true; Icon.sprite = CustomResources.GetSpriteByName("UI/Common/rank_third"); RangNum.enabled = false;
                         break;
-                    default: Icon.enabled = false; RangNum.text = rank.ToString();
+                    default: Icon.enabled = false; RangNum.enabled = true; RangNum.text = rank.ToString();
                         break;
                 }
                 NameText.text = tempRank.ShowInfo.Name;

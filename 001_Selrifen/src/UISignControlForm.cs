@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using SimpleJSON;
-using Selrifen.Protocol.Basic.Customize.GameDefine;
-using Selrifen.Protocol.Basic.Customize.GameMsg;
 using Selrifen.NetWorker;
 
 

@@ -104,7 +104,7 @@ public class UIWorldForm : MonoBehaviour
     {
         if (challengeInfo.Challenge.Sender.PlayerId == Player.PlayerData.PlayerId)
         {
-            if (state == SocialSystem.ChallengeStateEnum.ChallengeStateChallenge)
+            if (state == SocialSystem.ChallengeStateEnum.ChallengeStateRequest)
             {
                 SelfChallengeID = challengeInfo.Challenge.ChallengeId;
             }

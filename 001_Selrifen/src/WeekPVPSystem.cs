@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Selrifen.Audio;
 using Selrifen.NetWorker;
 using UnityEngine;
-using Selrifen.MainCore;
 
 public class WeekPVPSystem
 {

@@ -1,5 +1,4 @@
 using System;
-using MFunc;
 
 public class WordFilter
 {

@@ -7,9 +7,6 @@ using DG.Tweening;
 
 using RalsaRa;
 using Ecs;
-using fist;
-using fistVS;
-using DG.Tweening.Plugins.Core.PathCore;
 using ProtoBuf;
 using UnityEngine.UI;
 /// <summary>
@@ -785,7 +782,7 @@ public class playBattleData
 
     public List<int> Deck = new List<int>();
     public List<int> 申请换牌 = new List<int>();
-    public Dictionary<int, BattleState.手牌> CardInHand = new Dictionary<int, BattleState.手牌>();
+    public Dictionary<int, 手牌> CardInHand = new Dictionary<int, 手牌>();
     private int mana;
     public int Index;
     public bool 结束部署;
@@ -799,13 +796,13 @@ public class playBattleData
 
     public int 固定抓牌顺序 = -1; 
     public bool 随机抓牌 = false;
-    public Ecs.种族枚举 套牌种族1;
-    public Ecs.种族枚举 套牌种族2;
+    public 种族枚举 套牌种族1;
+    public 种族枚举 套牌种族2;
     public List<卡牌使用方案> 本轮部署方案 = new List<卡牌使用方案>();
     public int 段位;
     public int 国旗;
     public List<int> CardInLib = new List<int>();
-    public BattleState.手牌 本轮烧卡;
+    public 手牌 本轮烧卡;
     public int 初始手牌数 = 4;
 
     public playBattleData(int index)

@@ -223,7 +223,7 @@ public static class MathLib
 
     public static int FloorPowerOfTwo(int x)
     {
-        return CeilPowerOfTwo(x) >> 1;
+        return CeilPowerOfTwo(x + 1) >> 1;
     }
 
     // find the right power2

@@ -419,12 +419,12 @@ namespace RalsaRa
                 {
                     var ret = Serializer.Deserialize<ProtoMsg<ulong, byte[]>>(rmsg.ms);
                     if (RPC回调字典.TryGetValue(ret.m1, out var action))
-                        action.BeginInvoke(ret.m2, null, null);
+                        System.Threading.Tasks.Task.Run(() => action(ret.m2));
                 }
                 else if (rmsg.type == (ushort)MsgType.RPC_CALL)  //RPC调用消息
                 {
                     //RCP由同步API转化成异步，规避死锁问题
-                    异步RPC处理.BeginInvoke(rmsg.ms, null, null);
+                    System.Threading.Tasks.Task.Run(() => 异步RPC处理(rmsg.ms));
                 }
                 else 触发消息事件(rmsg);  //消息触发
             }
@@ -483,7 +483,7 @@ namespace RalsaRa
         {
 
             if (eventDic.TryGetValue((ushort)msg.type, out InMsg invoke) && invoke != null)
-                invoke.BeginInvoke(this, msg.ms, null, null);   //异步触发消息事件
+                System.Threading.Tasks.Task.Run(() => invoke(this, msg.ms));   //异步触发消息事件
             else
                 异常消息数++;
         }

@@ -198,7 +198,7 @@ namespace BehaviorTree
 
     public class NonePrioritySelector : PrioritySelector
     {
-        private NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
+        public NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
 	    {
 	    }
 
@@ -407,7 +407,7 @@ namespace BehaviorTree
             }
             else
             {
-                m_children = null;
+                m_childNodeStatus = null;
             }
         }
 
@@ -496,7 +496,7 @@ namespace BehaviorTree
             return RunningStatus.Finish;
         }
 
-        protected NodeParallel SetFinishCondition(ParallelFinishCondition cond)
+        public NodeParallel SetFinishCondition(ParallelFinishCondition cond)
         {
             m_finishCondition = cond;
             return this;

@@ -45,6 +45,12 @@ namespace Common
             }
         }
 
+        public static void RotateDir(Vector2 dir, float cos, float sin, out Vector2 side1, out Vector2 side2)
+        {
+            side1 = new Vector2(dir.x * cos - dir.y * sin, dir.x * sin + dir.y * cos);
+            side2 = new Vector2(dir.x * cos + dir.y * sin, dir.y * cos - dir.x * sin);
+        }
+
         public struct Obb
         {
             public Vector2 center;
@@ -174,7 +180,7 @@ namespace Common
                 dirLineNormal.Normalize();
                 Vector2 targetVec = line.start - circle.center;
                 float distToLine = VectorDot(ref targetVec, ref dirLineNormal);
-                if (distToLine < circle.radius)
+                if (Mathf.Abs(distToLine) < circle.radius)
                 {
                     float halfSolveSegLen = Mathf.Sqrt(radiusSqr - distToLine * distToLine);
                     Vector2 pointOnLine = circle.center + distToLine * dirLineNormal;

@@ -50,6 +50,77 @@ namespace Common
 
     #region SimplePool
 
+    /// <summary>
+    /// Pool of reusable objects: CreateInstance makes one, CtorFunc resets it when handed out,
+    /// DtorFunc runs when it comes back. Safe to use from several threads.
+    /// </summary>
+    public class SimplePool<T> where T : class
+    {
+        public static Action<T> CtorFunc;
+        public static Action<T> DtorFunc;
+        public static Func<T> CreateInstance;
+
+        private static SimplePool<T> _sharedInstance = new SimplePool<T>();
+        public static SimplePool<T> SharedInstance
+        {
+            get { return _sharedInstance; }
+        }
+
+        private Stack<T> m_spare = new Stack<T>();
+
+        public T Allocate()
+        {
+            T obj = null;
+            lock (m_spare)
+            {
+                if (m_spare.Count > 0)
+                {
+                    obj = m_spare.Pop();
+                }
+            }
+            if (obj == null)
+            {
+                obj = CreateInstance();
+            }
+            if (CtorFunc != null)
+            {
+                CtorFunc(obj);
+            }
+            return obj;
+        }
+
+        public void Free(ref T obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            if (DtorFunc != null)
+            {
+                DtorFunc(obj);
+            }
+            lock (m_spare)
+            {
+                m_spare.Push(obj);
+            }
+            obj = null;
+        }
+
+        /// <summary>
+        /// Keeps at most SimplePoolSetting.poolMinCount spare objects.
+        /// </summary>
+        public void Sweep()
+        {
+            lock (m_spare)
+            {
+                while (m_spare.Count > SimplePoolSetting.poolMinCount)
+                {
+                    m_spare.Pop();
+                }
+            }
+        }
+    }
+
     public static class SimplePoolSweeper
     {
         /// <summary>

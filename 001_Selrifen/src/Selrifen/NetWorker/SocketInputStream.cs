@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Proto;
 
 namespace Selrifen.NetWorker
 {
@@ -161,7 +160,7 @@ namespace Selrifen.NetWorker
 			///接受消息
 			if ((nBytesReceived = this._pSocket.receive(this._bufferReving, (int)this._revLength, (int)(this._bufferLen - this._revLength), 0)) == SOCKET_ERROR)
 			{
-				OnSocketDisconnect(1);
+				if (OnSocketDisconnect != null) OnSocketDisconnect(1);
 				_enableReceive = false;
 				return 0;
 			}
@@ -388,6 +387,7 @@ namespace Selrifen.NetWorker
 			this._recvFlag = false;
 			this._revLength = 0;
 			_recvThread = new Thread(new ThreadStart(threadFunc));
+			_recvThread.IsBackground = true;
 			_runThread = true;
 			_recvThread.Start();
 

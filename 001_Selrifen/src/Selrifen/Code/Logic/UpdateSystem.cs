@@ -12,13 +12,12 @@
 
 using System;
 using Selrifen.Update.Delegate;
-using Selrifen.Update.Entry;
 using Selrifen.Update.Enum;
 using Selrifen.Update.Log;
 using Selrifen.Update.Manager;
 using Selrifen.UpdateForm.Form;
 using UnityEngine;
-using RuntimePlatform = Selrifen.Update.Entry.RuntimePlatform;
+using RuntimePlatform = Selrifen.Update.Platform.MyRuntimePlatform;
 
 #endregion
 
@@ -147,7 +146,7 @@ namespace Selrifen.Code.Logic
 
         /// <summary>
         /// Returns whether the manager judged the path valid and invokes callback when the scene
-        /// can load now. On platforms ordered at or before WindowsWebPlayer the check is skipped,
+        /// can load now. In the editor and on standalone builds the check is skipped,
         /// isValidPath stays true and callback runs immediately.
         /// </summary>
         public bool CheckSceneResExist(int mapID, string sceneAbsPath, Action callback = null,
@@ -156,7 +155,7 @@ namespace Selrifen.Code.Logic
             bool existed = false;
             bool isValidPath = true;
             RuntimePlatform rtp = Singleton<UpdateManager>.Instance.GetRuntimePlatform();
-            if (rtp > RuntimePlatform.WindowsWebPlayer)
+            if (rtp > RuntimePlatform.Standalone)
             {
                 string path = sceneAbsPath;
                 Debug.LogError("CheckSceneResExist: " + path);

@@ -1,0 +1,4 @@
+public enum BuffType
+{
+    MONTH_CARD = 4,
+}

@@ -1,0 +1,11 @@
+public enum FaceType
+{
+    Main,
+    pve,
+    uiworldmap,
+    goBattleDesc,
+    UICardManagerForm,
+    pvp,
+    shop,
+    achievement,
+}

@@ -1,0 +1,6 @@
+public enum GameStateId
+{
+    Login,
+    Create,
+    World
+}

@@ -1,0 +1,5 @@
+public enum GuideUIType
+{
+    Battle,
+    UI,
+}

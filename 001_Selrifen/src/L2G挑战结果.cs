@@ -1,0 +1,3 @@
+public enum L2G挑战结果
+{
+}

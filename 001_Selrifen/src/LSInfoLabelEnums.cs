@@ -1,0 +1,11 @@
+/// <summary>
+/// Server labels as written in the server list.
+/// </summary>
+public enum LSInfoLabelEnums
+{
+    censor,
+    full,
+    hot,
+    recommend,
+    isagent,
+}

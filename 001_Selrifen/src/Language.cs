@@ -1,0 +1,8 @@
+using ProtoBuf;
+
+[ProtoContract]
+public class Language
+{
+    [ProtoMember(1)]
+    public LanguageEntry[] Entries;
+}

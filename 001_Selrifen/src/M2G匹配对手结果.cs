@@ -1,0 +1,3 @@
+public enum M2G匹配对手结果
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 邮件附件
+/// </summary>
+public class MailReward
+{
+    public int type;
+    public int cardId;
+    public int num;
+}

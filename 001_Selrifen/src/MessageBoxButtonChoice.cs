@@ -1,0 +1,6 @@
+public enum MessageBoxButtonChoice
+{
+    None,
+    Ok,
+    OkAndCancel,
+}

@@ -1,0 +1,22 @@
+public enum PointType
+{
+    BuyPackBtn,
+    ShopBtnInPVE,
+    DeckManagerBtn,
+    NewbieDeck,
+    DropToDeck,
+    DropFromDeck,
+    SaveDeck,
+    DeckBack,
+    PveBattleItem,
+    PveChanllge,
+    AchievementBtnInPve,
+    PvpBtn,
+    PvpLLS,
+    PvpMatch,
+    DropCardToFist,
+    BattleHPLeft,
+    BattleHPRight,
+    BattleMana,
+    EndTurnBtn,
+}

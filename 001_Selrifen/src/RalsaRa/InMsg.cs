@@ -1,0 +1,6 @@
+using System.IO;
+
+namespace RalsaRa
+{
+    public delegate void InMsg(LinkInClient link, MemoryStream ms);
+}

@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 创建角色结果枚举
+    {
+    }
+}

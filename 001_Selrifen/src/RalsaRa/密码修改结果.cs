@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 密码修改结果
+    {
+    }
+}

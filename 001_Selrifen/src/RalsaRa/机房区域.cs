@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 机房区域
+    {
+    }
+}

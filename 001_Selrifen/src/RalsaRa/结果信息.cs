@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 结果信息
+    {
+    }
+}

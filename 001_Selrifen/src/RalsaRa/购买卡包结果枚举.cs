@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 购买卡包结果枚举
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 限制赛_参赛结果
+    {
+    }
+}

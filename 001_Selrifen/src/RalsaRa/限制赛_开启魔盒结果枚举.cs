@@ -1,0 +1,6 @@
+namespace RalsaRa
+{
+    public enum 限制赛_开启魔盒结果枚举
+    {
+    }
+}

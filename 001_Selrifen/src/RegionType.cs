@@ -1,0 +1,7 @@
+/// <summary>
+/// Region a server belongs to.
+/// </summary>
+public enum RegionType
+{
+    None,
+}

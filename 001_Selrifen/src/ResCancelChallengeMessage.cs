@@ -1,0 +1,31 @@
+using Selrifen.NetWorker;
+
+/// <summary>
+/// 挑战已取消
+/// </summary>
+public class ResCancelChallengeMessage : Message {
+
+	public ClientChallengeInfo Challenge { get; set; }
+
+	public override bool WriteBuff (ByteBuffer buf)
+	{
+		WriteBean (buf, Challenge);
+		return true;
+	}
+
+	public override bool ReadBuff (ByteBuffer buf)
+	{
+		Challenge = (ClientChallengeInfo)ReadBean (buf, "ClientChallengeInfo");
+		return true;
+	}
+
+	public override int GetId()
+	{
+		return 131109;
+	}
+
+	public override string GetQueue ()
+	{
+		return null;
+	}
+}

@@ -1,0 +1,4 @@
+public class T_libraryContainer : T_Container<int, T_libraryBean>
+{
+    public T_libraryContainer() : base(b => b.Id) { }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 主界面: scene "GameMain".
+/// </summary>
+public class WorldState : GameState
+{
+    public override string SceneName { get { return "GameMain"; } }
+}

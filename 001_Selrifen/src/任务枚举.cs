@@ -1,0 +1,3 @@
+public enum 任务枚举
+{
+}

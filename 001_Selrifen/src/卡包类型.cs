@@ -1,0 +1,6 @@
+namespace Ecs
+{
+    public enum 卡包类型
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public enum 物资类型
+{
+}

@@ -1,0 +1,8 @@
+namespace BehaviorTree
+{
+    public enum ParallelFinishCondition
+    {
+        Or,
+        And,
+    }
+}

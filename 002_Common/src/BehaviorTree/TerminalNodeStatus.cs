@@ -1,0 +1,9 @@
+namespace BehaviorTree
+{
+    public enum TerminalNodeStatus
+    {
+        Ready,
+        Running,
+        Finish,
+    }
+}

@@ -1,0 +1,144 @@
+// Stand-in for the missing scenes and prefabs: blank placeholder objects. When a scene root (from Engine.SceneTable) or a component
+// on a placeholder object is made, each serialized field (public or [SerializeField], not [HideInInspector]/[NonSerialized]/static/
+// readonly) that is still null gets a blank value: GameObject/Component -> a child object named after the field carrying that type
+// (filled the same way, up to MaxDepth); string -> ""; arrays/lists -> empty, or Engine.PlaceholderLengths["Type.field"] long;
+// Sprite/Texture/AudioClip/Material/Shader/Mesh -> a blank asset named after the field; other serializable classes -> a new instance.
+// A field typed like another root of the same scene points at that root's component.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Placeholders
+    {
+        const int MaxDepth = 4;
+        static List<Component> s_SceneRoots;
+        static readonly Assembly s_Engine = typeof(Object).Assembly;
+
+        internal static void BuildScene(Type[] types)
+        {
+            var comps = new List<Component>();
+            foreach (var t in types)
+            {
+                var go = new GameObject(t.Name) { m_ActiveSelf = false, m_IsPlaceholder = true };
+                comps.Add(Engine.AddComponent(go, t, false));
+            }
+            s_SceneRoots = comps;
+            try { foreach (var c in comps) Fill(c, 0); }
+            finally { s_SceneRoots = null; }
+            foreach (var c in comps) c.gameObject.SetActive(true);
+        }
+
+        internal static Component AddMissing(GameObject go, Type type)
+        {
+            if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
+            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters) return null;
+            return Engine.AddComponent(go, type, true);
+        }
+
+        internal static Transform MakeChildPath(Transform t, string path)
+        {
+            foreach (var part in path.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                var next = t.FindExisting(part) ?? MakeChild(t.gameObject, part).transform;
+                t = next;
+            }
+            return t;
+        }
+        static GameObject MakeChild(GameObject parent, string name)
+        {
+            var go = new GameObject(name, false) { m_IsPlaceholder = true, m_PlaceholderDepth = parent.m_PlaceholderDepth + 1 };
+            go.m_Transform.m_Parent = parent.m_Transform;
+            parent.m_Transform.m_Children.Add(go.m_Transform);
+            return go;
+        }
+
+        internal static void Fill(Component c, int depth)
+        {
+            if (depth > MaxDepth) return;
+            FillFields(c, c.GetType(), c.gameObject, depth);
+        }
+        static void FillFields(object target, Type type, GameObject owner, int depth)
+        {
+            for (var t = type; t != null && t.Assembly != s_Engine && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly
+                        || f.IsDefined(typeof(HideInInspector), false) || f.FieldType.IsValueType) continue;
+                    if (f.GetValue(target) != null) continue;
+                    string lenKey = t.Name + "." + f.Name;
+                    var v = Blank(f.FieldType, f.Name, owner, depth, lenKey);
+                    if (v != null) f.SetValue(target, v);
+                }
+        }
+        static object Blank(Type ft, string name, GameObject owner, int depth, string lenKey)
+        {
+            if (ft == typeof(string)) return "";
+            if (ft.IsArray)
+            {
+                var et = ft.GetElementType();
+                Engine.PlaceholderLengths.TryGetValue(lenKey, out int n);
+                var a = Array.CreateInstance(et, n);
+                for (int i = 0; i < n; i++) a.SetValue(Blank(et, name + i, owner, depth, null), i);
+                return a;
+            }
+            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var l = (IList)Activator.CreateInstance(ft);
+                Engine.PlaceholderLengths.TryGetValue(lenKey ?? "", out int n);
+                for (int i = 0; i < n; i++) l.Add(Blank(ft.GetGenericArguments()[0], name + i, owner, depth, null));
+                return l;
+            }
+            if (ft == typeof(GameObject)) return MakeChild(owner, name);
+            if (typeof(Component).IsAssignableFrom(ft))
+            {
+                if (s_SceneRoots != null) foreach (var r in s_SceneRoots) if (ft.IsInstanceOfType(r)) return r;
+                if (ft.IsAbstract) return null;
+                var child = MakeChild(owner, name);
+                if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
+                var c = (Component)Activator.CreateInstance(ft, true);
+                c.m_GameObject = child;
+                child.m_Components.Add(c);
+                if (depth + 1 <= MaxDepth) FillFields(c, ft, child, depth + 1);
+                if (child.activeInHierarchy) Engine.ActiveChanged(child, true);
+                return c;
+            }
+            if (typeof(Object).IsAssignableFrom(ft)) return ft == typeof(Object) ? null : Asset(name, ft);
+            if (ft.IsClass && !ft.IsAbstract && !typeof(Delegate).IsAssignableFrom(ft) && ft.Assembly != typeof(object).Assembly
+                && (ft.Assembly == s_Engine || ft.IsDefined(typeof(SerializableAttribute), false)) && ft.GetConstructor(Type.EmptyTypes) != null)
+            {
+                var o = Activator.CreateInstance(ft);
+                if (depth + 1 <= MaxDepth) FillFields(o, ft, owner, depth + 1);
+                return o;
+            }
+            return null;
+        }
+
+        // ---- Resources.Load of something with no file ----
+        internal static Object Asset(string path, Type type)
+        {
+            if (type == typeof(Object) || type == typeof(GameObject)) return Prefab(path);
+            if (typeof(Component).IsAssignableFrom(type)) return Prefab(path).GetComponent(type);
+            if (type == typeof(Sprite)) return new Sprite { name = path, texture = new Texture2D(100, 100) { name = path }, rect = new Rect(0, 0, 100, 100), pivot = new Vector2(50, 50) };
+            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(100, 100) { name = path };
+            if (type == typeof(AudioClip)) return new AudioClip { name = path, length = 1f };
+            if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = path };
+            if (type == typeof(Shader)) return Shader.Find(path);
+            if (type == typeof(Mesh)) return new Mesh { name = path };
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var o = ScriptableObject.CreateInstance(type); o.name = path; return o; }
+            return null;
+        }
+        static GameObject Prefab(string path)
+        {
+            string key = "prefab:" + path;
+            if (Resources.s_Cache.TryGetValue(key, out var o) && o) return (GameObject)o;
+            int i = path.LastIndexOf('/');
+            var go = new GameObject(path.Substring(i + 1), false) { m_IsPrefabAsset = true, m_IsPlaceholder = true };
+            Resources.s_Cache[key] = go;
+            return go;
+        }
+    }
+}
