@@ -1,0 +1,349 @@
+// Stand-in for the game server: the feature requests of the main screen (player, heads, tasks, liveness, sign-in,
+// shops, gifts, vitality, friends, chat, ranks, points), each computed from the account and the data tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Selrifen.NetWorker;
+
+namespace LocalServer
+{
+    public partial class GameServer
+    {
+        long nextChatId = 1;
+
+        void HandleFeature(Session s, Account a, Message m)
+        {
+            switch (m)
+            {
+                case ReqSetPlayerCountryMessage r: a.Country = r.Country; break;
+                case ReqNewRateMessage r:
+                    if (!a.Rates.Contains(r.Rates))
+                    {
+                        a.Rates.Add(r.Rates);
+                    }
+                    break;
+                case ReqPlayerHonorMessage _: s.Send(new ResPlayerHonorMessage() { Honor = a.Honor }); break;
+                case ReqSetHeadMessage r:
+                    bool owned = a.Heads.ContainsKey(r.HeadId) && (a.Heads[r.HeadId].Limit == 0 || a.Heads[r.HeadId].Limit > Now);
+                    if (owned)
+                    {
+                        a.Head = r.HeadId;
+                    }
+                    s.Send(new ResSetHeadResultMessage() { Result = owned ? 0 : 1, HeadId = a.Head });
+                    break;
+                case ReqTaskRewardMessage r: TaskReward(s, a, r.TaskId); break;
+                case ReqLivenessMessage _: s.Send(Liveness(a)); break;
+                case ReqLivenessRewardMessage r: LivenessReward(s, a, r.RewardId); break;
+                case ReqDealSignMessage r: Sign(s, a, r.Choose); break;
+                case ReqShopRefreshTimesMessage r:
+                    s.Send(new ResShopRefreshTimesMessage() { ShopType = r.ShopType, RefreshTimes = a.Shops.ContainsKey(r.ShopType) ? a.Shops[r.ShopType].RefreshTimes : 0 });
+                    break;
+                case ReqShopRefreshMessage r: ShopRefresh(s, a, r.ShopType); break;
+                case ReqBuyGoodsMessage r: BuyGoods(s, a, r.ShopType, r.MallIndex, r.GoodsId); break;
+                case ReqGiftsMessage _: s.Send(Gifts(a)); break;
+                case ReqGiftRewardMessage r: GiftReward(s, a, r.GiftId); break;
+                case ReqBuyVitalityMessage r: BuyVitality(s, a, r.BuyNum); break;
+                case ReqGetVitalityBalloonMessage _:
+                    if (a.Balloons > 0)
+                    {
+                        int add = GameDatas.clientGameData != null ? GameDatas.clientGameData.活力气球回复量 : 6;
+                        a.Balloons--;
+                        a.Vitality += add;
+                        s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = add, Reason = 1 });
+                    }
+                    s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime });
+                    break;
+                case ReqYuleWinTimesMessage _: s.Send(new ResYuleWinTimesMessage() { WinTimes = a.YuleWinTimes }); break;
+                case ReqJinkuWinTimesMessage _: s.Send(new ResJinkuWinTimesMessage() { WinTimes = a.JinkuWin, FailTimes = a.JinkuFail }); break;
+                case ReqJifenScoreMessage _: s.Send(JifenScore(a)); break;
+                case ReqJifenScoreRewardInfoMessage _: s.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.Score, RewardTimes = a.ScoreRewardTimes }); break;
+                case ReqRanksMessage r: Ranks(s, a, r.RankType, r.RankStart, r.RankEnd); break;
+                case ReqAddFriendMessage r: AddFriend(s, a, accounts.Values.FirstOrDefault(x => x.PlayerId == r.FriendId)); break;
+                case ReqAddFriendByNameMessage r: AddFriend(s, a, accounts.Values.FirstOrDefault(x => x.Name == r.FriendName && x.Name != "")); break;
+                case ReqDelFriendMessage r:
+                    a.Friends.Remove(r.FriendId);
+                    s.Send(new ResDelFriendMessage() { Reason = 0, FriendId = r.FriendId });
+                    break;
+                case ReqChatMessage r: Chat(s, a, r.ChatType, r.Content, r.Receiver); break;
+                case ReqGmCommandMessage r: Gm(s, a, r.GmCommand); break;
+            }
+        }
+
+        public static int Currency(Account a, int type)
+        {
+            switch ((奖励类型)type)
+            {
+                case 奖励类型.金币: return a.Gold;
+                case 奖励类型.粉尘: return a.Dust;
+                case 奖励类型.体力: return a.Vitality;
+                case 奖励类型.钻石: return a.Diamond;
+            }
+            return 0;
+        }
+
+        // what the client's Player.AddRewards does to the account, kept on the server's side
+        public static void Add(Account a, Reward r)
+        {
+            switch ((奖励类型)r.RewardType)
+            {
+                case 奖励类型.金币: a.Gold += r.RewardNumber; break;
+                case 奖励类型.粉尘: a.Dust += r.RewardNumber; break;
+                case 奖励类型.体力: a.Vitality += r.RewardNumber; break;
+                case 奖励类型.钻石: a.Diamond += r.RewardNumber; break;
+                case 奖励类型.卡牌:
+                    int n;
+                    a.Cards.TryGetValue(r.RewardId, out n);
+                    a.Cards[r.RewardId] = n + r.RewardNumber;
+                    break;
+            }
+        }
+
+        static void Pay(Account a, int type, int price)
+        {
+            Add(a, new Reward() { RewardType = type, RewardNumber = -price });
+        }
+
+        void TaskReward(Session s, Account a, int taskId)
+        {
+            TaskInfo t;
+            T_taskBean bean = SrcFactory.t_taskContainer.GetBean(taskId);
+            if (bean == null || !a.Tasks.TryGetValue(taskId, out t))
+            {
+                return;
+            }
+            List<int> times = Tables.Ints(bean.TaskTimes);
+            List<int> rewardIds = Tables.Ints(bean.TaskReward);
+            List<Reward> rewards = new List<Reward>();
+            int result = 1;
+            if (t.Reward < times.Count && t.Rate >= times[t.Reward])
+            {
+                T_taskrewardBean reward = t.Reward < rewardIds.Count ? SrcFactory.t_taskrewardContainer.GetBean(rewardIds[t.Reward]) : null;
+                rewards = Tables.Rewards(reward != null ? reward.TaskReward : null);
+                rewards.ForEach(r => Add(a, r));
+                t.Reward++;
+                result = 0;
+                if (bean.TaskType != 1)
+                {
+                    a.DayLiveness += 10;
+                    a.WeekLiveness += 10;
+                    s.Send(Liveness(a));
+                }
+            }
+            s.Send(new ResTaskRewardMessage() { Task = t, Result = result, Rewards = rewards });
+        }
+
+        /// <summary>
+        /// Moves a task on (the battle and mode code calls this as things happen).
+        /// </summary>
+        public void Progress(Account a, int taskId, int add)
+        {
+            TaskInfo t;
+            if (a.Tasks.TryGetValue(taskId, out t))
+            {
+                t.Rate += add;
+                a.Session?.Send(new ResTaskChangeMessage() { Task = t });
+            }
+        }
+
+        void LivenessReward(Session s, Account a, int rewardId)
+        {
+            T_activeBean bean = SrcFactory.t_activeContainer.GetBean(rewardId);
+            List<Reward> rewards = new List<Reward>();
+            int result = 1;
+            if (bean != null && a.DayLiveness >= bean.Num && a.LivenessTaken.Add(rewardId))
+            {
+                rewards = Tables.Rewards(bean.Reward);
+                rewards.ForEach(r => Add(a, r));
+                result = 0;
+            }
+            s.Send(new ResLivenessRewardMessage() { RewardId = rewardId, Result = result, Rewards = rewards });
+            s.Send(Liveness(a));
+        }
+
+        // seven-day sign-in: one sign a day; the day's reward is the round's entry at SignTimes; a chosen card
+        // (FIX_CHOOSE_CARD) comes from the client's choice; after the seventh day the next round starts
+        void Sign(Session s, Account a, List<int> choose)
+        {
+            T_signinBean bean = SrcFactory.t_signinContainer.GetBean(a.SignRound);
+            List<Reward> all = Tables.Rewards(bean != null ? bean.Reward : null);
+            if (a.SignDeal != 0 || a.SignTimes >= all.Count)
+            {
+                s.Send(new ResSigninRewardMessage() { Result = 1, SiginTimes = a.SignTimes, SigninRound = a.SignRound, Rewards = new List<Reward>() });
+                return;
+            }
+            Reward r = all[a.SignTimes];
+            if (r.RewardType == (int)奖励类型.FIX_CHOOSE_CARD && choose != null && choose.Count > 0)
+            {
+                r = new Reward() { RewardType = (int)奖励类型.卡牌, RewardId = choose[0], RewardNumber = r.RewardNumber };
+            }
+            Add(a, r);
+            a.SignTimes++;
+            a.SignDeal = 1;
+            s.Send(new ResSigninRewardMessage() { Result = 0, SiginTimes = a.SignTimes, SigninRound = a.SignRound, Rewards = new List<Reward>() { r } });
+        }
+
+        // goods of a shop: per t_mall slot, one t_library entry of the slot's library, drawn by probability
+        ResGoodsMessage NewGoods(Account a, int type, int refreshTimes)
+        {
+            ResGoodsMessage shop = new ResGoodsMessage() { ShopType = type, RefreshTimes = refreshTimes, NextRefreshTime = (int)new DateTimeOffset(DateTime.Now.Date.AddDays(1)).ToUnixTimeSeconds() };
+            foreach (T_mallBean mall in SrcFactory.t_mallContainer.GetList.Where(x => x.Type == type).OrderBy(x => x.Position))
+            {
+                List<T_libraryBean> lib = SrcFactory.t_libraryContainer.GetList.Where(x => x.Library == mall.Library).ToList();
+                int roll = Rand.Next(Math.Max(1, lib.Sum(x => x.Probability)));
+                T_libraryBean pick = lib.FirstOrDefault(x => (roll -= x.Probability) < 0) ?? lib.FirstOrDefault();
+                if (pick != null)
+                {
+                    shop.Goods.Add(new GoodsInfo() { GoodsId = pick.Id });
+                }
+            }
+            return shop;
+        }
+
+        void ShopRefresh(Session s, Account a, int type)
+        {
+            ResGoodsMessage shop;
+            if (!a.Shops.TryGetValue(type, out shop))
+            {
+                return;
+            }
+            int times = shop.RefreshTimes + 1;
+            T_refreshBean cost = SrcFactory.t_refreshContainer.GetList.Find(x => x.Type == type && x.Time == times);
+            int result = cost == null ? 1 : Currency(a, cost.Currency) < cost.Number ? 2 : 0;
+            if (result == 0)
+            {
+                Pay(a, cost.Currency, cost.Number);
+                a.Shops[type] = shop = NewGoods(a, type, times);
+            }
+            s.Send(new ResShopRefreshResultMessage() { ShopType = type, RefreshTimes = shop.RefreshTimes, Result = result });
+            if (result == 0)
+            {
+                s.Send(shop);
+            }
+        }
+
+        // the price as ShopSystem.BuyOneCardCallback reckons it; the goods are the entry's first or later draw
+        void BuyGoods(Session s, Account a, int type, int index, int goodsId)
+        {
+            ResGoodsMessage shop;
+            List<Reward> rewards = new List<Reward>();
+            int result = 1;
+            if (a.Shops.TryGetValue(type, out shop) && index >= 0 && index < shop.Goods.Count && shop.Goods[index].GoodsId == goodsId)
+            {
+                GoodsInfo goods = shop.Goods[index];
+                T_libraryBean product = SrcFactory.t_libraryContainer.GetBean(goods.GoodsId);
+                int price = goods.Buy == 1 && goods.BuyedTimes > 1 ? product.Price : product.N_price;
+                if (type == (int)购买位置.粉尘秘店 && goods.Discount > 0)
+                {
+                    price = (int)Math.Ceiling(price * goods.Discount / 100f);
+                }
+                result = Currency(a, product.Price_type) < price ? 2 : 0;
+                if (result == 0)
+                {
+                    Pay(a, product.Price_type, price);
+                    List<int> draw = Tables.Ints(goods.Buy == 1 ? product.Subsequent_random : product.First_random);
+                    rewards.Add(new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = draw.Count > 1 ? draw[1] : 1, RewardId = draw.Count > 2 ? draw[2] : 0 });
+                    rewards.ForEach(r => Add(a, r));
+                    goods.Buy = 1;
+                    goods.BuyedTimes++;
+                }
+            }
+            s.Send(new ResBuyGoodsResultMessage() { ShopType = type, MallIndex = index, Result = result, Goods = rewards });
+        }
+
+        void GiftReward(Session s, Account a, int giftId)
+        {
+            T_giftsBean bean = SrcFactory.t_giftsContainer.GetBean(giftId);
+            int drawn;
+            a.GiftDraws.TryGetValue(giftId, out drawn);
+            List<Reward> rewards = new List<Reward>();
+            int result = bean == null || drawn >= bean.ReceiveNun ? 1 : bean.Condition != 0 ? 2 : 0;
+            if (result == 0)
+            {
+                a.GiftDraws[giftId] = drawn + 1;
+                rewards = Tables.Rewards(bean.Gifts);
+                rewards.ForEach(r => Add(a, r));
+            }
+            s.Send(new ResGiftRewardMessage() { GiftId = giftId, Result = result, Rewards = rewards });
+            if (bean != null)
+            {
+                s.Send(new ResGiftMessage() { Gifts = new GiftInfo() { GiftId = giftId, DrawNum = drawn + (result == 0 ? 1 : 0), TotalNum = bean.ReceiveNun } });
+            }
+        }
+
+        // the buyNum-th purchase of the day costs t_energy[buyNum].Price ([currency, amount]) for its Energy;
+        // 2 = not enough of the currency (the client offers to recharge)
+        void BuyVitality(Session s, Account a, int buyNum)
+        {
+            T_energyBean bean = SrcFactory.t_energyContainer.GetBean(a.BuyVitalityNum + 1);
+            List<int> price = Tables.Ints(bean != null ? bean.Price : null);
+            int result = bean == null || price.Count < 2 || buyNum != a.BuyVitalityNum + 1 ? 1 : Currency(a, price[0]) < price[1] ? 2 : 0;
+            if (result == 0)
+            {
+                Pay(a, price[0], price[1]);
+                a.BuyVitalityNum++;
+                a.Vitality += bean.Energy;
+                s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = bean.Energy, Reason = 49 });
+            }
+            s.Send(new ResBuyVitalityMessage() { Result = result, BuyNum = a.BuyVitalityNum });
+        }
+
+        // 1 = points (score, best grade, win streak); 2 = weekly (wins of the weekly mode, none kept yet)
+        void Ranks(Session s, Account a, int type, int start, int end)
+        {
+            List<Account> order = accounts.Values.Where(x => x.Name != "").OrderByDescending(x => type == 1 ? x.Score : 0).ThenBy(x => x.PlayerId).ToList();
+            List<RankInfo> ranks = new List<RankInfo>();
+            for (int i = Math.Max(0, start - 1); i < Math.Min(order.Count, end); i++)
+            {
+                Account x = order[i];
+                ranks.Add(new RankInfo() { PlayerId = x.PlayerId, ShowInfo = x.Show(), Parameter1 = type == 1 ? x.Score : 0, Parameter2 = x.MaxGrade, Parameter3 = x.WinStreak });
+            }
+            s.Send(new ResRanksMessage() { RankType = type, Ranks = ranks, RankStart = start, RankEnd = end, RankCount = order.Count, MyIndex = order.IndexOf(a) + 1 });
+        }
+
+        // reasons as SocialSystem.添加好友结果: 1 self, 2 already a friend, 3 list full (100), 4 no such player
+        void AddFriend(Session s, Account a, Account f)
+        {
+            int reason = f == null ? 4 : f == a ? 1 : a.Friends.Contains(f.PlayerId) ? 2 : a.Friends.Count >= 100 ? 3 : 0;
+            if (reason == 0)
+            {
+                a.Friends.Add(f.PlayerId);
+            }
+            s.Send(new ResAddFriendMessage() { Reason = reason, Friend = f != null ? FriendOf(f.PlayerId) : new FriendInfo() { ShowInfo = new ShowInfo() } });
+        }
+
+        // world chat (1) goes to every online player, private chat (2) to the receiver and the sender
+        void Chat(Session s, Account a, int type, string content, long receiver)
+        {
+            ResChatMessage msg = new ResChatMessage()
+            {
+                Chat = new ClientChatInfo()
+                {
+                    Chat = new ChatInfo() { ChatId = nextChatId++, ChatType = type, Sender = a.PlayerId, Receiver = receiver, Content = content, Read = 0 },
+                    ShowInfo = a.Show()
+                }
+            };
+            foreach (Account x in accounts.Values.Where(x => x.Session != null && (type != 2 || x == a || x.PlayerId == receiver)))
+            {
+                x.Session.Send(msg);
+            }
+        }
+
+        // the GM panel's commands ("&addgold 9999", ...) that touch what the server keeps
+        void Gm(Session s, Account a, string command)
+        {
+            string[] parts = (command ?? "").Split(' ');
+            int n;
+            int.TryParse(parts.Length > 1 ? parts[1] : "", out n);
+            switch (parts[0])
+            {
+                case "&addgold": a.Gold += n; break;
+                case "&adddiamond":
+                case "&paydiamond": a.Diamond += n; break;
+                case "&addfenchen": a.Dust += n; break;
+                case "&addenergy": a.Vitality += n; s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = n, Reason = 0 }); break;
+                case "&addballoon": a.Balloons++; s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime }); break;
+                case "&restsignin": a.SignDeal = 0; s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal }); break;
+            }
+        }
+    }
+}

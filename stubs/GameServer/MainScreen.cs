@@ -1,0 +1,187 @@
+// Stand-in for the game server: a new account, a new day, and the state pushed when the main screen has loaded (102203).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace LocalServer
+{
+    public partial class GameServer
+    {
+        const int VitalityInterval = 1800;
+
+        void NewAccount(Account a)
+        {
+            a.Vitality = GameDatas.clientGameData != null ? GameDatas.clientGameData.玩家初始活力值 : 60;
+            a.VitalityTime = Now;
+            a.BalloonTime = Now;
+            UnlockHeads(a);
+            a.Head = a.Heads.Keys.DefaultIfEmpty(1).Min();
+            foreach (T_taskBean t in SrcFactory.t_taskContainer.GetList)
+            {
+                a.Tasks[t.Id] = new TaskInfo() { TaskId = t.Id };
+            }
+            foreach (T_battleBean b in SrcFactory.t_battleContainer.GetList)
+            {
+                BattleInfo info = new BattleInfo() { BattleId = b.Id, Barriers = new List<BarrierInfo>() };
+                foreach (string id in b.Map_list.Split(new[] { '[', ']', '"', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    T_pveBean pve = SrcFactory.t_pveContainer.GetBean(id);
+                    info.Barriers.Add(new BarrierInfo() { BarrierId = id, BarrierType = pve != null ? pve.Type : 0 });
+                }
+                a.Battles[b.Id] = info;
+            }
+            NewDay(a);
+        }
+
+        // heads whose unlock condition ([kind, value]: 0 = always, 5 = player level) is met
+        void UnlockHeads(Account a)
+        {
+            foreach (T_headBean h in SrcFactory.t_headContainer.GetList)
+            {
+                List<int> unlock = Tables.Ints(h.Unlock);
+                bool open = unlock.Count < 2 || unlock[0] == 0 || unlock[0] == 5 && a.Level >= unlock[1];
+                if (open && !a.Heads.ContainsKey(h.Id))
+                {
+                    a.Heads[h.Id] = new HeadInfo() { HeadId = h.Id, Limit = h.LimitTime > 0 ? Now + h.LimitTime * 86400 : 0 };
+                    if (a.Session != null)
+                    {
+                        a.Session.Send(new ResAddHeadMessage() { Head = a.Heads[h.Id] });
+                    }
+                }
+            }
+        }
+
+        void NewDay(Account a)
+        {
+            bool newWeek = a.Day.AddDays(7) <= day || day.DayOfWeek == DayOfWeek.Monday && a.Day != day;
+            a.Day = day;
+            foreach (TaskInfo t in a.Tasks.Values)
+            {
+                int type = SrcFactory.t_taskContainer.GetBean(t.TaskId).TaskType;
+                if (type == 2 || type == 3 && newWeek)
+                {
+                    t.Rate = 0;
+                    t.Reward = 0;
+                }
+            }
+            a.DayLiveness = 0;
+            a.LivenessTaken.Clear();
+            if (newWeek)
+            {
+                a.WeekLiveness = 0;
+            }
+            T_signinBean round = SrcFactory.t_signinContainer.GetBean(a.SignRound);
+            if (round != null && a.SignTimes >= Tables.Rewards(round.Reward).Count)
+            {
+                a.SignRound = SrcFactory.t_signinContainer.GetBean(a.SignRound + 1) != null ? a.SignRound + 1 : 1;
+                a.SignTimes = 0;
+            }
+            a.SignDeal = 0;
+            a.GiftDraws.Clear();
+            a.BuyVitalityNum = 0;
+            foreach (int type in SrcFactory.t_mallContainer.GetList.Select(m => m.Type).Distinct())
+            {
+                a.Shops[type] = NewGoods(a, type, 0);
+            }
+        }
+
+        void RecoverVitality(Account a)
+        {
+            int max = GameDatas.clientGameData != null ? GameDatas.clientGameData.玩家活力值上限 : 60;
+            if (a.Vitality >= max)
+            {
+                a.VitalityTime = Now;
+            }
+            else if (Now - a.VitalityTime >= VitalityInterval)
+            {
+                a.Vitality++;
+                a.VitalityTime += VitalityInterval;
+                a.Session?.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = 1, Reason = 0 });
+            }
+            int hours = GameDatas.clientGameData != null ? GameDatas.clientGameData.活力气球刷间隔小时 : 12;
+            if (Now - a.BalloonTime >= hours * 3600)
+            {
+                a.BalloonTime = Now;
+                a.Balloons = 1;
+                a.Session?.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime });
+            }
+        }
+
+        void SendMainScreen(Session s, Account a)
+        {
+            s.Send(new ResHeartMessage() { Time = Now });
+            s.Send(new ResPlayerNewbieInfoMessage() { Rates = new List<int>(a.Rates) });
+            s.Send(new ResHeadInfoMessage() { HeadId = a.Head, Heads = a.Heads.Values.ToList() });
+            SendDaily(s, a);
+            s.Send(new ResRechargesMessage() { Recharges = a.Recharges.Select(p => new RechargeInfo() { GoodsId = p.Key, BuyedTimes = p.Value }).ToList() });
+            s.Send(JifenScore(a));
+            s.Send(Battles(a));
+            s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
+        }
+
+        // what a new day changes: tasks, liveness, sign-in, shops, gifts, vitality
+        void SendDaily(Session s, Account a)
+        {
+            s.Send(new ResTaskInfoMessage() { Tasks = a.Tasks.Values.ToList(), TaskRace = 0 });
+            s.Send(Liveness(a));
+            s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal });
+            foreach (ResGoodsMessage shop in a.Shops.Values)
+            {
+                s.Send(shop);
+            }
+            s.Send(Gifts(a));
+            s.Send(new ResVitalityMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, VitalityBalloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime, BuyNum = a.BuyVitalityNum });
+        }
+
+        ResLivenessMessage Liveness(Account a)
+        {
+            return new ResLivenessMessage()
+            {
+                DayLiveness = a.DayLiveness,
+                WeekLiveness = a.WeekLiveness,
+                Rewards = SrcFactory.t_activeContainer.GetList.Select(r => new LivenessRewardInfo()
+                {
+                    RewardId = r.Id,
+                    State = a.LivenessTaken.Contains(r.Id) ? 2 : a.DayLiveness >= r.Num ? 1 : 0
+                }).ToList()
+            };
+        }
+
+        ResGiftsMessage Gifts(Account a)
+        {
+            return new ResGiftsMessage()
+            {
+                Gifts = SrcFactory.t_giftsContainer.GetList.Select(g => new GiftInfo()
+                {
+                    GiftId = g.Id,
+                    DrawNum = a.GiftDraws.ContainsKey(g.Id) ? a.GiftDraws[g.Id] : 0,
+                    TotalNum = g.ReceiveNun
+                }).ToList()
+            };
+        }
+
+        ResJifenScoreMessage JifenScore(Account a)
+        {
+            DateTime month = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, 1, 0, 0, 0, DateTimeKind.Utc).AddMonths(1);
+            return new ResJifenScoreMessage()
+            {
+                Score = a.Score,
+                MaxGrade = a.MaxGrade,
+                RewardTimes = a.ScoreRewardTimes,
+                ContinuousWinTimes = a.WinStreak,
+                SeasonTime = (int)new DateTimeOffset(month).ToUnixTimeSeconds()
+            };
+        }
+
+        ResBattlesMessage Battles(Account a)
+        {
+            return new ResBattlesMessage() { Battles = a.Battles.Values.ToList() };
+        }
+
+        FriendInfo FriendOf(long playerId)
+        {
+            Account f = accounts.Values.FirstOrDefault(x => x.PlayerId == playerId);
+            return f == null ? null : new FriendInfo() { FriendId = f.PlayerId, ShowInfo = f.Show() };
+        }
+    }
+}
