@@ -14,7 +14,7 @@ namespace UnityEngine
                 {
                     var c = (Camera)o;
                     if (!c.enabled) continue;
-                    if (c.CompareTag("MainCamera")) return c;
+                    if (c.gameObject.tag == "MainCamera") return c;
                     if (first == null) first = c;
                 }
                 return first;

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -34,7 +33,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public Transform transform => m_Transform;
-        public Scene scene => m_DontDestroy ? new Scene("DontDestroyOnLoad") : SceneManager.GetActiveScene();
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy
         {
@@ -57,7 +55,6 @@ namespace UnityEngine
             m_ActiveSelf = value;
             if (was != activeInHierarchy) Engine.ActiveChanged(this, !was);
         }
-        public bool CompareTag(string t) => tag == t;
 
         public Component AddComponent(Type type)
         {
@@ -84,8 +81,7 @@ namespace UnityEngine
                 if (first && result.Count > 0) return;
             }
         }
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(includeInactive, true, l); return l.Count > 0 ? l[0] : default(T); }
+        public T GetComponentInChildren<T>() { var l = new List<T>(); Collect(false, true, l); return l.Count > 0 ? l[0] : default(T); }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(includeInactive, false, l); return l.ToArray(); }
 

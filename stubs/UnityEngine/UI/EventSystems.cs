@@ -86,7 +86,8 @@ namespace UnityEngine.EventSystems
     }
 
     // Sends a click or a drag to objects the way the EventSystem does for a real pointer: each event goes to the
-    // first object, from the target up through its parents, that has an active and enabled handler for it.
+    // first object, from the target up through its parents, that has an active and enabled handler for it; a handler's
+    // exception is logged, as Unity does.
     public static class ExecuteEvents
     {
         public static GameObject ExecuteHierarchy<T>(GameObject root, PointerEventData eventData, Action<T, PointerEventData> functor)
@@ -97,7 +98,8 @@ namespace UnityEngine.EventSystems
                 foreach (Component c in t.gameObject.GetComponents<Component>())
                 {
                     if (!(c is T) || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
-                    functor((T)(object)c, eventData);
+                    try { functor((T)(object)c, eventData); }
+                    catch (Exception e) { Debug.LogException(e); }
                     handled = true;
                 }
                 if (handled) return t.gameObject;
