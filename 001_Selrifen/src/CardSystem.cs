@@ -344,7 +344,7 @@ public class CardSystem
 
     public void AddCard(int id) //添加卡牌
     {
-        if (id <= 0 || (cardInDeck != null && cardInDeck.Count >= DeckMaxNum))
+        if (id <= 0 || cardInDeck.Count >= DeckMaxNum)
         {
             return;
         }

@@ -198,7 +198,7 @@ namespace BehaviorTree
 
     public class NonePrioritySelector : PrioritySelector
     {
-        public NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
+        private NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
 	    {
 	    }
 
@@ -496,7 +496,7 @@ namespace BehaviorTree
             return RunningStatus.Finish;
         }
 
-        public NodeParallel SetFinishCondition(ParallelFinishCondition cond)
+        protected NodeParallel SetFinishCondition(ParallelFinishCondition cond)
         {
             m_finishCondition = cond;
             return this;

@@ -43,7 +43,7 @@ namespace BehaviorTree
         private Precondition m_lhs;
         private Precondition m_rhs;
 
-        public PreconditionAND(Precondition lhs, Precondition rhs)
+        private PreconditionAND(Precondition lhs, Precondition rhs)
         {
             m_lhs = lhs;
             m_rhs = rhs;
@@ -60,7 +60,7 @@ namespace BehaviorTree
         private Precondition m_lhs;
         private Precondition m_rhs;
 
-        public PreconditionOR(Precondition lhs, Precondition rhs)
+        private PreconditionOR(Precondition lhs, Precondition rhs)
         {
             m_lhs = lhs;
             m_rhs = rhs;
@@ -77,7 +77,7 @@ namespace BehaviorTree
         private Precondition m_lhs;
         private Precondition m_rhs;
 
-        public PreconditionXOR(Precondition lhs, Precondition rhs)
+        private PreconditionXOR(Precondition lhs, Precondition rhs)
         {
             m_lhs = lhs;
             m_rhs = rhs;
