@@ -81,6 +81,7 @@ public class GameSetting : MonoBehaviour {
         MessageTipControl.Instance.BeginLoading();
         Selrifen.NetWorker.Message quitMes = new ReqQuitPlayerMessage();
         Networker.Instance.SendMessage(quitMes, quitMes.GetId());
+        Networker.Instance.ReflushSendQueue();
 
         Singleton<EventManager>.Instance.UnRegisterAll();
         Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);

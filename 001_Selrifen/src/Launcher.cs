@@ -107,6 +107,7 @@ public class Launcher : MonoBehaviour
 		MessageTipControl.Instance.BeginLoading();
 		ReqQuitPlayerMessage reqQuitPlayerMessage = new ReqQuitPlayerMessage();
 		Networker.Instance.SendMessage(reqQuitPlayerMessage, reqQuitPlayerMessage.GetId());
+		Networker.Instance.ReflushSendQueue();
 		Singleton<EventManager>.Instance.UnRegisterAll();
 		Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
 		FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);

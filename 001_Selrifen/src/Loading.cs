@@ -160,7 +160,6 @@ public class Loading : MonoBehaviour
             }
         }
         ClientSetting.Language = (RalsaRa.LanguageEnum)PlayerPrefs.GetInt(ClientSetting.Account + "systemLanguage");
-        ClientSetting.Language = RalsaRa.LanguageEnum.Language_CN;//暂时强制使用中文
         var ML = GameDatas.读取多国语配置();
         if (ML == null)
             return 结果.失败;

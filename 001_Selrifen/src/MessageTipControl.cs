@@ -30,6 +30,7 @@ public class MessageTipControl : MonoBehaviour
     void Start()
     {
         MessageTipPrefab = CustomResources.GetPrefabByName("MessageTip");
+        tipList.Clear();
         for (int i = 0; i < MaxNum; i++)
         {
             GameObject obj = Instantiate<GameObject>(Instance.MessageTipPrefab);

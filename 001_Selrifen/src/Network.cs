@@ -6,7 +6,7 @@ using RalsaRa;
 using UnityEngine;
 
 /// <summary>
-/// 第二条连接（RalsaRa GSLink）：登录后连上 serverIP:serverPort，消息在主线程的 Update 里分发
+/// 第二条连接（RalsaRa GSLink）：登录后连上 serverIP:serverPort（断开后重连），消息在主线程的 Update 里分发
 /// </summary>
 public class Network
 {
@@ -42,7 +42,11 @@ public class Network
 
     public void Update()
     {
-        if (GSLink == null && isLogin && !已尝试连接 && serverIP != null)
+        if (GSLink != null && GSLink.Closing)
+        {
+            断开连接();
+        }
+        if (GSLink == null && isLogin && !已尝试连接 && serverIP != null && !string.IsNullOrEmpty(Player.PlayerData.PlayerAccount))
         {
             已尝试连接 = true;
             try
@@ -62,7 +66,7 @@ public class Network
             return;
         }
         RecMsg msg;
-        while ((msg = GSLink.RecMsg()) != null)
+        while (GSLink != null && (msg = GSLink.RecMsg()) != null)
         {
             Action<MemoryStream> 处理;
             if (消息处理表.TryGetValue((MsgType)msg.type, out 处理))

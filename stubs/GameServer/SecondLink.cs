@@ -69,14 +69,12 @@ namespace LocalServer
                     b.Enter = 1;
                 }
             });
+            // no stateLock here: the link raises this holding its own lock, which GsSend takes under stateLock
             link.掉线事件 += l =>
             {
-                lock (stateLock)
+                if (a != null && a.GsLink == link)
                 {
-                    if (a != null && a.GsLink == link)
-                    {
-                        a.GsLink = null;
-                    }
+                    a.GsLink = null;
                 }
             };
             link.StartReceive();

@@ -1,11 +1,12 @@
 // Stand-in for the updater's UI library (Selrifen.UpdateForm.Center/Hardware, Selrifen.LauncherForm.Center,
-// Selrifen.Update.Common): prefab loading, the launcher that brings up UIUpdateForm, a device id, a position tween.
+// Selrifen.Update.Common): prefab loading, the launcher that brings up UIUpdateForm (and hides it once the game's scenes run), a device id, a position tween.
 using System;
 using System.Linq;
 using System.Net.NetworkInformation;
 using Selrifen.UpdateForm.Center;
 using Selrifen.UpdateForm.Form;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Selrifen.UpdateForm.Center
 {
@@ -71,7 +72,20 @@ namespace Selrifen.LauncherForm.Center
                 form.SetParent(transform);
             }
             SUGUITools.AddMissingComponent<UIUpdateForm>(form.gameObject);
+            mBootScene = SceneManager.GetActiveScene().name;
         }
+
+        // the update flow ends by loading the game's first scene: from then on the game's own screens and back key take over
+        private void Update()
+        {
+            if (SceneManager.GetActiveScene().name != mBootScene)
+            {
+                UIUpdateForm.Close();
+                enabled = false;
+            }
+        }
+
+        private string mBootScene;
     }
 }
 

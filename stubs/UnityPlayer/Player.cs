@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's screen and touch input: boots the engine on the scene table and runs one command a line
-// (wait, until, call, click, type, toggle, slide, pick, key, drag, screen, quit). Execute returns false when a command fails.
+// (wait, until, call, click, type, toggle, slide, pick, key, pause, focus, drag, screen, quit). Execute returns false when a command fails.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -27,6 +27,9 @@ namespace UnityPlayer
         {
             Engine.Reset();
             Engine.SceneTable = SceneTypes;
+            foreach (var l in SceneTable.Lengths) Engine.PlaceholderLengths[l.Key] = l.Value;
+            Engine.PlaceholderHidden.UnionWith(SceneTable.Hidden);
+            foreach (var c in SceneTable.Components) Engine.PlaceholderComponents[c.Key] = FindType(c.Value);
             SceneManager.LoadScene(SceneTable.Boot);
             Engine.RunFrame();
         }
@@ -62,6 +65,10 @@ namespace UnityPlayer
                     case "slide": return Use<Slider>(a[1], s => s.value = (float)Num(a[2]));
                     case "pick": return Use<Dropdown>(a[1], d => d.value = int.Parse(a[2], CultureInfo.InvariantCulture));
                     case "key": Engine.PressKey(Enum.Parse<KeyCode>(a[1], true)); Engine.RunFrame(); return true;
+                    case "pause":
+                    case "focus":
+                        if (a[1] != "on" && a[1] != "off") return Fail(false, a[0] + " takes on or off");
+                        Engine.Broadcast(a[0] == "pause" ? "OnApplicationPause" : "OnApplicationFocus", a[1] == "on"); Engine.RunFrame(); return true;
                     case "drag": return Fail(ExecuteEvents.Drag(Find(a[1]), Find(a[2])), "nothing at " + a[1] + " took the drag");
                     case "screen": foreach (var l in Screen()) output.WriteLine(l); return true;
                     case "quit": Application.Quit(); Engine.RunFrame(); return true;

@@ -21,5 +21,20 @@ namespace UnityPlayer
                 "ReplayControl", "SceneTournament", "PveTournament", "BoxTour", "ScenePVE", "PvpControl", "BroadcastSys",
                 "Selrifen.SelrifenSDK.SelrifenSDKCallBack", "MessageBox", "MessageTipControl" } },
         };
+
+        // Lengths of serialized arrays that the missing prefabs would set, as the code's own indexing shows ("Type.field").
+        public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+        {
+            { "TaskControl.TaskTips", 2 },
+        };
+
+        // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field").
+        public static readonly string[] Hidden = { "ScenePVE.warMap", "GameMain.m_setPanel", "MessageTipControl.reconnectObj" };
+
+        // Serialized GameObjects that carry one of the project's scripts in the missing prefab ("Type.field" -> script).
+        public static readonly Dictionary<string, string> Components = new Dictionary<string, string>
+        {
+            { "GameMain.m_setPanel", "GameSetting" },
+        };
     }
 }

@@ -6,6 +6,8 @@
 //   Engine.Broadcast("OnApplicationPause"/"OnApplicationFocus", bool)  sends the message to every active, enabled MonoBehaviour
 //   Physics.NextHit = collider                       the next Physics.Raycast hits it
 //   Engine.PlaceholderLengths["Type.field"] = n   length of a serialized array/list that the missing scene/prefab would fill
+//   Engine.PlaceholderHidden.Add("Type.field")     the blank object of that field starts inactive, as the missing prefab keeps it
+//   Engine.PlaceholderComponents["Type.field"] = t the blank GameObject of that field carries the project's script t, as in the prefab
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
 // Frame order: scene load, input, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.
@@ -23,6 +25,8 @@ namespace UnityEngine
     {
         public static Func<string, Type[]> SceneTable;
         public static readonly Dictionary<string, int> PlaceholderLengths = new Dictionary<string, int>();
+        public static readonly HashSet<string> PlaceholderHidden = new HashSet<string>();
+        public static readonly Dictionary<string, Type> PlaceholderComponents = new Dictionary<string, Type>();
         public static bool IsQuitting { get; internal set; }
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();

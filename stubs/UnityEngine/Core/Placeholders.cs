@@ -48,9 +48,10 @@ namespace UnityEngine
             }
             return t;
         }
-        static GameObject MakeChild(GameObject parent, string name)
+        static GameObject MakeChild(GameObject parent, string name, string field = null)
         {
             var go = new GameObject(name, false) { m_IsPlaceholder = true, m_PlaceholderDepth = parent.m_PlaceholderDepth + 1 };
+            go.m_ActiveSelf = field == null || !Engine.PlaceholderHidden.Contains(field);
             go.m_Transform.m_Parent = parent.m_Transform;
             parent.m_Transform.m_Children.Add(go.m_Transform);
             return go;
@@ -92,12 +93,17 @@ namespace UnityEngine
                 for (int i = 0; i < n; i++) l.Add(Blank(ft.GetGenericArguments()[0], name + i, owner, depth, null));
                 return l;
             }
-            if (ft == typeof(GameObject)) return MakeChild(owner, name);
+            if (ft == typeof(GameObject))
+            {
+                var g = MakeChild(owner, name, lenKey);
+                if (lenKey != null && Engine.PlaceholderComponents.TryGetValue(lenKey, out var script)) Engine.AddComponent(g, script, true);
+                return g;
+            }
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 if (s_SceneRoots != null) foreach (var r in s_SceneRoots) if (ft.IsInstanceOfType(r)) return r;
                 if (ft.IsAbstract) return null;
-                var child = MakeChild(owner, name);
+                var child = MakeChild(owner, name, lenKey);
                 if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
                 var c = (Component)Activator.CreateInstance(ft, true);
                 c.m_GameObject = child;

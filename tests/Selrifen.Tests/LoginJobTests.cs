@@ -1,0 +1,153 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+// S5-S9, S17: login, role creation, the main screen, message boxes and tips, played through the player stand-in.
+[Collection("Game")]
+public class LoginJobTests
+{
+	const string Boot = "until textVersion 60; ";
+	readonly LocalServer.GameServer server;
+
+	public LoginJobTests(ServerFixture fixture)
+	{
+		server = fixture.Server;
+	}
+
+	static string Login(string account, string password = "secret01")
+	{
+		return "type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword " + password + "; call Title.DoLogin; ";
+	}
+
+	static string CreateRole(string account, string name)
+	{
+		return Boot + Login(account) + "until CreatePlayer/inputName; type CreatePlayer/inputName " + name
+			+ "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 40; ";
+	}
+
+	static int Count(string output, string text)
+	{
+		return Regex.Matches(output, Regex.Escape(text)).Count;
+	}
+
+	static void Passed(string output)
+	{
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("FAIL:", output);
+		Assert.DoesNotContain("[Exception]", output);
+	}
+
+	[Fact]
+	public void S5_AccountLoginChecksTheAccountAndPasswordThenOpensRoleCreation()
+	{
+		string output = Play.Run(Boot + Login("abc") + Login("abcdefghijklmnopq") + Login("ab_cd") + Login("abcdé")
+			+ Login("lj05acct", "12345") + "screen; " + Login("lj05acct") + "until CreatePlayer/inputName");
+		Passed(output);
+		string boxes = output.Substring(0, output.IndexOf("until CreatePlayer"));
+		Assert.Equal(2, Count(boxes, "message text=\"账号只能为4-16个字符\""));
+		Assert.Equal(2, Count(boxes, "message text=\"账号只能为英文字符和数字的组合\""));
+		Assert.Equal(1, Count(boxes, "message text=\"密码为6-16个字符\""));
+		Assert.Contains("[Scene] CreatePlayer", output);
+		Assert.Null(server.Find("abc"));
+		Assert.Equal("", server.Find("lj05acct").Name);
+	}
+
+	[Fact]
+	public void S6_SdkLoginTakesTheServerListAndLogsTheSdkUserIn()
+	{
+		string output = Play.Run(Boot + "call Title.好玩登陆; until CreatePlayer/inputName");
+		Passed(output);
+		Assert.Contains("刷新服务器列表", output);
+		Assert.NotNull(server.Find("sdktest01"));
+	}
+
+	[Fact]
+	public void S7_LoginFailuresShowTheCodesBoxAndGiveTheLoginBack()
+	{
+		string data = Play.NewDataPath();
+		Passed(Play.Run(Boot + Login("lj07fail") + "until CreatePlayer/inputName", data));
+		server.Find("lj07fail").Password = "elsewhere";
+		string refused = Play.Run(Boot + "call Title.DoLogin; until 登录读取帐号失败; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen", data);
+		Passed(refused);
+		Assert.Contains("Title/goLogin", refused.Substring(refused.LastIndexOf("> screen")));
+		Assert.DoesNotContain("[Scene] CreatePlayer", refused);
+
+		server.Stop();
+		string unreachable;
+		try
+		{
+			unreachable = Play.Run(Boot + "call Title.好玩登陆; until 无法连接网络; until 无法连接服务器; wait 0.5; screen; "
+				+ "click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen");
+		}
+		finally
+		{
+			server.Start();
+		}
+		Passed(unreachable);
+		string before = unreachable.Substring(unreachable.IndexOf("> screen"), unreachable.LastIndexOf("> screen") - unreachable.IndexOf("> screen"));
+		string after = unreachable.Substring(unreachable.LastIndexOf("> screen"));
+		Assert.Contains("message text=\"无法连接服务器\"", before);
+		Assert.DoesNotContain("Title/LoginBtnObj", before);
+		Assert.DoesNotContain("MessageBoxPrefab(Clone)", after);
+		Assert.Contains("Title/LoginBtnObj", after);
+	}
+
+	[Fact]
+	public void S8_CreateRoleChecksTheNameAndEntersTheMainScreen()
+	{
+		string output = Play.Run(Boot + Login("lj08first") + "until CreatePlayer/inputName; "
+			+ "call CreatePlayer.点击创建角色按钮; type CreatePlayer/inputName a; call CreatePlayer.点击创建角色按钮; "
+			+ "type CreatePlayer/inputName abcdefghijklm; call CreatePlayer.点击创建角色按钮; "
+			+ "type CreatePlayer/inputName \"ab cd\"; call CreatePlayer.点击创建角色按钮; "
+			+ "type CreatePlayer/inputName 小笨蛋; call CreatePlayer.点击创建角色按钮; screen; "
+			+ "type CreatePlayer/inputName 先行者; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 40; screen");
+		Passed(output);
+		string boxes = output.Substring(0, output.IndexOf("type CreatePlayer/inputName 先行者"));
+		Assert.Contains("message text=\"角色名不能为空\"", boxes);
+		Assert.Contains("message text=\"角色名太短\"", boxes);
+		Assert.Contains("message text=\"角色名太长\"", boxes);
+		Assert.Contains("message text=\"角色名不能包含系统字符\"", boxes);
+		Assert.Contains("message text=\"您输入的字符中含有敏感词汇请重新输入\"", boxes);
+		Assert.DoesNotContain("101203", boxes);
+		Assert.Contains("GameMain/playerNameForm/playerName text=\"先行者\"", output);
+		Assert.Equal("先行者", server.Find("lj08first").Name);
+
+		string taken = Play.Run(Boot + Login("lj08second") + "until CreatePlayer/inputName; type CreatePlayer/inputName 先行者; "
+			+ "call CreatePlayer.点击创建角色按钮; until 名字重复; wait 1; screen");
+		Passed(taken);
+		Assert.Contains("CreatePlayer/inputName", taken.Substring(taken.LastIndexOf("> screen")));
+		Assert.Equal("", server.Find("lj08second").Name);
+	}
+
+	[Fact]
+	public void S9_ANamedAccountGoesStraightToTheMainScreenWithTheStateTheServerPushes()
+	{
+		string data = Play.NewDataPath();
+		Passed(Play.Run(CreateRole("lj09acct", "守望者"), data));
+		LocalServer.Account a = server.Find("lj09acct");
+		a.Gold = 4321;
+		a.Dust = 77;
+		a.DayLiveness = 30;
+		string output = Play.Run(Boot + "call Title.DoLogin; until GameMain/playerNameForm/playerName 40; wait 4; screen", data);
+		Passed(output);
+		Assert.DoesNotContain("[Scene] CreatePlayer", output);
+		string screen = output.Substring(output.LastIndexOf("> screen"));
+		Assert.Contains("GameMain/playerNameForm/playerName text=\"守望者\"", screen);
+		Assert.Contains("GameMain/playerNameForm/goldText text=\"4321\"", screen);
+		Assert.Contains("GameMain/playerNameForm/fenchenText text=\"77\"", screen);
+		Assert.Contains("GameMain/m_taskcontrol/mDailyValue text=\"30\"", screen);
+		Assert.Contains("taskDesc text=\"登录游戏\"", screen);
+		Assert.Equal(4, Regex.Matches(screen, @"headGrid/headItem\d/icon sprite").Count);
+	}
+
+	[Fact]
+	public void S17_TipsShowAndGoAway()
+	{
+		string output = Play.Run(CreateRole("lj17acct", "传令兵") + "call GameMain.ShowSocialUI true; "
+			+ "click GameMain/GameMainCanvasObj/UISocialForm(Clone)/m_friendBtn; click GameMain/GameMainCanvasObj/UISocialForm(Clone)/m_challengeBtn; "
+			+ "screen; wait 3; screen");
+		Passed(output);
+		int last = output.LastIndexOf("> screen");
+		Assert.Contains("MessageTipControl/MessageTip(Clone)/tipText text=\"请先添加好友\"", output.Substring(0, last));
+		Assert.DoesNotContain("MessageTip(Clone)", output.Substring(last));
+	}
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using LocalServer;
+using Xunit;
+
+// The session jobs S10-S16, each driven through the player as a user would, against the in-process server.
+[Collection("Game")]
+public class SessionJobTests
+{
+	readonly GameServer server;
+
+	public SessionJobTests(ServerFixture fixture)
+	{
+		server = fixture.Server;
+	}
+
+	static string Login(string account)
+	{
+		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
+	}
+
+	static string NewRole(string account, string name)
+	{
+		return Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; ";
+	}
+
+	// the text of the screen dumped by the n-th "screen" command
+	static string Screen(string output, int n)
+	{
+		string[] parts = output.Split("\n> ");
+		return parts.Where(p => p.StartsWith("screen")).ElementAt(n);
+	}
+
+	static int Count(string output, string text)
+	{
+		return output.Split(text).Length - 1;
+	}
+
+	Account WaitFor(string login, Func<Account, bool> state, int seconds = 90)
+	{
+		for (int i = 0; i < seconds * 20; i++)
+		{
+			Account a = server.Find(login);
+			if (a != null && state(a))
+			{
+				return a;
+			}
+			Thread.Sleep(50);
+		}
+		throw new TimeoutException(login);
+	}
+
+	[Fact]
+	public void HeartbeatKeepsTheServerClockAndTheLinkAlive()
+	{
+		string output = Play.Run(NewRole("sbheart01", "心跳甲") + "wait 11");
+		Assert.Contains("exit=0", output);
+		string after = output.Substring(output.IndexOf("> wait 11"));
+		Assert.Contains("发送消息ID：100201", after);
+		Assert.True(after.IndexOf("接收消息 ： 100101") > after.IndexOf("发送消息ID：100201"));
+		Assert.DoesNotContain("reconnectObj", after);
+	}
+
+	[Fact]
+	public void DroppedLinkReconnectsToTheMainScreen()
+	{
+		Task<string> run = Task.Run(() => Play.Run(NewRole("sbdrop01", "断线甲") + "until MessageTipControl/reconnectObj 60; wait 12; screen"));
+		WaitFor("sbdrop01", x => x.Name == "断线甲" && x.GsLink != null);
+		Thread.Sleep(2000);
+		server.Drop();
+		WaitFor("sbdrop01", x => x.Session != null && x.GsLink != null, 60);
+		string output = run.Result;
+		Assert.Contains("exit=0", output);
+		Assert.Equal(2, Count(output, "[Scene] GameMain"));
+		string screen = Screen(output, 0);
+		Assert.Contains("GameMain/", screen);
+		Assert.DoesNotContain("reconnectObj", screen);
+	}
+
+	[Fact]
+	public void BackKeyClosesTheFormThenRunsTheBackActionThenLogsOut()
+	{
+		string output = Play.Run(NewRole("sbback01", "返回甲")
+			+ "call GameMain.ShowSetUI true; key Escape; screen; call SceneTournament.ShowTournamentList; screen; key Escape; screen; key Escape; until 即将退出游戏返回登录页面 5; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30; wait 1; "
+			+ "type Title/inputLoginAccount sbback01; type Title/inputLoginPassword secret01; call Title.DoLogin; until GameMain/ 60; wait 2; "
+			+ "call GameMain.ShowSetUI true; call GameSetting.QuitLoginOnClick; until 即将退出游戏返回登录页面 5; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30; wait 1");
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("GameMain/m_setPanel", Screen(output, 0));
+		Assert.Contains("\nSceneTournament/canvas\n", Screen(output, 1));
+		Assert.DoesNotContain("\nSceneTournament/canvas\n", Screen(output, 2));
+		Assert.Equal(2, Count(output, "发送消息ID：101202"));
+		Assert.Equal(3, Count(output, "[Scene] Title"));
+		Account a = server.Find("sbback01");
+		Assert.Null(a.Session);
+		Assert.False(a.Dropped);
+	}
+
+	[Fact]
+	public void SecondLoginElsewhereAndForcedLogoutReturnToTheTitle()
+	{
+		Task<string> first = Task.Run(() => Play.Run(NewRole("sbkick01", "顶号甲")
+			+ "until 您的账号已在其他设备上登录 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30"));
+		WaitFor("sbkick01", x => x.Name == "顶号甲" && x.GsLink != null);
+		Thread.Sleep(8000);
+		Task<string> second = Task.Run(() => Play.Run(Login("sbkick01")
+			+ "until GameMain/ 60; until 您的账号因违规已被封禁，请联系客服人员 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30"));
+		string output = first.Result;
+		Assert.Contains("exit=0", output);
+		Assert.Equal(2, Count(output, "[Scene] Title"));
+		WaitFor("sbkick01", x => x.GsLink != null && x.Session != null);
+		Thread.Sleep(1000);
+		server.Kick(RalsaRa.账号注销结果.账号被封禁);
+		output = second.Result;
+		Assert.Contains("exit=0", output);
+		Assert.Equal(2, Count(output, "[Scene] Title"));
+	}
+
+	[Fact]
+	public void NewDayOffersTheSignInAndTheGiftsAgain()
+	{
+		Task<string> run = Task.Run(() => Play.Run(NewRole("sbday01", "新日甲") + "screen; until GameMain/BoonTipScale 60; screen"));
+		Account a = WaitFor("sbday01", x => true);
+		a.SignDeal = 1;
+		WaitFor("sbday01", x => x.Name == "新日甲");
+		Thread.Sleep(10000);
+		server.CrossDay();
+		string output = run.Result;
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("GameMain/BoonTipScale", Screen(output, 0));
+		Assert.Contains("GameMain/BoonTipScale", Screen(output, 1));
+		Assert.Equal(2, Count(output, "发送消息ID：114202"));
+		Assert.Equal(0, a.SignDeal);
+	}
+
+	[Fact]
+	public void PauseAndFocusSwitchTheOnlineState()
+	{
+		Task<string> run = Task.Run(() => Play.Run(NewRole("sbpause01", "暂停甲") + "wait 2; pause on; focus off; wait 3; pause off; focus on; wait 2"));
+		WaitFor("sbpause01", x => x.Name == "暂停甲" && x.Show().Online == 1);
+		WaitFor("sbpause01", x => x.Show().Online == 0, 30);
+		WaitFor("sbpause01", x => x.Session != null && x.Show().Online == 1, 10);
+		Assert.Contains("exit=0", run.Result);
+	}
+
+	[Fact]
+	public void AudioSettingsAndLanguageLastAcrossARestart()
+	{
+		string dataPath = Play.NewDataPath();
+		string output = Play.Run(NewRole("sbset01", "设置甲")
+			+ "call GameMain.ShowSetUI true; toggle GameMain/m_setPanel/BgmToggle off; call GameSetting.BgmToggleChange; slide GameMain/m_setPanel/soundSlider 0.25; call GameSetting.SoundSliderChange; "
+			+ "pick GameMain/LanguageDropDown 1; call GameMain.切换语言; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
+		Assert.Contains("exit=0", output);
+		output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; screen", dataPath);
+		Assert.Contains("exit=0", output);
+		string screen = Screen(output, 0);
+		Assert.Contains("GameMain/m_setPanel/BgmToggle toggle=off", screen);
+		Assert.Contains("GameMain/m_setPanel/BgmSlider slider=1", screen);
+		Assert.Contains("GameMain/m_setPanel/soundToggle toggle=on", screen);
+		Assert.Contains("GameMain/m_setPanel/soundSlider slider=0.25", screen);
+		Assert.Contains("GameMain/LanguageDropDown dropdown=1", screen);
+	}
+}
