@@ -53,6 +53,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             if (s_PendingScene != null) SceneManager.LoadNow();
             Input.BeginFrame();
+            RunStarts();
 
             s_FixedTime += Time.deltaTime;
             for (int n = 0; s_FixedTime >= Time.fixedDeltaTime && n < 10; n++)
