@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace LocalServer
 {
-    public class Account
+    public partial class Account
     {
         public string Login;
         public string Password;

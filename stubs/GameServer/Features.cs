@@ -66,6 +66,13 @@ namespace LocalServer
                     break;
                 case ReqChatMessage r: Chat(s, a, r.ChatType, r.Content, r.Receiver); break;
                 case ReqGmCommandMessage r: Gm(s, a, r.GmCommand); break;
+                default:
+                    HandleBattle(s, a, m);
+                    HandleMode(s, a, m);
+                    HandleShop(s, a, m);
+                    HandleDeck(s, a, m);
+                    HandleMail(s, a, m);
+                    break;
             }
         }
 
