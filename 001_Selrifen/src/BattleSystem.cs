@@ -261,15 +261,18 @@ public class BattleSystem
     }
 
     /// <summary>
-    /// Vectory is the winner's BoxerId. A running fight animation plays on to its own end; otherwise
-    /// (surrender, dropped link, round cap) the end phase starts at once.
+    /// Vectory is the winner's BoxerId. A game lost on life is decided in the combat: that fight animation, running or
+    /// with its deploy record come and waiting to be played, plays on to its own end; otherwise (surrender, dropped link,
+    /// round cap) the end phase starts at once.
     /// </summary>
     public void FightResult(ResFightResultMessage msg)
     {
         uiSys.结束原因 = (BattleState.游戏结束原因)msg.Reason;
         uiSys.已获胜 = msg.Vectory == 本地玩家数据.playerID;
         uiSys.已失败 = !uiSys.已获胜;
-        if (State.当前阶段 != 游戏阶段.对垒开始阶段 && State.当前阶段 != 游戏阶段.对垒动画阶段)
+        bool 对垒中 = State.当前阶段 == 游戏阶段.对垒开始阶段 || State.当前阶段 == 游戏阶段.对垒动画阶段
+            || State.收到最后回合数 == State.回合数 && (State.当前阶段 == 游戏阶段.部署阶段 || State.当前阶段 == 游戏阶段.己方结束部署等待对手阶段);
+        if (!对垒中 || uiSys.结束原因 != BattleState.游戏结束原因.玩家生命为0 && uiSys.结束原因 != BattleState.游戏结束原因.平局随机胜负)
         {
             State.当前阶段 = 游戏阶段.战斗结束阶段;
         }

@@ -171,6 +171,7 @@ public class CardPackageSystem
         if (msg.Result == 0)
         {
             Player.PlayerData.PackageNumber += msg.PayTimes;
+            Player.AddRewards(msg.Cards);
             for (int i = 0; i < packStrucs.Count; i++)
             {
                 if (packStrucs[i].cardBean.Id == msg.PackageId)

@@ -72,6 +72,7 @@ public class Deck : MonoBehaviour
         }
 
         DeckIndex = index;
+        GroupID = DeckTemp.GroupId;
 
         if (DeckTemp == null || DeckTemp.Deck == null)
         {

@@ -147,9 +147,9 @@ public class PackDetailShow : MonoBehaviour
             GoldNumText.text = CurrentPackCoin.ToString();
             DiamondNumText.text = CurrentPackDiamond.ToString();
             int curPayTime = 0;
-            GameCenter.cardPackageSystem.PackPayTimes.TryGetValue(_packCache.cardBean.Id, out curPayTime);
-            // The remaining count is recomputed from PackPayTimes, so Num 10 with 4 paid times
-            // leaves 6.
+            GameCenter.cardPackageSystem.PackTimes.TryGetValue(_packCache.cardBean.Id, out curPayTime);
+            // The remaining count is recomputed from PackTimes, as in ShowPack, so Num 10 with 4
+            // opens leaves 6.
             mPackNum = _packCache.cardBean.Num - curPayTime;
 
             RefreshPackBtn();

@@ -175,6 +175,7 @@ public class Player
             if (i == 0)
             {
                 GameCenter.cardSystem.NewCardList.Add(CardId);
+                GameCenter.cardSystem.NewCardListFive.Add(CardId);
             }
             PlayerData.HaveCardList.Add(CardId);
         }

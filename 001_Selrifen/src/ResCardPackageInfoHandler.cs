@@ -12,5 +12,6 @@ public class ResCardPackageInfoHandler : Handler {
 		{
 			GameCenter.cardPackageSystem.InitCardPackinfo(realmsg.Packages[i]);
 		}
+		Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UICardPackage_Refresh);
 	}
 }

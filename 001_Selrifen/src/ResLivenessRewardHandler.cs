@@ -12,5 +12,9 @@ public class ResLivenessRewardHandler : Handler
 	}
 	public override void Action(){
 		var msg = (ResLivenessRewardMessage)message;
+		if (msg.Result == 0) {
+			Player.AddRewards(msg.Rewards);
+			MessageBox.ShowReward(msg.Rewards);
+		}
 	}
 }

@@ -15,6 +15,7 @@ public class ResPlayerBaseInfoHandler:Handler {
 		Player.PlayerData.PlayerId = msg.PlayerId;
 		Player.PlayerData.Head = msg.ShowInfo.Head;
         Player.PlayerData.Country = msg.ShowInfo.Country;
+        Player.玩家数据.等级 = msg.ShowInfo.Level;
 		Player.PlayerData.Gold = msg.Gold;
 		Player.PlayerData.Diamonds = msg.Diamond;
         Player.PlayerData.Dust = msg.Dust;

@@ -8,6 +8,7 @@ public class ResStartRoundHandler:Handler{
     public override void Action(){
         ResStartRoundMessage resPkg=(ResStartRoundMessage)message;
         GameCenter.battleSystem.State.Logdebug("【收到开始回合阶段随机种子并应用】  ==========  ", resPkg.Seed);
+        GameCenter.battleSystem.randomFactory = new RandomFactory(resPkg.Seed);
         GameCenter.battleSystem.State.OnStartRound();
         GameCenter.battleSystem.State.Logdebug(
 			resPkg.GetId(),

@@ -240,8 +240,7 @@ public class ShopControl : MonoBehaviour
                 ButtonDown[i].enabled = true;
                 AreaLength[i].SetActive(true);
                 // Entering the card-pack tab rebuilds its items and asks the server for purchase
-                // counts. The server's reply arrives as S2C_刷新卡包次数, which RefreshShopCallback
-                // handles.
+                // counts. The server's reply (ResCardPackageInfo) refreshes the pack grid.
                 if (index == 0 && PackShop.Instance != null)
                 {
                     PackShop.Instance.InitShopItem();
@@ -407,6 +406,14 @@ public class ShopControl : MonoBehaviour
                 if (当前购买卡包 != null)
                 {
                     GameMain.Instance.检测福利红点();
+                    //扣除开包花费(前Free次免费)
+                    int 钻石价格, 金币价格, 已开次数;
+                    CurrencyUtil.GetCardCurrencyOrPrice(当前购买卡包.cardBean.Id, 当前购买卡包.extractNum, out 钻石价格, out 金币价格);
+                    GameCenter.cardPackageSystem.PackTimes.TryGetValue(msg.PackageId, out 已开次数);
+                    if (已开次数 > 当前购买卡包.cardBean.Free)
+                    {
+                        CurrencyUtil.UsePlayerCurrent(mPackShopConsumeType == 13 ? (int)奖励类型.钻石 : (int)奖励类型.金币, mPackShopConsumeType == 13 ? 钻石价格 : 金币价格);
+                    }
                 }
                 Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UICardUnlockHint);//兵力
                 //商店卡包刷新

@@ -29,6 +29,7 @@ public class UIFriendForm : MonoBehaviour
         m_friendItems.Clear();
         m_friendItem = m_friendItem == null ? CustomResources.GetPrefabByName("UI/Social/FriendItem") : m_friendItem;
         List<FriendInfo> friends = GameCenter.socialSystem.GetFriendList();
+        friends.AddRange(GameCenter.socialSystem.GetTempFriendList());
         for (int i = 0; i < friends.Count; i++)
         {
             GameObject obj = Instantiate(m_friendItem) as GameObject;

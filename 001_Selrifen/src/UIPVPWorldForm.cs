@@ -248,7 +248,7 @@ public class UIPVPWorldForm : MonoBehaviour
     {
         GameCenter.pvpSystem.RequestJiFenScore();
         DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds((int)GameCenter.pvpSystem.RankOpenTime);
-        m_endTimeText.text = LanguageTool.GetTextByKey("倒计时天数", dt.Day, dt.Hour);
+        m_endTimeText.text = LanguageTool.GetTextByKey("倒计时天数", dt.Day - 1, dt.Hour);
         Refresh();
         Launcher.SetBackAction(() =>
         {

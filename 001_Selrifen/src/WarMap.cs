@@ -840,23 +840,23 @@ public class WarMap : MonoBehaviour
         else
         {
             textFinalBonus.gameObject.SetActive(false);
-            if (cardList != null && cardList.Count > 0)
+        }
+        if (cardList != null && cardList.Count > 0)
+        {
+            imageBonusWindow.rectTransform.localPosition = Vector2.zero;
+            imageBonusWindow.rectTransform.sizeDelta = new Vector2(676, 650);
+            textBonusTran.anchoredPosition = new Vector2(0, -120);
+            for (int i = 0; i < cardList.Count; i++)
             {
-                imageBonusWindow.rectTransform.localPosition = Vector2.zero;
-                imageBonusWindow.rectTransform.sizeDelta = new Vector2(676, 650);
-                textBonusTran.anchoredPosition = new Vector2(0, -120);
-                for (int i = 0; i < cardList.Count; i++)
-                {
-                    GameObject prefab = UnityEngine.Object.Instantiate(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm"));
-                    prefab.transform.SetParent(imageBonusWindow.transform);
-                    prefab.transform.localScale = Vector2.one;
-                    prefab.transform.localPosition = new Vector2(i * 336 - (cardList.Count - 1) / 2f * 336, 30);
-                    prefab.GetComponent<UICardCommonForm>().Refresh(cardList[i]);
+                GameObject prefab = UnityEngine.Object.Instantiate(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm"));
+                prefab.transform.SetParent(imageBonusWindow.transform);
+                prefab.transform.localScale = Vector2.one;
+                prefab.transform.localPosition = new Vector2(i * 336 - (cardList.Count - 1) / 2f * 336, 30);
+                prefab.GetComponent<UICardCommonForm>().Refresh(cardList[i]);
 
-                    listOldBonusImages.Add(prefab);
+                listOldBonusImages.Add(prefab);
 
-                    Player.获得卡牌(cardList[i]);
-                }
+                Player.获得卡牌(cardList[i]);
             }
         }
         goBattleBonus.SetActive(true);

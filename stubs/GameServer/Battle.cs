@@ -1,4 +1,17 @@
 // Stand-in for the game server: battles (the referee and relay), the PVE campaign, vitality and the tutorial.
+//
+// One entry starts a battle of any FightType against an AI opponent that the server plays (the modes call it too):
+//
+//   Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd)
+//
+//   deck       the player's cards (any order; the server shuffles)
+//   enemy      the opponent as ResBoxerInfo shows it (ShowInfo, Race1/2, Rank; BoxerId, Ai, CardNum are set here)
+//   enemyDeck  the opponent's cards
+//   onEnd      runs once, right after ResFightResult went out (the game's own end, a surrender): onEnd(a, won); send the
+//              mode's reward message from it
+//
+// It sends 105101 enter, 105102 players, 105103 the round-0 snapshot, then serves the mulligan (105204 -> 105107), each
+// round (105110 start, 105106 deploy, 105201 -> 105112 + 105105 both sides' plays, 105203 finish) and the result (105104).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,13 +19,262 @@ using Selrifen.NetWorker;
 
 namespace LocalServer
 {
+    public partial class Account
+    {
+        public Fight Fight;
+    }
+
     public partial class GameServer
     {
+        const int 初始生命 = 25;
+
         void HandleBattle(Session s, Account a, Message m)
         {
             switch (m)
             {
+                case ReqChallengeBattleMessage r: ChallengeBattle(s, a, r); break;
+                case ReqChangeCardMessage r: ChangeCard(s, a, r.Changes); break;
+                case ReqDeployMessage r: Deploy(s, a, r.Deploys); break;
+                case ReqPlayFinishMessage _: PlayFinish(s, a); break;
+                case ReqSurrenderMessage _:
+                    if (a.Fight != null && !a.Fight.Ended)
+                    {
+                        EndFight(a.Fight, 1, BattleState.游戏结束原因.玩家投降);
+                    }
+                    break;
+                case ReqSaveFightLogMessage _: break;
             }
+        }
+
+        public Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd)
+        {
+            LoadCards();
+            Fight f = new Fight() { FightType = fightType, Player = a, OnEnd = onEnd };
+            a.Fight = f;
+            f.Boxers[0] = new BoxerInfo() { BoxerId = a.PlayerId, ShowInfo = a.Show(), CardNum = 4, Rank = a.MaxGrade, Race1 = -1, Race2 = -1 };
+            enemy.BoxerId = 0;
+            enemy.Ai = 1;
+            enemy.CardNum = 4;
+            f.Boxers[1] = enemy;
+            SetRaces(f.Boxers[0], deck);
+            List<int>[] decks = { deck.OrderBy(x => Rand.Next()).ToList(), enemyDeck.OrderBy(x => Rand.Next()).ToList() };
+            long seed = Rand.Next();
+            s.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = fightType, ChangeCard = 0 });
+            ResBoxerInfoMessage boxers = new ResBoxerInfoMessage() { Boxer1 = f.Boxers[0], Boxer2 = f.Boxers[1] };
+            ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = seed, Round = 0, Index = 0, FightStep = (int)游戏阶段.战斗开始阶段, Fighters = new List<BaseFighter>(), Areas = new List<int>() };
+            round.Boxer1 = new BoxerRoundInfo() { CardsInHand = new List<Card>(), Cards = decks[0], CardsInLib = new List<int>(decks[0]), Hp = 初始生命, Mana = 0 };
+            round.Boxer2 = new BoxerRoundInfo() { CardsInHand = new List<Card>(), Cards = decks[1], CardsInLib = new List<int>(decks[1]), Hp = 初始生命, Mana = 0 };
+            // the players and the snapshot follow once the battle screen has loaded (its cells are set up a frame after it is made)
+            System.Threading.Tasks.Task.Delay(500).ContinueWith(_ =>
+            {
+                lock (stateLock)
+                {
+                    s.Send(boxers);
+                    s.Send(round);
+                }
+            }).ContinueWith(t => Log("!! " + t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+            // what the client's BattleSystem.InitPlayerInfo/InitDeployInfo and its battle-start phase do to the state
+            f.Seed(seed);
+            for (int i = 0; i < 2; i++)
+            {
+                playBattleData p = f.State.玩家状态[i];
+                p.名称 = f.Boxers[i].ShowInfo.Name;
+                p.playerID = f.Boxers[i].BoxerId;
+                p.是AI = f.Boxers[i].Ai != 0;
+                p.随机抓牌 = f.Boxers[i].Random != 0;
+                p.初始手牌数 = f.Boxers[i].CardNum;
+                p.生命 = 初始生命;
+                p.Deck = new List<int>(decks[i]);
+                p.CardInLib = new List<int>(decks[i]);
+                p.固定抓牌顺序 = 0;
+            }
+            f.Run(f.State.回合开始补给);
+            return f;
+        }
+
+        // a deck's two races: the ones it holds most cards of
+        static void SetRaces(BoxerInfo b, List<int> deck)
+        {
+            List<int> races = deck.Select(DBtools.GetCardMod).Where(c => c != null && c.种族 != 种族枚举.无)
+                .GroupBy(c => (int)c.种族).OrderByDescending(g => g.Count()).Select(g => g.Key).ToList();
+            b.Race1 = races.Count > 0 ? races[0] : -1;
+            b.Race2 = races.Count > 1 ? races[1] : -1;
+        }
+
+        static readonly object cardsLock = new object();
+
+        // the rules engine's card, buff and event data, as the client's Launcher loads them
+        static void LoadCards()
+        {
+            lock (cardsLock)
+            {
+                if (GameDatas.Cards_Dic.Count == 0)
+                {
+                    GameDatas.初始化();
+                    GameDatas.读取配置();
+                }
+            }
+        }
+
+        void ChangeCard(Session s, Account a, List<int> changes)
+        {
+            Fight f = a.Fight;
+            if (f == null || f.Ended || !f.Mulligan)
+            {
+                return;
+            }
+            f.Mulligan = false;
+            f.Run(() => f.State.执行换卡(changes ?? new List<int>(), f.State.玩家状态[0]));
+            s.Send(new ResChangeCardInfoMessage() { Changes1 = changes ?? new List<int>(), Changes2 = new List<int>(), BoxerId = a.PlayerId });
+            StartRound(s, f);
+        }
+
+        void StartRound(Session s, Fight f)
+        {
+            f.Seed(Rand.Next());
+            f.Run(f.State.OnStartRound);
+            s.Send(new ResStartRoundMessage() { Seed = f.RoundSeed });
+            if (f.State.获胜方 >= 0)
+            {
+                EndFight(f, f.State.获胜方, f.State.结束原因);
+                return;
+            }
+            s.Send(new ResStartDeployMessage());
+        }
+
+        void Deploy(Session s, Account a, List<Deploy> deploys)
+        {
+            Fight f = a.Fight;
+            if (f == null || f.Ended || f.Mulligan || f.WaitFinish || f.State.当前阶段 != 游戏阶段.部署阶段)
+            {
+                return;
+            }
+            Deploy burn1, burn2;
+            List<Deploy> plays1 = Fight.Plays(deploys, out burn1);
+            List<Deploy> plays2 = f.AiPlays(f.State.玩家状态[1]);
+            burn2 = null;
+            List<Deploy> accepted = new List<Deploy>(plays1);
+            if (burn1 != null)
+            {
+                accepted.Add(burn1);
+            }
+            s.Send(new ResDeployedMessage() { Error = 0, Deploys = accepted });
+            f.Seed(Rand.Next());
+            s.Send(new ResDeployInfoMessage()
+            {
+                Seed = f.RoundSeed,
+                Round = f.State.回合数,
+                Deploys1 = accepted,
+                Deploys2 = plays2,
+                ManaCard1 = burn1 != null ? new Card() { Id = burn1.CardId, Guid = burn1.Guid } : new Card(),
+                ManaCard2 = new Card()
+            });
+            f.Run(() =>
+            {
+                f.Apply(f.State.玩家状态[0], plays1, burn1);
+                f.Apply(f.State.玩家状态[1], plays2, burn2);
+                f.Combat();
+            });
+            if (f.State.获胜方 >= 0)
+            {
+                EndFight(f, f.State.获胜方, f.State.结束原因);
+                return;
+            }
+            f.WaitFinish = true;
+        }
+
+        void PlayFinish(Session s, Account a)
+        {
+            Fight f = a.Fight;
+            if (f == null || f.Ended || !f.WaitFinish)
+            {
+                return;
+            }
+            f.WaitFinish = false;
+            StartRound(s, f);
+        }
+
+        // winner: the boxer index (0 the player, 1 the AI)
+        void EndFight(Fight f, int winner, BattleState.游戏结束原因 reason)
+        {
+            f.Ended = true;
+            Account a = f.Player;
+            a.Session?.Send(new ResFightResultMessage()
+            {
+                Vectory = f.Boxers[winner].BoxerId,
+                Reason = (int)reason,
+                Hp1 = f.State.玩家状态[0].生命,
+                Hp2 = f.State.玩家状态[1].生命
+            });
+            if (a.Fight == f)
+            {
+                a.Fight = null;
+            }
+            f.OnEnd?.Invoke(a, winner == 0);
+        }
+
+        // PVE: the barrier's cost in vitality while it has fewer than 3 wins, its enemies' cards as the AI deck
+        void ChallengeBattle(Session s, Account a, ReqChallengeBattleMessage r)
+        {
+            T_pveBean pve = SrcFactory.t_pveContainer.GetBean(r.BarrierId);
+            BattleInfo battle;
+            a.Battles.TryGetValue(r.BattleId, out battle);
+            BarrierInfo barrier = battle?.Barriers.FirstOrDefault(b => b.BarrierId == r.BarrierId);
+            List<int> deck = DeckOf(a, r.CardGroupId);
+            int cost = barrier != null && barrier.Success < 3 ? pve.Cost : 0;
+            int result = battle == null ? 1 : pve == null || barrier == null ? 2 : a.Vitality < cost ? 3 : deck == null || deck.Count == 0 ? 4 : 0;
+            s.Send(new ResChallengeBattleMessage() { BattleId = r.BattleId, BarrierId = r.BarrierId, CardGroupId = r.CardGroupId, Result = result });
+            if (result != 0)
+            {
+                return;
+            }
+            if (cost > 0)
+            {
+                a.Vitality -= cost;
+                s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = -cost, Reason = 0 });
+            }
+            battle.Enter = 1;
+            List<int> enemyCards = Tables.Ints(pve.Enemy_display);
+            List<int> enemyDeck = Enumerable.Range(0, 30).Select(i => enemyCards[i % enemyCards.Count]).ToList();
+            BoxerInfo enemy = new BoxerInfo() { ShowInfo = new ShowInfo() { Name = pve.Name, Head = pve.Picture, Country = -1 } };
+            SetRaces(enemy, enemyDeck);
+            StartBattle(s, a, (int)FightType.PVE战役, deck, enemy, enemyDeck, (x, won) => ChallengeBattleResult(x, r.BattleId, pve, barrier, won));
+        }
+
+        // the cards of one of the account's decks, null when it has no such deck
+        List<int> DeckOf(Account a, long groupId)
+        {
+            return a.Decks.Find(g => g.GroupId == groupId)?.Cards;
+        }
+
+        // the N-th win (N <= 3) of a barrier pays t_pve Gold_rewardN and Card_rewardN
+        void ChallengeBattleResult(Account a, int battleId, T_pveBean pve, BarrierInfo barrier, bool won)
+        {
+            barrier.ChallengeTimes++;
+            List<Reward> rewards = new List<Reward>();
+            if (won)
+            {
+                barrier.Success++;
+                int[] gold = { pve.Gold_reward1, pve.Gold_reward2, pve.Gold_reward3 };
+                string[] cards = { pve.Card_reward1, pve.Card_reward2, pve.Card_reward3 };
+                if (barrier.Success <= 3)
+                {
+                    if (gold[barrier.Success - 1] > 0)
+                    {
+                        rewards.Add(new Reward() { RewardType = (int)奖励类型.金币, RewardNumber = gold[barrier.Success - 1] });
+                    }
+                    foreach (int id in Tables.Ints(cards[barrier.Success - 1]))
+                    {
+                        rewards.Add(new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = 1, RewardId = id });
+                    }
+                }
+                foreach (Reward reward in rewards)
+                {
+                    Add(a, reward);
+                }
+            }
+            a.Session?.Send(new ResChallengeBattleResultMessage() { BattleId = battleId, BarrierId = barrier.BarrierId, Winner = won ? 0 : 1, Result = 0, Rewards = rewards });
+            a.Session?.Send(Battles(a));
         }
     }
 }

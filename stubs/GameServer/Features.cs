@@ -7,9 +7,28 @@ using Selrifen.NetWorker;
 
 namespace LocalServer
 {
+    public partial class Account
+    {
+        public List<ClientChatInfo> Chats = new List<ClientChatInfo>();
+    }
+
+    // a challenge between two players (SocialSystem): ChallengeType 1 = to the world (anyone accepts), 2 = to a friend
+    public class PlayerChallenge
+    {
+        public long Id;
+        public int Type, Time;
+        public Account Sender, Receiver;
+        public List<int> SenderDeck;
+        public bool Accepted;
+    }
+
     public partial class GameServer
     {
+        const float ChallengeSeconds = SocialSystem.m_worldChallengeTime;
         long nextChatId = 1;
+        long nextChallengeId = 1;
+        readonly List<PlayerChallenge> challenges = new List<PlayerChallenge>();
+        System.Threading.Timer challengeClock;
 
         void HandleFeature(Session s, Account a, Message m)
         {
@@ -65,6 +84,16 @@ namespace LocalServer
                     s.Send(new ResDelFriendMessage() { Reason = 0, FriendId = r.FriendId });
                     break;
                 case ReqChatMessage r: Chat(s, a, r.ChatType, r.Content, r.Receiver); break;
+                case ReqReadChatMessage r:
+                    foreach (ChatInfo c in a.Chats.Select(x => x.Chat).Where(x => x.Sender == r.SenderId && x.Receiver == a.PlayerId && x.ChatId <= r.ChatId))
+                    {
+                        c.Read = 1;
+                    }
+                    break;
+                case ReqChallengeMessage r: Challenge(s, a, r.CardGroupId, r.Receiver, r.ChallengeType); break;
+                case ReqRespondsChallengeMessage r: AcceptChallenge(s, a, r.CardGroupId, r.ChallengeId); break;
+                case ReqCancelChallengeMessage _: EndChallenge(challenges.Find(x => x.Sender == a && !x.Accepted), x => new ResCancelChallengeMessage() { Challenge = x }); break;
+                case ReqRefuseChallengeMessage r: EndChallenge(challenges.Find(x => x.Id == r.ChallengeId && x.Receiver == a && !x.Accepted), x => new ResRefuseChallengeMessage() { Challenge = x }); break;
                 case ReqGmCommandMessage r: Gm(s, a, r.GmCommand); break;
                 default:
                     HandleBattle(s, a, m);
@@ -249,7 +278,10 @@ namespace LocalServer
                     Pay(a, product.Price_type, price);
                     List<int> draw = Tables.Ints(goods.Buy == 1 ? product.Subsequent_random : product.First_random);
                     rewards.Add(new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = draw.Count > 1 ? draw[1] : 1, RewardId = draw.Count > 2 ? draw[2] : 0 });
-                    rewards.ForEach(r => Add(a, r));
+                    for (int n = 0; n < rewards[0].RewardNumber; n++)
+                    {
+                        AddCard(a, rewards[0].RewardId);
+                    }
                     goods.Buy = 1;
                     goods.BuyedTimes++;
                 }
@@ -318,7 +350,8 @@ namespace LocalServer
             s.Send(new ResAddFriendMessage() { Reason = reason, Friend = f != null ? FriendOf(f.PlayerId) : new FriendInfo() { ShowInfo = new ShowInfo() } });
         }
 
-        // world chat (1) goes to every online player, private chat (2) to the receiver and the sender
+        // world chat (1) goes to every online player, private chat (2) to the receiver and the sender; both keep the
+        // private chat (the last 30 come again at the next login, ResChats)
         void Chat(Session s, Account a, int type, string content, long receiver)
         {
             ResChatMessage msg = new ResChatMessage()
@@ -329,6 +362,16 @@ namespace LocalServer
                     ShowInfo = a.Show()
                 }
             };
+            Account to = accounts.Values.FirstOrDefault(x => x.PlayerId == receiver);
+            if (type == 2)
+            {
+                if (to == null)
+                {
+                    return;
+                }
+                a.Chats.Add(msg.Chat);
+                to.Chats.Add(msg.Chat);
+            }
             foreach (Account x in accounts.Values.Where(x => x.Session != null && (type != 2 || x == a || x.PlayerId == receiver)))
             {
                 x.Session.Send(msg);
@@ -350,6 +393,109 @@ namespace LocalServer
                 case "&addenergy": a.Vitality += n; s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = n, Reason = 0 }); break;
                 case "&addballoon": a.Balloons++; s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime }); break;
                 case "&restsignin": a.SignDeal = 0; s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal }); break;
+            }
+        }
+
+        // errors as SocialSystem.OnChallengeError: 2 deck not legal, 3 no such player, 4 the challenger is in a challenge,
+        // 5 the receiver is challenging, 6 the receiver is already challenged, 7 offline, 8 in a battle, 10 not a friend
+        void Challenge(Session s, Account a, long groupId, long receiver, int type)
+        {
+            List<int> deck = DeckOf(a, groupId);
+            Account to = type == 2 ? accounts.Values.FirstOrDefault(x => x.PlayerId == receiver) : null;
+            int reason = deck == null || deck.Count < GameDatas.clientGameData.卡组张数限制 ? 2
+                : challenges.Any(x => x.Sender == a || x.Receiver == a) ? 4
+                : type != 2 ? 0
+                : to == null ? 3 : !a.Friends.Contains(to.PlayerId) || to == a ? 10 : to.Session == null ? 7
+                : challenges.Any(x => x.Sender == to) ? 5 : challenges.Any(x => x.Receiver == to) ? 6
+                : to.Fight != null && !to.Fight.Ended ? 8 : 0;
+            if (reason != 0)
+            {
+                s.Send(new ResChallengeErrorMessage() { Reason = reason, State = 0 });
+                return;
+            }
+            PlayerChallenge c = new PlayerChallenge() { Id = nextChallengeId++, Type = type, Time = Now, Sender = a, Receiver = to, SenderDeck = deck };
+            challenges.Add(c);
+            if (challengeClock == null)
+            {
+                challengeClock = new System.Threading.Timer(_ => ChallengeTick(), null, 1000, 1000);
+            }
+            SendChallenge(c, new ResChallengeMessage() { Challenge = ChallengeOf(c) });
+        }
+
+        // 1 not waiting (taken, cancelled, overdue, or one's own), 2 deck not legal
+        void AcceptChallenge(Session s, Account a, long groupId, long challengeId)
+        {
+            PlayerChallenge c = challenges.Find(x => x.Id == challengeId);
+            List<int> deck = DeckOf(a, groupId);
+            int reason = c == null || c.Accepted || c.Sender == a || c.Type == 2 && c.Receiver != a ? 1
+                : deck == null || deck.Count < GameDatas.clientGameData.卡组张数限制 ? 2 : 0;
+            if (reason != 0)
+            {
+                s.Send(new ResRespondsChallengeErrorMessage() { Reason = reason, State = 0 });
+                return;
+            }
+            c.Receiver = a;
+            c.Accepted = true;
+            SendChallenge(c, new ResChallengeResultMessage() { Challenge = ChallengeOf(c) });
+            // the challenger plays the receiver's deck, which the server plays for the receiver
+            BoxerInfo enemy = new BoxerInfo() { ShowInfo = a.Show(), Rank = a.MaxGrade };
+            SetRaces(enemy, deck);
+            if (c.Sender.Session == null)
+            {
+                EndChallenge(c, x => new ResCancelChallengeMessage() { Challenge = x });
+                return;
+            }
+            StartBattle(c.Sender.Session, c.Sender, (int)FightType.PVP娱乐赛, c.SenderDeck, enemy, new List<int>(deck), (x, won) =>
+            {
+                challenges.Remove(c);
+                SendChallenge(c, new ResChallengeFightResultMessage() { Challenge = ChallengeOf(c), Winner = won ? 0 : 1 });
+            });
+        }
+
+        // cancel, refuse and overdue end a challenge that is still waiting; both sides (the world, for a world challenge) hear it
+        void EndChallenge(PlayerChallenge c, Func<ClientChallengeInfo, Message> msg)
+        {
+            if (c == null)
+            {
+                return;
+            }
+            challenges.Remove(c);
+            SendChallenge(c, msg(ChallengeOf(c)));
+        }
+
+        void ChallengeTick()
+        {
+            lock (stateLock)
+            {
+                challenges.RemoveAll(x => x.Accepted && (x.Sender.Fight == null || x.Sender.Fight.Ended));
+                foreach (PlayerChallenge c in challenges.Where(x => !x.Accepted && Now - x.Time >= ChallengeSeconds).ToList())
+                {
+                    EndChallenge(c, x => new ResChallengeOverdueMessage() { Challenge = x });
+                }
+            }
+        }
+
+        ClientChallengeInfo ChallengeOf(PlayerChallenge c)
+        {
+            return new ClientChallengeInfo()
+            {
+                Challenge = new ChallengeInfo()
+                {
+                    ChallengeId = c.Id,
+                    ChallengeType = c.Type,
+                    Sender = new PlayerShowInfo() { PlayerId = c.Sender.PlayerId, ShowInfo = c.Sender.Show() },
+                    Receiver = new PlayerShowInfo() { PlayerId = c.Receiver != null ? c.Receiver.PlayerId : 0, ShowInfo = c.Receiver != null ? c.Receiver.Show() : new ShowInfo() { Name = "" } }
+                },
+                SenderShowInfo = c.Sender.Show(),
+                ReceiverShowInfo = c.Receiver != null ? c.Receiver.Show() : new ShowInfo() { Name = "" }
+            };
+        }
+
+        void SendChallenge(PlayerChallenge c, Message msg)
+        {
+            foreach (Account x in accounts.Values.Where(x => x.Session != null && (c.Type == 1 || x == c.Sender || x == c.Receiver)))
+            {
+                x.Session.Send(msg);
             }
         }
     }

@@ -30,7 +30,9 @@ namespace LocalServer
                 }
                 a.Battles[b.Id] = info;
             }
+            NewDecks(a);
             NewDay(a);
+            Welcome(a);
         }
 
         // heads whose unlock condition ([kind, value]: 0 = always, 5 = player level) is met
@@ -112,11 +114,14 @@ namespace LocalServer
             s.Send(new ResHeartMessage() { Time = Now });
             s.Send(new ResPlayerNewbieInfoMessage() { Rates = new List<int>(a.Rates) });
             s.Send(new ResHeadInfoMessage() { HeadId = a.Head, Heads = a.Heads.Values.ToList() });
+            s.Send(Cards(a));
             SendDaily(s, a);
             s.Send(new ResRechargesMessage() { Recharges = a.Recharges.Select(p => new RechargeInfo() { GoodsId = p.Key, BuyedTimes = p.Value }).ToList() });
             s.Send(JifenScore(a));
             s.Send(Battles(a));
             s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
+            s.Send(Mails(a));
+            s.Send(new ResChatsMessage() { Chats = a.Chats.Skip(Math.Max(0, a.Chats.Count - SocialSystem.m_friendMaxMsgCount)).ToList() });
         }
 
         // what a new day changes: tasks, liveness, sign-in, shops, gifts, vitality

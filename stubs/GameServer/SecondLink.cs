@@ -62,6 +62,15 @@ namespace LocalServer
                 }
                 GsSend(link, MsgType.S2C_临时加钱结果, add);
             });
+            // the test panel: every card of the data up to the copies a deck may hold (a legend once)
+            on(MsgType.C2S_临时添加所有卡, ms =>
+            {
+                LoadCards();
+                foreach (var c in a != null ? GameDatas.Cards_Dic : new Dictionary<int, dCard>())
+                {
+                    a.Cards[c.Key] = c.Value.稀有度 == 卡牌稀有度.传说 ? 1 : 3;
+                }
+            });
             on(MsgType.C2S_去掉战役红点, ms =>
             {
                 foreach (BattleInfo b in a != null ? a.Battles.Values : Enumerable.Empty<BattleInfo>())
@@ -100,7 +109,7 @@ namespace LocalServer
         }
 
         /// <summary>
-        /// Publishes an announcement to every player on the second link.
+        /// Publishes an announcement to every player on the second link, and on the marquee.
         /// </summary>
         public void AddNotice(string title, string text)
         {
@@ -111,6 +120,22 @@ namespace LocalServer
                 foreach (Account a in accounts.Values.Where(x => x.GsLink != null))
                 {
                     GsSend(a.GsLink, MsgType.S2C_公告更新, new List<Notice>() { n });
+                }
+                Lamp(走马灯模板枚举.临时公告, title);
+            }
+        }
+
+        /// <summary>
+        /// The marquee (ResLamp 122101): one line of a 走马灯模板枚举 template to every online player.
+        /// </summary>
+        public void Lamp(走马灯模板枚举 type, params string[] args)
+        {
+            lock (stateLock)
+            {
+                ResLampMessage lamp = new ResLampMessage() { Lamp = new LampMessageInfo() { LampType = (int)type, Params = args.ToList() } };
+                foreach (Account a in accounts.Values.Where(x => x.Session != null))
+                {
+                    a.Session.Send(lamp);
                 }
             }
         }

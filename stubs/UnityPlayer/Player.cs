@@ -30,6 +30,10 @@ namespace UnityPlayer
             foreach (var l in SceneTable.Lengths) Engine.PlaceholderLengths[l.Key] = l.Value;
             Engine.PlaceholderHidden.UnionWith(SceneTable.Hidden);
             foreach (var c in SceneTable.Components) Engine.PlaceholderComponents[c.Key] = FindType(c.Value);
+            Engine.PlaceholderPrefabs.UnionWith(SceneTable.Prefabs);
+            Engine.PlaceholderUnset.UnionWith(SceneTable.Unset);
+            foreach (var p in SceneTable.Parents) Engine.PlaceholderParents[p.Key] = p.Value;
+            Engine.PlaceholderSerialized.UnionWith(SceneTable.Serialized);
             SceneManager.LoadScene(SceneTable.Boot);
             Engine.RunFrame();
         }

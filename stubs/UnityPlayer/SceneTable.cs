@@ -17,8 +17,8 @@ namespace UnityPlayer
             { "Launch", new[] { "Launcher", "Loading", "UmengManager", "StatisticsSystem", "MessageBox", "MessageTipControl" } },
             { "Title", new[] { "Title", "Selrifen.SelrifenSDK.SelrifenSDKCallBack", "MessageBox", "MessageTipControl" } },
             { "CreatePlayer", new[] { "CreatePlayer", "MessageBox", "MessageTipControl" } },
-            { "GameMain", new[] { "GameMain", "ShopControl", "PackShop", "CardsShop", "CardsOtherShop", "PayShop", "CardDetailShow",
-                "ReplayControl", "SceneTournament", "PveTournament", "BoxTour", "ScenePVE", "PvpControl", "BroadcastSys",
+            { "GameMain", new[] { "GameMain", "ShopControl", "CardsShop", "CardsOtherShop", "PayShop", "CardDetailShow",
+                "ReplayControl", "SceneTournament", "PveTournament", "BoxTour", "ScenePVE", "BroadcastSys", "UIGM", "playerProperty",
                 "Selrifen.SelrifenSDK.SelrifenSDKCallBack", "MessageBox", "MessageTipControl" } },
         };
 
@@ -26,15 +26,80 @@ namespace UnityPlayer
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             { "TaskControl.TaskTips", 2 },
+            { "HAND_UI.CELLS", 9 },
+            { "BattleUI_Sys.ArmAnimator", 2 },
+            { "PveTournament.mapList", 2 },
+            { "BattleUI_Sys.repmana", 2 },
+            { "BattleUI_Sys.录像已准备提示", 2 },
+            { "BattleUI_Sys.replayHandZone", 2 },
+            { "weekTour.种族标记", 8 },
+            { "GameMain.国旗资源表", 6 },
+            { "ShopControl.ButtonDown", 4 },
+            { "ShopControl.AreaLength", 4 },
+            { "UICardRecommendForm.CardArrayTran", 3 },
+            { "TaskControl.ButtonUp", 2 },
+            { "TaskControl.ButtonDown", 2 },
+            { "CardControl.displayCardList", 8 },
+            { "ShowCardDetail.CardArrayTran", 3 },
+            { "UIEmailForm.mItems", 4 },
+            { "UIEmailForm.mItem_Icons", 4 },
+            { "UIEmailForm.mItem_Nums", 4 },
+            { "UIEmailItem.MailStates", 2 },
+            { "UIEmailItem.MailGift", 2 },
+            { "UIBoonForm._Toggles", 4 },
+            { "UIBoonForm._ToggleIcons", 4 },
+            { "UIBoonForm._Toggles_2", 2 },
+            { "UIBoonForm._ToggleIcons_2", 2 },
+            { "UIBoonForm._BoonFace", 4 },
+            { "RankListControl.mButton_Up", 2 },
+            { "RankListControl.mButton_Down", 2 },
+            { "UIIntegrationForm.OneCard", 1 },
+            { "UIIntegrationForm.TwoCard", 2 },
+            { "UIIntegrationForm.ThreeCard", 3 },
+            { "UIIntegrationForm.FourCard", 4 },
         };
 
         // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field").
-        public static readonly string[] Hidden = { "ScenePVE.warMap", "GameMain.m_setPanel", "MessageTipControl.reconnectObj" };
+        public static readonly string[] Hidden = { "GameMain.m_setPanel", "MessageTipControl.reconnectObj", "BattleUI_Sys.获胜画面", "BattleUI_Sys.失败画面", "BattleUI_Sys.确认回合结束窗口", "BattleUI_Sys.m_ChangeCardPanel", "BattleUI_Sys.EndTurnButton", "PackDetailShow.PackDetailTran", "PackDetailShow.mPayItem", "TaskControl.TaskCanvas",
+            "AchievementControl.AchievementCanvas", "AchievementControl.ItemTemplate", "AchievementControl.InfoPanel",
+            "ChallengeItem.m_requesterVictory", "ChallengeItem.m_accepterVictory", "BroadcastSys.broadObj", "BroadcastSys.公告Obj", "BroadcastSys.公告详细",
+            "CardControl.tipDialogObj", "DeckDetail.DialogObj", "DeckDetail.ChangeNameObj", "DeckDetail.Explain" };
 
-        // Serialized GameObjects that carry one of the project's scripts in the missing prefab ("Type.field" -> script).
+        // Serialized GameObjects that hold a prefab (only instantiated, never in the scene themselves) ("Type.field").
+        public static readonly string[] Prefabs = { "GameMain.BattleScene", "GameMain.prefabDeckSelect", "DeckSelect.prefabBattleDeck" };
+
+        // Serialized fields that the missing prefab leaves empty: a prefab cannot hold a scene object, a slot the code fills at run time ("Type.field").
+        public static readonly string[] Unset = { "BattleItem.warMap", "BattleItem.goWarMap", "BattleCell.已部署单位HandCard", "BattleCell.OtherCard" };
+
+        // Serialized components that sit in a panel of their own in the missing prefab, which the code reaches as their parent
+        // ("Type.field" -> the panel's name).
+        public static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+        {
+            { "BattleUI_Sys.m_enemyChangeCarding", "enemyChangeCardingPanel" },
+        };
+
+        // Scripts whose [HideInInspector] fields the missing prefab sets as well (Unity serializes them) ("Type"; "Type.field" for one).
+        public static readonly string[] Serialized = { "ChatItemText", "ChatItemExpression", "ChallengeItem", "FriendItem", "BattleUI_Sys.SettlementWait" };
+
+        // Serialized GameObjects that carry one of the project's scripts in the missing prefab ("Type.field" -> script),
+        // and prefabs loaded by Resources path that carry one ("Prefabs/path" -> script; "Prefabs/path/child" for a child object).
         public static readonly Dictionary<string, string> Components = new Dictionary<string, string>
         {
             { "GameMain.m_setPanel", "GameSetting" },
+            { "ShopControl.AreaLength0", "PackShop" },
+            { "GameMain.BattleScene", "BattleUI_Sys" },
+            { "BattleUI_Sys.PcDamprefab", "UnityEngine.UI.Text" },
+            { "BattleUI_Sys.PcHealprefab", "UnityEngine.UI.Text" },
+            { "Prefabs/UI/CardManager/UICardManagerForm", "CardControl" },
+            { "Prefabs/UI/CardManager/UICardManagerForm/DeckDetail", "DeckDetail" },
+            { "Prefabs/UI/CardManager/UICardManagerForm/MoveCardInfo", "MoveCardInfo" },
+            { "GameMain.prefabDeckSelect", "DeckSelect" },
+            { "Prefabs/UI/UIPVPForm", "PvpControl" },
+            { "Prefabs/UI/UiMailForm", "UIEmailForm" },
+            { "Prefabs/UI/UIBoonForm", "UIBoonForm" },
+            { "UIBoonForm._BoonFace0", "UIMonthCardOfBoonForm" },
+            { "UIBoonForm._BoonFace1", "UISignInOfBoonForm" },
+            { "UIBoonForm._BoonFace3", "UIIntegrationForm" },
         };
     }
 }

@@ -3,14 +3,12 @@ using Xunit;
 
 // S5-S9, S17: login, role creation, the main screen, message boxes and tips, played through the player stand-in.
 [Collection("Game")]
-public class LoginJobTests
+public class LoginJobTests : GameTest
 {
 	const string Boot = "until textVersion 60; ";
-	readonly LocalServer.GameServer server;
 
-	public LoginJobTests(ServerFixture fixture)
+	public LoginJobTests(ServerFixture fixture) : base(fixture)
 	{
-		server = fixture.Server;
 	}
 
 	static string Login(string account, string password = "secret01")
@@ -22,11 +20,6 @@ public class LoginJobTests
 	{
 		return Boot + Login(account) + "until CreatePlayer/inputName; type CreatePlayer/inputName " + name
 			+ "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 40; ";
-	}
-
-	static int Count(string output, string text)
-	{
-		return Regex.Matches(output, Regex.Escape(text)).Count;
 	}
 
 	static void Passed(string output)
@@ -105,7 +98,7 @@ public class LoginJobTests
 		Assert.Contains("message text=\"角色名不能为空\"", boxes);
 		Assert.Contains("message text=\"角色名太短\"", boxes);
 		Assert.Contains("message text=\"角色名太长\"", boxes);
-		Assert.Contains("message text=\"角色名不能包含系统字符\"", boxes);
+		Assert.Contains("message text=\"角色名不能包含系统字符空格\"", boxes);
 		Assert.Contains("message text=\"您输入的字符中含有敏感词汇请重新输入\"", boxes);
 		Assert.DoesNotContain("101203", boxes);
 		Assert.Contains("GameMain/playerNameForm/playerName text=\"先行者\"", output);

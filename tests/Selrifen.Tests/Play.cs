@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using LocalServer;
 using Xunit;
 
@@ -57,4 +60,40 @@ public class ServerFixture : IDisposable
 [CollectionDefinition("Game")]
 public class GameCollection : ICollectionFixture<ServerFixture>
 {
+}
+
+// A job test: the server of the "Game" collection, and what the tests read off the player's output.
+public abstract class GameTest
+{
+	protected readonly GameServer server;
+
+	protected GameTest(ServerFixture fixture)
+	{
+		server = fixture.Server;
+	}
+
+	// the text of the screen dumped by the n-th "screen" command
+	protected static string Screen(string output, int n)
+	{
+		return output.Split("\n> ").Where(p => p.StartsWith("screen")).ElementAt(n);
+	}
+
+	protected static int Count(string output, string text)
+	{
+		return Regex.Matches(output, Regex.Escape(text)).Count;
+	}
+
+	protected Account WaitFor(string login, Func<Account, bool> state, int seconds = 90)
+	{
+		for (int i = 0; i < seconds * 20; i++)
+		{
+			Account a = server.Find(login);
+			if (a != null && state(a))
+			{
+				return a;
+			}
+			Thread.Sleep(50);
+		}
+		throw new TimeoutException(login);
+	}
 }

@@ -7,13 +7,10 @@ using Xunit;
 
 // The session jobs S10-S16, each driven through the player as a user would, against the in-process server.
 [Collection("Game")]
-public class SessionJobTests
+public class SessionJobTests : GameTest
 {
-	readonly GameServer server;
-
-	public SessionJobTests(ServerFixture fixture)
+	public SessionJobTests(ServerFixture fixture) : base(fixture)
 	{
-		server = fixture.Server;
 	}
 
 	static string Login(string account)
@@ -24,32 +21,6 @@ public class SessionJobTests
 	static string NewRole(string account, string name)
 	{
 		return Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; ";
-	}
-
-	// the text of the screen dumped by the n-th "screen" command
-	static string Screen(string output, int n)
-	{
-		string[] parts = output.Split("\n> ");
-		return parts.Where(p => p.StartsWith("screen")).ElementAt(n);
-	}
-
-	static int Count(string output, string text)
-	{
-		return output.Split(text).Length - 1;
-	}
-
-	Account WaitFor(string login, Func<Account, bool> state, int seconds = 90)
-	{
-		for (int i = 0; i < seconds * 20; i++)
-		{
-			Account a = server.Find(login);
-			if (a != null && state(a))
-			{
-				return a;
-			}
-			Thread.Sleep(50);
-		}
-		throw new TimeoutException(login);
 	}
 
 	[Fact]

@@ -8,8 +8,16 @@
 //   Engine.PlaceholderLengths["Type.field"] = n   length of a serialized array/list that the missing scene/prefab would fill
 //   Engine.PlaceholderHidden.Add("Type.field")     the blank object of that field starts inactive, as the missing prefab keeps it
 //   Engine.PlaceholderComponents["Type.field"] = t the blank GameObject of that field carries the project's script t, as in the prefab
+//   Engine.PlaceholderComponents["Prefabs/path"] = t  the blank prefab loaded from that Resources path carries the script t
+//                                                   ("Prefabs/path/child": its child object of that name carries it)
+//   Engine.PlaceholderPrefabs.Add("Type.field")    the blank object of that GameObject field is a prefab asset, outside the scene
+//   Engine.PlaceholderParents["Type.field"] = name the blank object of that component field sits in a child object of that name
+//   Engine.PlaceholderUnset.Add("Type.field")      that field stays empty, as the missing prefab leaves it (a scene object it cannot hold)
+//   Engine.PlaceholderSerialized.Add("Type")       that script's [HideInInspector] fields are set by the missing prefab too (Unity
+//                                                   serializes them), so they get blank objects like the others
+//                                                   ("Type.field": only that field)
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
-// Frame order: scene load, input, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
+// Frame order: scene load, input, Start, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.
 using System;
 using System.Collections;
@@ -27,6 +35,10 @@ namespace UnityEngine
         public static readonly Dictionary<string, int> PlaceholderLengths = new Dictionary<string, int>();
         public static readonly HashSet<string> PlaceholderHidden = new HashSet<string>();
         public static readonly Dictionary<string, Type> PlaceholderComponents = new Dictionary<string, Type>();
+        public static readonly HashSet<string> PlaceholderPrefabs = new HashSet<string>();
+        public static readonly Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
+        public static readonly HashSet<string> PlaceholderUnset = new HashSet<string>();
+        public static readonly HashSet<string> PlaceholderSerialized = new HashSet<string>();
         public static bool IsQuitting { get; internal set; }
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();

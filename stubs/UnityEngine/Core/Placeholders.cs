@@ -1,7 +1,9 @@
 // Stand-in for the missing scenes and prefabs: blank placeholder objects. When a scene root (from Engine.SceneTable) or a component
 // on a placeholder object is made, each serialized field (public or [SerializeField], not [HideInInspector]/[NonSerialized]/static/
-// readonly) that is still null gets a blank value: GameObject/Component -> a child object named after the field carrying that type
-// (filled the same way, up to MaxDepth); string -> ""; arrays/lists -> empty, or Engine.PlaceholderLengths["Type.field"] long;
+// readonly/multidimensional) that is still null gets a blank value: GameObject/Component -> a child object named after the field carrying that type
+// (filled the same way, up to MaxDepth); string -> ""; arrays/lists -> empty, or Engine.PlaceholderLengths["Type.field"] long (such an
+// array replaces one the code's initializer made, as the prefab's would);
+// an array element is keyed "Type.fieldN" like a field;
 // Sprite/Texture/AudioClip/Material/Shader/Mesh -> a blank asset named after the field; other serializable classes -> a new instance.
 // A field typed like another root of the same scene points at that root's component.
 using System;
@@ -68,9 +70,10 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly
-                        || f.IsDefined(typeof(HideInInspector), false) || f.FieldType.IsValueType) continue;
-                    if (f.GetValue(target) != null) continue;
+                        || f.IsDefined(typeof(HideInInspector), false) && !Engine.PlaceholderSerialized.Contains(t.Name) && !Engine.PlaceholderSerialized.Contains(t.Name + "." + f.Name) || f.FieldType.IsValueType || f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1) continue;
                     string lenKey = t.Name + "." + f.Name;
+                    if (Engine.PlaceholderUnset.Contains(lenKey)) continue;
+                    if (f.GetValue(target) != null && !(f.FieldType.IsArray && Engine.PlaceholderLengths.ContainsKey(lenKey))) continue;
                     var v = Blank(f.FieldType, f.Name, owner, depth, lenKey);
                     if (v != null) f.SetValue(target, v);
                 }
@@ -83,7 +86,7 @@ namespace UnityEngine
                 var et = ft.GetElementType();
                 Engine.PlaceholderLengths.TryGetValue(lenKey, out int n);
                 var a = Array.CreateInstance(et, n);
-                for (int i = 0; i < n; i++) a.SetValue(Blank(et, name + i, owner, depth, null), i);
+                for (int i = 0; i < n; i++) a.SetValue(Blank(et, name + i, owner, depth, lenKey + i), i);
                 return a;
             }
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
@@ -95,7 +98,8 @@ namespace UnityEngine
             }
             if (ft == typeof(GameObject))
             {
-                var g = MakeChild(owner, name, lenKey);
+                var g = lenKey != null && Engine.PlaceholderPrefabs.Contains(lenKey)
+                    ? new GameObject(name, false) { m_IsPrefabAsset = true, m_IsPlaceholder = true } : MakeChild(owner, name, lenKey);
                 if (lenKey != null && Engine.PlaceholderComponents.TryGetValue(lenKey, out var script)) Engine.AddComponent(g, script, true);
                 return g;
             }
@@ -103,7 +107,8 @@ namespace UnityEngine
             {
                 if (s_SceneRoots != null) foreach (var r in s_SceneRoots) if (ft.IsInstanceOfType(r)) return r;
                 if (ft.IsAbstract) return null;
-                var child = MakeChild(owner, name, lenKey);
+                string parent = null;
+                var child = MakeChild(lenKey != null && Engine.PlaceholderParents.TryGetValue(lenKey, out parent) ? MakeChildPath(owner.transform, parent).gameObject : owner, name, lenKey);
                 if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
                 var c = (Component)Activator.CreateInstance(ft, true);
                 c.m_GameObject = child;
@@ -143,6 +148,9 @@ namespace UnityEngine
             if (Resources.s_Cache.TryGetValue(key, out var o) && o) return (GameObject)o;
             int i = path.LastIndexOf('/');
             var go = new GameObject(path.Substring(i + 1), false) { m_IsPrefabAsset = true, m_IsPlaceholder = true };
+            foreach (var c in Engine.PlaceholderComponents)
+                if (c.Key == path || c.Key.StartsWith(path + "/"))
+                    Engine.AddComponent(c.Key == path ? go : MakeChildPath(go.transform, c.Key.Substring(path.Length + 1)).gameObject, c.Value, true);
             Resources.s_Cache[key] = go;
             return go;
         }

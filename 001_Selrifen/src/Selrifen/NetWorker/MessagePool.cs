@@ -22,6 +22,7 @@ namespace Selrifen.NetWorker
 			Register(103103, "ResSetCardGroupMessage", "ResSetCardGroupHandler");
 			Register(103104, "ResSetCardGroupNameResultMessage", "ResSetCardGroupNameResultHandler");
 			Register(103105, "ResCopyCardGroupInfoMessage", "ResCopyCardGroupInfoHandler");
+			Register(103106, "ResCardsMessage", "ResCardsHandler");
 			Register(105101, "ResEnterFightMessage", "ResEnterFightHandler");
 			Register(105102, "ResBoxerInfoMessage", "ResBoxerInfoHandler");
 			Register(105103, "ResRoundInfoMessage", "ResRoundInfoHandler");
