@@ -48,7 +48,6 @@ namespace LocalServer
 
         public Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd)
         {
-            LoadCards();
             Fight f = new Fight() { FightType = fightType, Player = a, OnEnd = onEnd };
             a.Fight = f;
             f.Boxers[0] = new BoxerInfo() { BoxerId = a.PlayerId, ShowInfo = a.Show(), CardNum = 4, Rank = a.MaxGrade, Race1 = -1, Race2 = -1 };
@@ -99,21 +98,6 @@ namespace LocalServer
                 .GroupBy(c => (int)c.种族).OrderByDescending(g => g.Count()).Select(g => g.Key).ToList();
             b.Race1 = races.Count > 0 ? races[0] : -1;
             b.Race2 = races.Count > 1 ? races[1] : -1;
-        }
-
-        static readonly object cardsLock = new object();
-
-        // the rules engine's card, buff and event data, as the client's Launcher loads them
-        static void LoadCards()
-        {
-            lock (cardsLock)
-            {
-                if (GameDatas.Cards_Dic.Count == 0)
-                {
-                    GameDatas.初始化();
-                    GameDatas.读取配置();
-                }
-            }
         }
 
         void ChangeCard(Session s, Account a, List<int> changes)

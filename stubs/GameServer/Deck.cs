@@ -55,7 +55,6 @@ namespace LocalServer
         // a new account owns the starter deck of the data (MiscDatas 新手卡组配置) and its cards
         void NewDecks(Account a)
         {
-            LoadCards();
             套牌 starter = GameDatas.clientGameData.新手卡组配置;
             foreach (int id in starter.Deck)
             {
@@ -81,7 +80,6 @@ namespace LocalServer
         // at most two races
         static bool DeckAllowed(Account a, List<int> cards)
         {
-            LoadCards();
             return cards.Count <= GameDatas.clientGameData.卡组张数限制
                 && cards.GroupBy(id => id).All(g => a.Cards.ContainsKey(g.Key)
                     && g.Count() <= Math.Min(a.Cards[g.Key], GameDatas.Cards_Dic[g.Key].稀有度 == 卡牌稀有度.传说 ? 1 : 3))

@@ -31,7 +31,6 @@ namespace LocalServer
 
         void HandleMode(Session s, Account a, Message m)
         {
-            LoadCards();
             ModeNewDay(a);
             switch (m)
             {

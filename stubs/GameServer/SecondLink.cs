@@ -65,7 +65,6 @@ namespace LocalServer
             // the test panel: every card of the data up to the copies a deck may hold (a legend once)
             on(MsgType.C2S_临时添加所有卡, ms =>
             {
-                LoadCards();
                 foreach (var c in a != null ? GameDatas.Cards_Dic : new Dictionary<int, dCard>())
                 {
                     a.Cards[c.Key] = c.Value.稀有度 == 卡牌稀有度.传说 ? 1 : 3;

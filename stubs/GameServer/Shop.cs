@@ -103,7 +103,6 @@ namespace LocalServer
         // a card as Player.获得卡牌 takes it: a copy past the limit (1 legend, 3 others) turns to its dust price (true)
         static bool AddCard(Account a, int id)
         {
-            LoadPackCards();
             dCard card = DBtools.GetCardMod(id);
             int owned;
             a.Cards.TryGetValue(id, out owned);
@@ -120,7 +119,6 @@ namespace LocalServer
         // cards of its races less NoneCard; a copy past the limit turns to dust (ChangeNumber 1)
         List<Reward> OpenPack(Account a, T_cardshopBean bean)
         {
-            LoadPackCards();
             CardPackConfig config = GameDatas.ShopPackList.FirstOrDefault(x => (int)x.packType == bean.Id);
             List<int> races = Tables.Ints(bean.Race), none = Tables.Ints(bean.NoneCard);
             List<dCard> pool = config != null && config.cardConfig != null && config.cardConfig.Length > 0
@@ -140,19 +138,6 @@ namespace LocalServer
         static float Weight(dCard c)
         {
             return c is dCard_Unit u ? u.抽卡概率倍率 : c is dCard_Other o ? o.抽卡概率倍率 : 0;
-        }
-
-        // the card data (.pb) as the client's Launcher loads it
-        static void LoadPackCards()
-        {
-            lock (typeof(GameDatas))
-            {
-                if (GameDatas.Cards_Dic.Count == 0)
-                {
-                    GameDatas.初始化();
-                    GameDatas.读取配置();
-                }
-            }
         }
     }
 }

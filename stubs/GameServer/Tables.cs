@@ -17,6 +17,12 @@ namespace LocalServer
                 {
                     Singleton<SrcFactory>.Instance.Load("/StreamingAssets/Datas/", ".bytes");
                 }
+                // the rules engine's card, buff and event data (.pb), as the client's Launcher loads them
+                if (GameDatas.Cards_Dic.Count == 0)
+                {
+                    GameDatas.初始化();
+                    GameDatas.读取配置();
+                }
                 WordFilter.BuildTreeOfBlockInGame();
             }
         }
