@@ -106,7 +106,7 @@ namespace LocalServer
             if (a.Season != 0 && a.Season != season)
             {
                 long history = a.Score;
-                List<Reward> rewards = history > 0 ? Tables.Rewards(SrcFactory.t_arenaRankContainer.GetBean(Grade(history)).Reward) : new List<Reward>();
+                List<Reward> rewards = history > 0 ? Tables.Rewards(SrcFactory.t_arenaRankContainer.GetBean(Player.获取玩家段位(history)).Reward) : new List<Reward>();
                 rewards.ForEach(r => Add(a, r));
                 a.Score = 0;
                 a.WinStreak = 0;
@@ -173,7 +173,7 @@ namespace LocalServer
             switch (f.Type)
             {
                 case 5: return f.Value <= a.Level;
-                case 24: return f.Value <= YuleLevel(a.YuleWinTimes);
+                case 24: return f.Value <= new PlayerDataInfo() { YuLeWinTime = a.YuleWinTimes }.YuLeLevel;
                 case 25: return f.Value <= a.MaxGrade;
                 default: return true;
             }
@@ -191,42 +191,6 @@ namespace LocalServer
                 case FightType.PVE星海: return 10;
             }
             return 0;
-        }
-
-        // the fun-match level: t_funMatch rows in order, each needing Upgrade more wins (Player.YuLeLevel)
-        static int YuleLevel(int winTimes)
-        {
-            int total = 0, level = 1;
-            foreach (T_funMatchBean b in SrcFactory.t_funMatchContainer.GetList)
-            {
-                total += b.Upgrade;
-                level = b.Id;
-                if (winTimes < total)
-                {
-                    return b.Id;
-                }
-            }
-            return level;
-        }
-
-        // the ranked grade of a score: t_arenaRank rows in order, each Max_exp wide (Player.获取玩家段位)
-        static int Grade(long score)
-        {
-            if (score <= 0)
-            {
-                return 1;
-            }
-            int total = 0, grade = 1;
-            foreach (T_arenaRankBean b in SrcFactory.t_arenaRankContainer.GetList)
-            {
-                total += b.Max_exp;
-                grade = b.Id;
-                if (score < total)
-                {
-                    return b.Id;
-                }
-            }
-            return grade;
         }
 
         // ---- matches ----
@@ -280,11 +244,11 @@ namespace LocalServer
             {
                 case FightType.PVP积分赛:
                     {
-                        T_arenaRankBean grade = SrcFactory.t_arenaRankContainer.GetBean(Grade(a.Score));
+                        T_arenaRankBean grade = SrcFactory.t_arenaRankContainer.GetBean(Player.获取玩家段位(a.Score));
                         long changeScore = won ? grade.Exp : grade.Protect == 1 ? 0 : -Math.Min(grade.Deduct, a.Score);
                         a.Score += changeScore;
                         a.WinStreak = won ? a.WinStreak + 1 : 0;
-                        a.MaxGrade = Math.Max(a.MaxGrade, Grade(a.Score));
+                        a.MaxGrade = Math.Max(a.MaxGrade, Player.获取玩家段位(a.Score));
                         if (won && a.ScoreRewardTimes < d.PVP最大奖励次数)
                         {
                             a.ScoreRewardTimes++;
@@ -297,7 +261,7 @@ namespace LocalServer
                     break;
                 case FightType.PVP娱乐赛:
                     {
-                        int level = YuleLevel(a.YuleWinTimes);
+                        int level = new PlayerDataInfo() { YuLeWinTime = a.YuleWinTimes }.YuLeLevel;
                         if (won)
                         {
                             a.YuleWinTimes++;
@@ -309,7 +273,7 @@ namespace LocalServer
                         }
                         rewards.ForEach(r => Add(a, r));
                         s?.Send(new ResYuleRewardMessage() { WinTimes = a.YuleWinTimes, Win = won ? 1 : 0, RewardTimes = a.YuleRewardTimes, Rewards = rewards });
-                        if (YuleLevel(a.YuleWinTimes) > level)
+                        if (new PlayerDataInfo() { YuLeWinTime = a.YuleWinTimes }.YuLeLevel > level)
                         {
                             // reaching a level pays the reward shown for it on the training panel (t_funMatch of the level left)
                             List<Reward> up = Tables.Rewards(SrcFactory.t_funMatchContainer.GetBean(level).Reward);
