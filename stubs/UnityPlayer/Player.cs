@@ -34,6 +34,9 @@ namespace UnityPlayer
             Engine.PlaceholderUnset.UnionWith(SceneTable.Unset);
             foreach (var p in SceneTable.Parents) Engine.PlaceholderParents[p.Key] = p.Value;
             Engine.PlaceholderSerialized.UnionWith(SceneTable.Serialized);
+            foreach (var v in SceneTable.Values) Engine.PlaceholderValues[v.Key] = v.Value;
+            Engine.PlaceholderContainers.UnionWith(SceneTable.Containers);
+            foreach (var p in SceneTable.Places) Engine.PlaceholderPlaces[p.Key] = p.Value;
             SceneManager.LoadScene(SceneTable.Boot);
             Engine.RunFrame();
         }
@@ -106,14 +109,15 @@ namespace UnityPlayer
 
         bool Call(string target, string[] args)
         {
-            int dot = target.LastIndexOf('.');
-            var type = dot > 0 ? FindType(target.Substring(0, dot)) : null;
+            int dot = target.LastIndexOf('.'), hash = target.LastIndexOf('#', Math.Max(dot, 0));
+            int n = hash > 0 ? int.Parse(target.Substring(hash + 1, dot - hash - 1)) : 1;
+            var type = dot > 0 ? FindType(target.Substring(0, hash > 0 ? hash : dot)) : null;
             if (type == null || !typeof(Component).IsAssignableFrom(type)) return Fail(false, "no component type " + target);
             string name = target.Substring(dot + 1);
             var m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).FirstOrDefault(x => x.Name == name
                 && x.GetParameters().Length >= args.Length && x.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue));
             if (m == null) return Fail(false, "no public method " + target + " taking " + args.Length + " arguments");
-            var owner = m.IsStatic ? null : Object.FindObjectOfType(type);
+            var owner = m.IsStatic ? null : Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Component>()).Where(type.IsInstanceOfType).ElementAtOrDefault(n - 1);
             if (!m.IsStatic && owner == null) return Fail(false, "no active " + type.Name);
             var ps = m.GetParameters();
             var values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
@@ -139,8 +143,8 @@ namespace UnityPlayer
             return true;
         }
 
-        // PATH: root name, then child names as Transform.Find takes them (an active one first). Unlike Find on a placeholder,
-        // nothing missing is made: the player touches only what is there.
+        // PATH: root name, then child names as Transform.Find takes them (an active one first; NAME#N the N-th active one of that
+        // name, as the screen lists them). Unlike Find on a placeholder, nothing missing is made: the player touches only what is there.
         static GameObject Find(string path)
         {
             var names = path.Split('/');
@@ -152,6 +156,8 @@ namespace UnityPlayer
 
         static GameObject Pick(IEnumerable<GameObject> all, string name)
         {
+            int i = name.LastIndexOf('#');
+            if (i > 0 && int.TryParse(name.Substring(i + 1), out int n)) return all.Where(g => g.name == name.Substring(0, i) && g.activeSelf).ElementAtOrDefault(n - 1);
             var named = all.Where(g => g.name == name).ToList();
             return named.FirstOrDefault(g => g.activeSelf) ?? named.FirstOrDefault();
         }

@@ -4,6 +4,7 @@
 // that set a static instance in Awake (or call DontDestroyOnLoad) and that no code makes from a prefab or a serialized field.
 // MessageBox and MessageTipControl are used from every scene after the boot scene.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace UnityPlayer
 {
@@ -57,13 +58,36 @@ namespace UnityPlayer
             { "UIIntegrationForm.TwoCard", 2 },
             { "UIIntegrationForm.ThreeCard", 3 },
             { "UIIntegrationForm.FourCard", 4 },
+            { "TaskControl.mItems", 4 },
+            { "TaskBoxItem.宝箱图片资源", 4 },
+            { "TaskBoxDes.IconObj", 2 },
+            { "TaskBoxDes.IconImage", 2 },
+            { "TaskBoxDes.IconText", 2 },
+        };
+
+        // Value-type and enum fields that the missing prefab sets on one element or object ("Type.fieldN.field" -> value).
+        public static readonly Dictionary<string, string> Values = new Dictionary<string, string>
+        {
+            { "TaskControl.mItems0.mItemindex", "1" },
+            { "TaskControl.mItems1.mItemindex", "2" },
+            { "TaskControl.mItems2.mItemindex", "3" },
+            { "TaskControl.mItems3.mItemindex", "4" },
         };
 
         // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field").
         public static readonly string[] Hidden = { "GameMain.m_setPanel", "MessageTipControl.reconnectObj", "BattleUI_Sys.获胜画面", "BattleUI_Sys.失败画面", "BattleUI_Sys.确认回合结束窗口", "BattleUI_Sys.m_ChangeCardPanel", "BattleUI_Sys.EndTurnButton", "PackDetailShow.PackDetailTran", "PackDetailShow.mPayItem", "TaskControl.TaskCanvas",
             "AchievementControl.AchievementCanvas", "AchievementControl.ItemTemplate", "AchievementControl.InfoPanel",
             "ChallengeItem.m_requesterVictory", "ChallengeItem.m_accepterVictory", "BroadcastSys.broadObj", "BroadcastSys.公告Obj", "BroadcastSys.公告详细",
-            "CardControl.tipDialogObj", "DeckDetail.DialogObj", "DeckDetail.ChangeNameObj", "DeckDetail.Explain" };
+            "CardControl.tipDialogObj", "DeckDetail.DialogObj", "DeckDetail.ChangeNameObj", "DeckDetail.Explain",
+            "GameMain.playerHeadIconForm", "GameMain.SocialTipScale", "GameMain.nationalFlagObj", "GameMain.goBonus", "GameMain.m_PVPResultForm", "GameMain.m_PVPChampionForm",
+            "CreatePlayer.UICartoonEffect", "MessageTipControl.loadingObj", "MessageTipControl.loadingBattleObj", "Title.goRegister",
+            "ShopControl.DescObj", "ShopControl.RefreshBoxObj", "ShopControl.OpenPackCanvasObj", "ShopControl.CameraObj",
+            "SceneTournament.imageRule", "SceneTournament.canvasTournamentBonus", "SceneTournament.gobonus", "SceneTournament.goMatch",
+            "PveTournament.RuleObj", "PveTournament.goBattleDesc", "PveTournament.TipObj", "PveTournament.goBonus", "PveTournament.失败后界面",
+            "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
+            "PvpControl.Info", "PvpControl.PvpResult", "PvpControl.lvUpWindow", "PvpControl.卡牌介绍窗口", "PvpControl.goBonus", "PvpControl.funLvUpBonus", "PvpControl.goBonusDouble",
+            "weekTour.奖励窗口", "weekTour.匹配中信息窗口", "WarMap.goBuyWinPanel", "WarMap.energyPanel", "TaskBoxItem.Tipsbox", "DeckDetail.RaceRemoveObj",
+            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone" };
 
         // Serialized GameObjects that hold a prefab (only instantiated, never in the scene themselves) ("Type.field").
         public static readonly string[] Prefabs = { "GameMain.BattleScene", "GameMain.prefabDeckSelect", "DeckSelect.prefabBattleDeck" };
@@ -76,6 +100,17 @@ namespace UnityPlayer
         public static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             { "BattleUI_Sys.m_enemyChangeCarding", "enemyChangeCardingPanel" },
+            { "GameMain.LanguageDropDown", "LanguagePanel" },
+        };
+
+        // Serialized objects that hold only what the code puts in them (a list's content), so Find makes no missing child there ("Type.field").
+        public static readonly string[] Containers = { "UIExpressionForm.m_scrollView", "UIBattleChatForm.m_expressionScrollView" };
+
+        // Objects of a prefab loaded by Resources path that sit elsewhere than at their parent's place, where the code reads their
+        // position ("Prefabs/path/child" -> place in screen pixels): the deck list on the right half of the card manager.
+        public static readonly Dictionary<string, Vector3> Places = new Dictionary<string, Vector3>
+        {
+            { "Prefabs/UI/CardManager/UICardManagerForm/DeckDetail", new Vector3(960, 360, 0) },
         };
 
         // Scripts whose [HideInInspector] fields the missing prefab sets as well (Unity serializes them) ("Type"; "Type.field" for one).

@@ -16,6 +16,9 @@
 //   Engine.PlaceholderSerialized.Add("Type")       that script's [HideInInspector] fields are set by the missing prefab too (Unity
 //                                                   serializes them), so they get blank objects like the others
 //                                                   ("Type.field": only that field)
+//   Engine.PlaceholderValues["Type.fieldN.field"] = v  a value-type (or enum) field of the blank made for "Type.fieldN" has the value v
+//   Engine.PlaceholderContainers.Add("Type.field") the blank object of that field holds only what the code puts in it (Find makes nothing)
+//   Engine.PlaceholderPlaces["Prefabs/path/child"] = p  that child of the blank prefab sits at p (screen pixels when its parents are at 0)
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
 // Frame order: scene load, input, Start, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.
@@ -39,6 +42,9 @@ namespace UnityEngine
         public static readonly Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         public static readonly HashSet<string> PlaceholderUnset = new HashSet<string>();
         public static readonly HashSet<string> PlaceholderSerialized = new HashSet<string>();
+        public static readonly Dictionary<string, string> PlaceholderValues = new Dictionary<string, string>();
+        public static readonly HashSet<string> PlaceholderContainers = new HashSet<string>();
+        public static readonly Dictionary<string, Vector3> PlaceholderPlaces = new Dictionary<string, Vector3>();
         public static bool IsQuitting { get; internal set; }
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();

@@ -2,13 +2,14 @@
 // on a placeholder object is made, each serialized field (public or [SerializeField], not [HideInInspector]/[NonSerialized]/static/
 // readonly/multidimensional) that is still null gets a blank value: GameObject/Component -> a child object named after the field carrying that type
 // (filled the same way, up to MaxDepth); string -> ""; arrays/lists -> empty, or Engine.PlaceholderLengths["Type.field"] long (such an
-// array replaces one the code's initializer made, as the prefab's would);
-// an array element is keyed "Type.fieldN" like a field;
+// array or list replaces one the code's initializer made, as the prefab's would);
+// an array or list element is keyed "Type.fieldN" like a field, and a value-type field of what was made for key K is set from
+// Engine.PlaceholderValues["K.field"] (e.g. "TaskControl.mItems0.mItemindex");
 // Sprite/Texture/AudioClip/Material/Shader/Mesh -> a blank asset named after the field; other serializable classes -> a new instance.
 // A field typed like another root of the same scene points at that root's component.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -52,7 +53,7 @@ namespace UnityEngine
         }
         static GameObject MakeChild(GameObject parent, string name, string field = null)
         {
-            var go = new GameObject(name, false) { m_IsPlaceholder = true, m_PlaceholderDepth = parent.m_PlaceholderDepth + 1 };
+            var go = new GameObject(name, false) { m_IsPlaceholder = field == null || !Engine.PlaceholderContainers.Contains(field), m_PlaceholderDepth = parent.m_PlaceholderDepth + 1 };
             go.m_ActiveSelf = field == null || !Engine.PlaceholderHidden.Contains(field);
             go.m_Transform.m_Parent = parent.m_Transform;
             parent.m_Transform.m_Children.Add(go.m_Transform);
@@ -62,18 +63,24 @@ namespace UnityEngine
         internal static void Fill(Component c, int depth)
         {
             if (depth > MaxDepth) return;
-            FillFields(c, c.GetType(), c.gameObject, depth);
+            FillFields(c, c.GetType(), c.gameObject, depth, null);
         }
-        static void FillFields(object target, Type type, GameObject owner, int depth)
+        static void FillFields(object target, Type type, GameObject owner, int depth, string key)
         {
             for (var t = type; t != null && t.Assembly != s_Engine && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly
-                        || f.IsDefined(typeof(HideInInspector), false) && !Engine.PlaceholderSerialized.Contains(t.Name) && !Engine.PlaceholderSerialized.Contains(t.Name + "." + f.Name) || f.FieldType.IsValueType || f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1) continue;
+                        || f.IsDefined(typeof(HideInInspector), false) && !Engine.PlaceholderSerialized.Contains(t.Name) && !Engine.PlaceholderSerialized.Contains(t.Name + "." + f.Name) || f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1) continue;
+                    if (f.FieldType.IsValueType)
+                    {
+                        if (key != null && Engine.PlaceholderValues.TryGetValue(key + "." + f.Name, out var value))
+                            f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     string lenKey = t.Name + "." + f.Name;
                     if (Engine.PlaceholderUnset.Contains(lenKey)) continue;
-                    if (f.GetValue(target) != null && !(f.FieldType.IsArray && Engine.PlaceholderLengths.ContainsKey(lenKey))) continue;
+                    if (f.GetValue(target) != null && !Engine.PlaceholderLengths.ContainsKey(lenKey)) continue;
                     var v = Blank(f.FieldType, f.Name, owner, depth, lenKey);
                     if (v != null) f.SetValue(target, v);
                 }
@@ -81,20 +88,13 @@ namespace UnityEngine
         static object Blank(Type ft, string name, GameObject owner, int depth, string lenKey)
         {
             if (ft == typeof(string)) return "";
-            if (ft.IsArray)
+            if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var et = ft.GetElementType();
+                var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                 Engine.PlaceholderLengths.TryGetValue(lenKey, out int n);
                 var a = Array.CreateInstance(et, n);
                 for (int i = 0; i < n; i++) a.SetValue(Blank(et, name + i, owner, depth, lenKey + i), i);
-                return a;
-            }
-            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var l = (IList)Activator.CreateInstance(ft);
-                Engine.PlaceholderLengths.TryGetValue(lenKey ?? "", out int n);
-                for (int i = 0; i < n; i++) l.Add(Blank(ft.GetGenericArguments()[0], name + i, owner, depth, null));
-                return l;
+                return ft.IsArray ? a : Activator.CreateInstance(ft, a);
             }
             if (ft == typeof(GameObject))
             {
@@ -113,7 +113,7 @@ namespace UnityEngine
                 var c = (Component)Activator.CreateInstance(ft, true);
                 c.m_GameObject = child;
                 child.m_Components.Add(c);
-                if (depth + 1 <= MaxDepth) FillFields(c, ft, child, depth + 1);
+                if (depth + 1 <= MaxDepth) FillFields(c, ft, child, depth + 1, lenKey);
                 if (child.activeInHierarchy) Engine.ActiveChanged(child, true);
                 return c;
             }
@@ -122,24 +122,25 @@ namespace UnityEngine
                 && (ft.Assembly == s_Engine || ft.IsDefined(typeof(SerializableAttribute), false)) && ft.GetConstructor(Type.EmptyTypes) != null)
             {
                 var o = Activator.CreateInstance(ft);
-                if (depth + 1 <= MaxDepth) FillFields(o, ft, owner, depth + 1);
+                if (depth + 1 <= MaxDepth) FillFields(o, ft, owner, depth + 1, lenKey);
                 return o;
             }
             return null;
         }
 
-        // ---- Resources.Load of something with no file ----
+        // ---- Resources.Load of something with no file (an asset is named after its file, as in Unity) ----
         internal static Object Asset(string path, Type type)
         {
             if (type == typeof(Object) || type == typeof(GameObject)) return Prefab(path);
             if (typeof(Component).IsAssignableFrom(type)) return Prefab(path).GetComponent(type);
-            if (type == typeof(Sprite)) return new Sprite { name = path, texture = new Texture2D(100, 100) { name = path }, rect = new Rect(0, 0, 100, 100), pivot = new Vector2(50, 50) };
-            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(100, 100) { name = path };
-            if (type == typeof(AudioClip)) return new AudioClip { name = path, length = 1f };
-            if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = path };
+            string file = path.Substring(path.LastIndexOf('/') + 1);
+            if (type == typeof(Sprite)) return new Sprite { name = file, texture = new Texture2D(100, 100) { name = file }, rect = new Rect(0, 0, 100, 100), pivot = new Vector2(50, 50) };
+            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(100, 100) { name = file };
+            if (type == typeof(AudioClip)) return new AudioClip { name = file, length = 1f };
+            if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = file };
             if (type == typeof(Shader)) return Shader.Find(path);
-            if (type == typeof(Mesh)) return new Mesh { name = path };
-            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var o = ScriptableObject.CreateInstance(type); o.name = path; return o; }
+            if (type == typeof(Mesh)) return new Mesh { name = file };
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var o = ScriptableObject.CreateInstance(type); o.name = file; return o; }
             return null;
         }
         static GameObject Prefab(string path)
@@ -151,6 +152,8 @@ namespace UnityEngine
             foreach (var c in Engine.PlaceholderComponents)
                 if (c.Key == path || c.Key.StartsWith(path + "/"))
                     Engine.AddComponent(c.Key == path ? go : MakeChildPath(go.transform, c.Key.Substring(path.Length + 1)).gameObject, c.Value, true);
+            foreach (var p in Engine.PlaceholderPlaces)
+                if (p.Key.StartsWith(path + "/")) MakeChildPath(go.transform, p.Key.Substring(path.Length + 1)).localPosition = p.Value;
             Resources.s_Cache[key] = go;
             return go;
         }
