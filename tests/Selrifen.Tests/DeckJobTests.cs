@@ -11,6 +11,8 @@ using Xunit;
 public class DeckJobTests : GameTest
 {
 	const string Manager = "GameMain/GameMainCanvasObj/UICardManagerForm(Clone)";
+	const string Select = "SceneTournament/DeckSelectTram/prefabDeckSelect(Clone)";
+	const string Rows = Select + "/groupDeckTran/prefabBattleDeck(Clone)";
 
 	public DeckJobTests(ServerFixture fixture) : base(fixture)
 	{
@@ -76,28 +78,35 @@ public class DeckJobTests : GameTest
 	[Fact]
 	public void M5_DecksAreBuiltByRaceEditedSavedRenamedCopiedAndDeleted()
 	{
+		string race = Manager + "/UIBuildDeckForm(Clone)/RaceGroupTrans/UIBuildRaceItemForm(Clone)";
 		string output = Ready("dkdeck01", "组卡甲", "call GameMain.EnterDeckManager; wait 0.5; call CardControl.AddNewDeckOnClick; wait 0.3; "
-			+ "toggle " + Manager + "/UIBuildDeckForm(Clone)/RaceGroupTrans/UIBuildRaceItemForm(Clone)/RaceSelect on; call UIBuildDeckForm.BuildDeck; "
+			+ "toggle " + race + "#1/RaceSelect on; toggle " + race + "#2/RaceSelect on; call UIBuildDeckForm.BuildDeck; "
 			+ "until 未命名卡组 10; wait 0.3; screen; "
 			+ "drag " + Manager + "/DeckDetail/CardInGroupTrans/CardDetail(Clone) " + Manager + "/displayCardList0; screen; "
-			+ "call DeckDetail.DeckOptions; wait 0.2; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen; "
+			+ "drag " + Manager + "/displayCardList0/CardTran/UICardCommonForm(Clone)/CardEvent " + Manager + "/DeckDetail; screen; "
 			+ "call CardControl.DeckConfirmOnClick; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; "
 			+ "call CardControl.ShowCurrentDeck 1; click " + Manager + "/DeckDetail/RenameBtn; type " + Manager + "/DeckDetail/ChangeNameInput 烈焰; "
 			+ "click " + Manager + "/DeckDetail/ChangeConfirmBtn; wait 0.5; screen; "
 			+ "click " + Manager + "/DeckDetail/CopyBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen; "
-			+ "click " + Manager + "/DeckDetail/DeleteDeckBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen");
-		string built = Screen(output, 0), removed = Screen(output, 1), filled = Screen(output, 2), renamed = Screen(output, 3), copied = Screen(output, 4), deleted = Screen(output, 5);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>9</Color>\"", built);
-		Assert.Equal(3, Count(built, "/CardNumText text=\"3\""));
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>8</Color>\"", removed);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>9</Color>\"", filled);
+			+ "click " + Manager + "/DeckDetail/DeleteDeckBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen; "
+			+ "call SceneTournament.ShowDeckList; wait 0.3; click " + Rows + "#2/buttonDeck; click \"" + Select + "/ImageMask/ImageWindow/Button (1)\"; wait 0.2; screen");
+		string built = Screen(output, 0), removed = Screen(output, 1), added = Screen(output, 2), renamed = Screen(output, 3), copied = Screen(output, 4), deleted = Screen(output, 5);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>18</Color>\"", built);
+		Assert.Equal(6, Count(built, "/CardNumText text=\"3\""));
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>17</Color>\"", removed);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>18</Color>\"", added);
 		Assert.Contains(Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\"", renamed);
 		Assert.Equal(2, Count(copied, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(1, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(2, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText"));
+		string rows = Screen(output, 6);
+		Assert.Equal(2, Count(rows, "/prefabBattleDeck(Clone)/textName text="));
+		Assert.Contains("/prefabBattleDeck(Clone)/textName text=\"烈焰\"", rows);
+		Assert.Contains("套牌不合法\"", rows);
 		List<CardGroupInfo> decks = server.Find("dkdeck01").Decks;
 		Assert.Equal(new[] { "lQW6W8bLwjFNLng", "烈焰" }, decks.Select(d => d.Name));
-		Assert.Equal(new[] { 1001, 1001, 1001, 1002, 1002, 1002, 2001, 2001, 2001 }, decks[1].Cards.OrderBy(id => id));
+		Assert.Equal(new[] { 1001, 1002, 1101, 1102, 2001, 2101 }, decks[1].Cards.Distinct().OrderBy(id => id));
+		Assert.Equal(18, decks[1].Cards.Count);
 	}
 
 	[Fact]

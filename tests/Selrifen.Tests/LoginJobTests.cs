@@ -120,16 +120,18 @@ public class LoginJobTests : GameTest
 		a.Gold = 4321;
 		a.Dust = 77;
 		a.DayLiveness = 30;
-		string output = Play.Run(Boot + "call Title.DoLogin; until GameMain/playerNameForm/playerName 40; wait 4; screen", data);
+		string output = Play.Run(Boot + "call Title.DoLogin; until GameMain/playerNameForm/playerName 40; wait 4; screen; call UIPlayerNameForm.OnOpenHeadIonc; wait 1; screen", data);
 		Passed(output);
 		Assert.DoesNotContain("[Scene] CreatePlayer", output);
-		string screen = output.Substring(output.LastIndexOf("> screen"));
+		string screen = output.Substring(output.IndexOf("> screen"), output.LastIndexOf("> screen") - output.IndexOf("> screen"));
+		Assert.DoesNotContain("GameMain/playerHeadIconForm", screen);
+		Assert.DoesNotContain("MessageTipControl/loadingBattleObj", screen);
 		Assert.Contains("GameMain/playerNameForm/playerName text=\"守望者\"", screen);
 		Assert.Contains("GameMain/playerNameForm/goldText text=\"4321\"", screen);
 		Assert.Contains("GameMain/playerNameForm/fenchenText text=\"77\"", screen);
 		Assert.Contains("GameMain/m_taskcontrol/mDailyValue text=\"30\"", screen);
 		Assert.Contains("taskDesc text=\"登录游戏\"", screen);
-		Assert.Equal(4, Regex.Matches(screen, @"headGrid/headItem\d/icon sprite").Count);
+		Assert.Equal(4, Regex.Matches(output.Substring(output.LastIndexOf("> screen")), @"GameMain/playerHeadIconForm/headList/headGrid/headItem\d/icon sprite").Count);
 	}
 
 	[Fact]

@@ -32,22 +32,28 @@ public class MetaJobTests : GameTest
 	public void M6_TasksShowDailyAndWeeklyProgressAndPayTheirRewardAndLiveness()
 	{
 		Task<string> run = Task.Run(() => Play.Run(NewRole("mtask01", "任务甲")
-			+ "until 完成3场战斗 30; call GameMain.EnterTask; until 3/3 30; wait 1; screen; call TaskDetail.GetRewardOnClick; until FinishObj 10; wait 1; screen; "
+			+ "until 完成3场战斗 30; call GameMain.EnterTask; until 3/3 30; wait 1; screen; call TaskDetail.GetRewardOnClick; call TaskDetail#2.GetRewardOnClick; "
+			+ "until mItems0/宝箱特效 10; wait 1; screen; call TaskBoxItem.DailyBoxButton 1; until 宝箱图片资源1 10; wait 1; screen; "
 			+ "call TaskControl.TaskButton 1; wait 1; screen"));
 		Account a = WaitFor("mtask01", x => x.Name == "任务甲" && x.Session != null);
 		Thread.Sleep(3000);
 		server.Progress(a, 101, 3);
+		server.Progress(a, 103, 1);
 		string output = run.Result;
 		Passed(output);
-		string daily = Screen(output, 0), claimed = Screen(output, 1), weekly = Screen(output, 2);
+		string daily = Screen(output, 0), claimed = Screen(output, 1), box = Screen(output, 2), weekly = Screen(output, 3);
 		Assert.Equal(3, Count(daily, "scrollTrans/TaskPrefab(Clone)\n"));
 		Assert.Contains("taskDesc text=\"完成3场战斗\"", daily);
 		Assert.Contains("progressText text=\"0/2\"", daily);
 		Assert.Contains("TaskPrefab(Clone)/GetBtn button", daily);
 		Assert.Contains("TaskPrefab(Clone)/FinishObj", claimed);
 		Assert.DoesNotContain("TaskPrefab(Clone)/GetBtn button", claimed);
-		Assert.Contains("m_taskcontrol/mDailyValue text=\"10\"", claimed);
-		Assert.Equal(1100, a.Gold);
+		Assert.Contains("m_taskcontrol/mDailyValue text=\"20\"", claimed);
+		Assert.Contains("m_taskcontrol/mItems1/mboxPng sprite=宝箱图片资源0", box);
+		Assert.Contains("m_taskcontrol/mItems0/mboxPng sprite=宝箱图片资源1", box);
+		Assert.Contains("发送消息ID：107203", output);
+		Assert.Contains(1, a.LivenessTaken);
+		Assert.Equal(1300, a.Gold);
 		Assert.Contains("taskDesc text=\"本周获胜10场\"", weekly);
 		Assert.Contains("progressText text=\"0/10\"", weekly);
 	}
@@ -100,19 +106,21 @@ public class MetaJobTests : GameTest
 
 	const string Social = "GameMain/GameMainCanvasObj/UISocialForm(Clone)/";
 	const string FriendList = Social + "m_friendChatPanel/UIFriendForm(Clone)/m_friendScrollView/FriendItem(Clone)/";
+	const string Expressions = Social + "m_expressionUINode/UIExpressionForm(Clone)/m_scrollView/";
 
 	[Fact]
 	public void M9_M10_FriendsByNameAndByIdWorldAndPrivateChat()
 	{
 		Task<string> b = Task.Run(() => Play.Run(NewRole("msoc02", "社交乙")
 			+ "call GameMain.ShowSocialUI true; until 大家好 60; until " + Social + "m_friendRedPoint 60; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; "
-			+ "until 你好乙 10; wait 1; screen; click " + FriendList + "m_addFriendBtn; until 添加好友成功 10; wait 1; screen"));
+			+ "until 你好乙 10; until /m_spriteAnimation 20; wait 1; screen; click " + FriendList + "m_addFriendBtn; until 添加好友成功 10; wait 1; screen"));
 		WaitFor("msoc02", x => x.Name == "社交乙" && x.Session != null);
 		Thread.Sleep(3000);
 		string a = Play.Run(NewRole("msoc01", "社交甲")
 			+ "call GameMain.ShowSocialUI true; type " + Social + "m_inputText 大家好; click " + Social + "m_sendBtn; wait 1; screen; "
 			+ "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName 社交乙; call UISearchPlayerForm.Search; until 添加好友成功 10; "
-			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; wait 5");
+			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; "
+			+ "wait 2; click " + Social + "m_expressionBtn; wait 1; screen; click \"" + Expressions + "&02\"; wait 5");
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
@@ -126,12 +134,15 @@ public class MetaJobTests : GameTest
 		Assert.Contains(FriendList + "m_playerName text=\"社交甲\"", temp);
 		Assert.Contains(FriendList + "m_addFriendBtn button", temp);
 		Assert.Contains("m_chatText text=\"你好乙\"", temp);
+		Assert.Equal(5, Regex.Matches(Screen(a, 2), Regex.Escape(Expressions) + @"&0\d button").Count);
+		Assert.Contains("/m_spriteAnimation", temp);
 		Assert.DoesNotContain(FriendList + "m_addFriendBtn", added);
 		Assert.Contains(FriendList + "m_onlinePanel/text text=\"在线\"", added);
 		Account x = server.Find("msoc01"), y = server.Find("msoc02");
 		Assert.Contains(y.PlayerId, x.Friends);
 		Assert.Contains(x.PlayerId, y.Friends);
-		Assert.Equal(1, y.Chats.Single().Chat.Read);
+		Assert.Equal(new[] { "你好乙", "&02" }, y.Chats.Select(c => c.Chat.Content));
+		Assert.Equal(1, y.Chats[0].Chat.Read);
 	}
 
 	const string DeckOk = "click \"GameMain/GameMainCanvasObj/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; ";
@@ -185,20 +196,20 @@ public class MetaJobTests : GameTest
 	{
 		Account a = Role("mprof01", "资料甲");
 		a.Head = 2;
-		string output = Play.Run(Main("mprof01") + "until Sprites/UI/Head/1101_r 10; call GameMain.EnterRankList; until RankInfo(Clone)/NameText 10; wait 1; screen; "
+		string output = Play.Run(Main("mprof01") + "until \"playerIcon sprite=1101_r\" 10; call GameMain.EnterRankList; until RankInfo(Clone)/NameText 10; wait 1; screen; "
 			+ "call GameMain.OpenUIBoonForm; wait 1; screen; call UISignInOfBoonForm.SendSignMsg; wait 3; screen; "
-			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=Sprites/UI/Head/1001_r\" 10; "
+			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=1001_r\" 10; "
 			+ "call GameMain.ShowRongYu true; wait 2; screen");
 		Passed(output);
 		string rank = Screen(output, 0), boon = Screen(output, 1), signed = Screen(output, 2), profile = Screen(output, 3);
 		Assert.Contains("Content/RankInfo(Clone)/NameText text=\"", rank);
-		Assert.Contains("Content/RankInfo(Clone)/Icon sprite=Sprites/UI/Common/rank_first", rank);
+		Assert.Contains("Content/RankInfo(Clone)/Icon sprite=rank_first", rank);
 		Assert.Equal(7, Count(boon, "GroupTran/UISignItemForm(Clone)/NumText"));
 		Assert.Equal(1, a.SignTimes);
 		Assert.Equal(1, a.SignDeal);
 		Assert.Contains("playerNameForm/goldText text=\"1100\"", signed);
 		Assert.Equal(1, a.Head);
-		Assert.Contains("playerNameForm/playerIcon sprite=Sprites/UI/Head/1001_r", profile);
+		Assert.Contains("playerNameForm/playerIcon sprite=1001_r", profile);
 		Assert.Contains("接收消息 ： 102103", output);
 	}
 

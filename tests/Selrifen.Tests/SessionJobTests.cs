@@ -121,7 +121,7 @@ public class SessionJobTests : GameTest
 		string dataPath = Play.NewDataPath();
 		string output = Play.Run(NewRole("sbset01", "设置甲")
 			+ "call GameMain.ShowSetUI true; toggle GameMain/m_setPanel/BgmToggle off; call GameSetting.BgmToggleChange; slide GameMain/m_setPanel/soundSlider 0.25; call GameSetting.SoundSliderChange; "
-			+ "pick GameMain/LanguageDropDown 1; call GameMain.切换语言; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
+			+ "pick GameMain/LanguagePanel/LanguageDropDown 1; call GameMain.切换语言; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
 		Assert.Contains("exit=0", output);
 		output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; screen", dataPath);
 		Assert.Contains("exit=0", output);
@@ -130,6 +130,6 @@ public class SessionJobTests : GameTest
 		Assert.Contains("GameMain/m_setPanel/BgmSlider slider=1", screen);
 		Assert.Contains("GameMain/m_setPanel/soundToggle toggle=on", screen);
 		Assert.Contains("GameMain/m_setPanel/soundSlider slider=0.25", screen);
-		Assert.Contains("GameMain/LanguageDropDown dropdown=1", screen);
+		Assert.Contains("GameMain/LanguagePanel/LanguageDropDown dropdown=1", screen);
 	}
 }

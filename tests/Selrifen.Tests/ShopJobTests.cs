@@ -139,9 +139,11 @@ public class ShopJobTests : GameTest
 	public void M3_PaidStoreListsItsItemsAndAnUnpaidPurchaseGrantsNothing()
 	{
 		string output = Play.Run(NewRole("shpay01", "充值甲") + "call GameMain.EnterShop; call ShopControl.区域显示 1; until 购买后30天有效 30; "
-			+ "call PayItem.BuyOnClick; call PackDetailShow.PayItemClick; wait 1; screen");
+			+ "call PayItem.BuyOnClick; call PackDetailShow.PayItemClick; wait 1; screen; call PayItem#2.BuyOnClick; wait 1; screen; call PayItem#3.BuyOnClick; wait 1; screen");
 		Passed(output);
 		string screen = Screen(output, 0);
+		Assert.Contains("ShopControl/mPackShow/TitleText text=\"钻石300\"", Screen(output, 1));
+		Assert.Contains("ShopControl/mPackShow/TitleText text=\"月卡\"", Screen(output, 2));
 		Assert.Equal(3, Count(screen, "PayItemPrefab(Clone)/titleName text="));
 		Assert.Equal(2, Count(screen, "PayItemPrefab(Clone)/LockText text=\"(限购1次)\""));
 		Assert.Contains("PayItemPrefab(Clone)/titleName text=\"月卡\"", screen);

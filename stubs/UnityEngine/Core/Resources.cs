@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources and the AssetBundle types. A file under Application.dataPath/Resources loads as a TextAsset
 // (any extension); anything else missing comes back as a blank placeholder: a GameObject prefab named after the last path segment
-// (kept out of the scene; Instantiate copies it), or a Sprite/Texture2D/AudioClip/Material/Shader named after the path.
+// (kept out of the scene; Instantiate copies it), or a Sprite/Texture2D/AudioClip/Material named after its file (a Shader after the path).
 // Asset bundles are never present (LoadFromFile/LoadFromMemory return null).
 using System;
 using System.Collections.Generic;
