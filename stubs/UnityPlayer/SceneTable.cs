@@ -95,12 +95,16 @@ namespace UnityPlayer
         // Serialized fields that the missing prefab leaves empty: a prefab cannot hold a scene object, a slot the code fills at run time ("Type.field").
         public static readonly string[] Unset = { "BattleItem.warMap", "BattleItem.goWarMap", "BattleCell.已部署单位HandCard", "BattleCell.OtherCard" };
 
-        // Serialized components that sit in a panel of their own in the missing prefab, which the code reaches as their parent
-        // ("Type.field" -> the panel's name).
+        // Serialized components that sit in a panel in the missing prefab, which the code reaches as their parent or which shows
+        // and hides them ("Type.field" -> the panel's name: a serialized object of that name when the script has one).
         public static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             { "BattleUI_Sys.m_enemyChangeCarding", "enemyChangeCardingPanel" },
             { "GameMain.LanguageDropDown", "LanguagePanel" },
+            { "TaskControl.mItems0", "TaskCanvas" },
+            { "TaskControl.mItems1", "TaskCanvas" },
+            { "TaskControl.mItems2", "TaskCanvas" },
+            { "TaskControl.mItems3", "TaskCanvas" },
         };
 
         // Serialized objects that hold only what the code puts in them (a list's content), so Find makes no missing child there ("Type.field").

@@ -49,8 +49,8 @@ public class MetaJobTests : GameTest
 		Assert.Contains("TaskPrefab(Clone)/FinishObj", claimed);
 		Assert.DoesNotContain("TaskPrefab(Clone)/GetBtn button", claimed);
 		Assert.Contains("m_taskcontrol/mDailyValue text=\"20\"", claimed);
-		Assert.Contains("m_taskcontrol/mItems1/mboxPng sprite=宝箱图片资源0", box);
-		Assert.Contains("m_taskcontrol/mItems0/mboxPng sprite=宝箱图片资源1", box);
+		Assert.Contains("m_taskcontrol/TaskCanvas/mItems1/mboxPng sprite=宝箱图片资源0", box);
+		Assert.Contains("m_taskcontrol/TaskCanvas/mItems0/mboxPng sprite=宝箱图片资源1", box);
 		Assert.Contains("发送消息ID：107203", output);
 		Assert.Contains(1, a.LivenessTaken);
 		Assert.Equal(1300, a.Gold);
