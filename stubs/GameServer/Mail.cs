@@ -42,9 +42,21 @@ namespace LocalServer
         }
 
         /// <summary>
-        /// Mails a player (title, text and sender are t_emailUI keys or plain text; items as "[[type,number(,cardId)],...]").
+        /// The console command "mail LOGIN|TITLE|TEXT|ITEMS": a mail from 系统 to an account (items as "[[type,number(,cardId)],...]").
         /// </summary>
-        public void SendMail(Account a, string title, string content, string sender, string items)
+        public void SendMail(string login, string title, string content, string items)
+        {
+            Account a = Find(login);
+            if (a == null)
+            {
+                Log("no such account: " + login);
+                return;
+            }
+            SendMail(a, title, content, "系统", items);
+        }
+
+        // title, text and sender are t_emailUI keys or plain text
+        void SendMail(Account a, string title, string content, string sender, string items)
         {
             lock (stateLock)
             {

@@ -1,7 +1,7 @@
 // Stand-in for the game server: the console program. It reads its ports from the client's own server-list setting
 // (StreamingAssets/ServerList.json: "port" for the main link, "gsport" for the second link), or from the command line
 // (GameServer [port [gsport]]), and runs until stdin closes. Console commands: crossday, drop, kick [reason],
-// notice TITLE|TEXT, quit.
+// notice TITLE|TEXT, mail LOGIN|TITLE|TEXT|ITEMS, quit.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -31,8 +31,12 @@ namespace LocalServer
                         string[] n = (cmd.Length > 1 ? cmd[1] : "").Split('|');
                         s.AddNotice(n[0], n.Length > 1 ? n[1] : n[0]);
                         break;
+                    case "mail":
+                        string[] mail = (cmd.Length > 1 ? cmd[1] : "").Split('|');
+                        s.SendMail(mail[0], mail.Length > 1 ? mail[1] : "", mail.Length > 2 ? mail[2] : "", mail.Length > 3 ? mail[3] : "");
+                        break;
                     case "": break;
-                    default: GameServer.Log("commands: crossday, drop, kick [reason], notice TITLE|TEXT, quit"); break;
+                    default: GameServer.Log("commands: crossday, drop, kick [reason], notice TITLE|TEXT, mail LOGIN|TITLE|TEXT|ITEMS, quit"); break;
                 }
             }
             s.Stop();
