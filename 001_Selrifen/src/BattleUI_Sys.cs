@@ -252,6 +252,7 @@ public class BattleUI_Sys : MonoBehaviour
 
         //正在等待对方库存消息
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIBattleWaiting, OnBattleWaiting);
+        Network.注册消息(RalsaRa.MsgType.S2C_经验结算, OnChangeHead);
 
         // 初始化
         Time.timeScale = 1;
@@ -2772,6 +2773,7 @@ public class BattleUI_Sys : MonoBehaviour
         Singleton<EventManager>.Instance.UnRegisterEventHandle<long, string>(UIEventDefine.UISocialReceivePVPMsg, ShowChatMsg);
         //正在等待对方库存消息
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleWaiting, OnBattleWaiting);
+        Network.注销消息(RalsaRa.MsgType.S2C_经验结算);
 
         Singleton<EventManager>.Instance.UnRegisterEventHandle(EventType.OnConnect, 重连);
 

@@ -11,9 +11,9 @@ namespace LocalServer
         public string Password;
         public string Name = "";
         public long PlayerId;
-        public int Head = 1, Country, Level = 1;
+        public int Head = 1, Country, Level = 1, Exp;
         public int Gold = 1000, Diamond = 100, Dust = 500;
-        public int Vitality = 100, VitalityTime, BuyVitalityNum, Balloons, BalloonTime;
+        public int Vitality, VitalityTime, BuyVitalityNum, Balloons, BalloonTime;
         public List<int> Rates = new List<int>();
         public Dictionary<int, HeadInfo> Heads = new Dictionary<int, HeadInfo>();
         public Dictionary<int, TaskInfo> Tasks = new Dictionary<int, TaskInfo>();

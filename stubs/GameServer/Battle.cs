@@ -194,6 +194,11 @@ namespace LocalServer
             {
                 a.Fight = null;
             }
+            Count(a, 任务枚举.完成战斗);
+            if (winner == 0)
+            {
+                Count(a, 任务枚举.获得胜利);
+            }
             f.OnEnd?.Invoke(a, winner == 0);
         }
 
@@ -223,6 +228,31 @@ namespace LocalServer
             BoxerInfo enemy = new BoxerInfo() { ShowInfo = new ShowInfo() { Name = pve.Name, Head = pve.Picture, Country = -1 } };
             SetRaces(enemy, enemyDeck);
             StartBattle(s, a, (int)FightType.PVE战役, deck, enemy, enemyDeck, (x, won) => ChallengeBattleResult(x, r.BattleId, pve, barrier, won));
+        }
+
+        // experience as the client's BattleUI_Sys.ShowExp counts it (S2C_经验结算): the level's t_exp Exp raises it by one,
+        // the last level keeps its Exp, and each gain adds the level's Spirit to the vitality
+        void AddExp(Account a, int exp)
+        {
+            List<T_expBean> levels = SrcFactory.t_expContainer.GetList;
+            T_expBean level = levels.Find(x => x.Lv == a.Level) ?? levels[levels.Count - 1];
+            a.Exp += exp;
+            if (a.Level >= levels[levels.Count - 1].Lv)
+            {
+                a.Level = level.Lv;
+                a.Exp = level.Exp;
+            }
+            else if (a.Exp >= level.Exp)
+            {
+                a.Level++;
+                a.Exp -= level.Exp;
+                UnlockHeads(a);
+            }
+            a.Vitality += level.Spirit;
+            if (a.GsLink != null)
+            {
+                GsSend(a.GsLink, RalsaRa.MsgType.S2C_经验结算, exp);
+            }
         }
 
         // the cards of one of the account's decks, null when it has no such deck
@@ -256,6 +286,10 @@ namespace LocalServer
                 {
                     Add(a, reward);
                 }
+                // the campaign's battles achievement, as WarMap shows it, and the experience of a small, middle or big barrier
+                Progress(a, (int)TaskSubdivideType.RoadOfTruthBattle + battleId - 1, 1);
+                MiscGameData d = GameDatas.clientGameData;
+                AddExp(a, new[] { d.小关卡胜利获得经验, d.中关卡胜利获得经验, d.大关卡胜利获得经验 }[pve.Type]);
             }
             a.Session?.Send(new ResChallengeBattleResultMessage() { BattleId = battleId, BarrierId = barrier.BarrierId, Winner = won ? 0 : 1, Result = 0, Rewards = rewards });
             a.Session?.Send(Battles(a));

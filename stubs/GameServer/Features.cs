@@ -168,16 +168,53 @@ namespace LocalServer
             s.Send(new ResTaskRewardMessage() { Task = t, Result = result, Rewards = rewards });
         }
 
-        /// <summary>
-        /// Moves a task on (the battle and mode code calls this as things happen).
-        /// </summary>
-        public void Progress(Account a, int taskId, int add)
+        // moves a task on and tells the client (107102)
+        void Progress(Account a, int taskId, int add)
         {
             TaskInfo t;
             if (a.Tasks.TryGetValue(taskId, out t))
             {
                 t.Rate += add;
                 a.Session?.Send(new ResTaskChangeMessage() { Task = t });
+            }
+        }
+
+        // the daily and weekly tasks that count a kind of play (Tasks data: TaskIndex is t_task's Index, TaskId the kind)
+        void Count(Account a, 任务枚举 kind)
+        {
+            foreach (T_taskBean t in SrcFactory.t_taskContainer.GetList.Where(t => GameDatas.TaskConfigInfo.Any(c => c.TaskIndex == t.Index && c.TaskId == kind)))
+            {
+                Progress(a, t.Id, 1);
+            }
+        }
+
+        // the achievements that measure the account (TaskSubdivideType): the best deck's power as DeckTools reckons it, and
+        // the cards owned of each race (races in order, as AchievementItem's race icons show them)
+        static readonly TaskSubdivideType[] RaceAchievements = { TaskSubdivideType.HaveEmpireCards, TaskSubdivideType.HaveStoneCard,
+            TaskSubdivideType.HaveAbyssCard, TaskSubdivideType.HaveWithWinterGodCards, TaskSubdivideType.HaveWithZenCard,
+            TaskSubdivideType.HaveSecretCards, TaskSubdivideType.HaveParadiseCard };
+
+        void Measure(Account a)
+        {
+            int power = a.Decks.Select(d =>
+            {
+                套牌 deck = new 套牌() { Deck = d.Cards };
+                DeckTools.重算套牌(deck);
+                return deck.战斗力;
+            }).DefaultIfEmpty(0).Max();
+            Reach(a, TaskSubdivideType.CardGroupCombatCapability, power);
+            for (int race = 0; race < RaceAchievements.Length; race++)
+            {
+                Reach(a, RaceAchievements[race], a.Cards.Keys.Count(id => (int)DBtools.GetCardMod(id).种族 == race));
+            }
+        }
+
+        void Reach(Account a, TaskSubdivideType achievement, int value)
+        {
+            TaskInfo t;
+            if (a.Tasks.TryGetValue((int)achievement, out t) && value > t.Rate)
+            {
+                Progress(a, t.TaskId, value - t.Rate);
             }
         }
 
@@ -393,6 +430,12 @@ namespace LocalServer
                 case "&addenergy": a.Vitality += n; s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = n, Reason = 0 }); break;
                 case "&addballoon": a.Balloons++; s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime }); break;
                 case "&restsignin": a.SignDeal = 0; s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal }); break;
+                case "&OPPONENTSURRENDER":
+                    if (a.Fight != null && !a.Fight.Ended)
+                    {
+                        EndFight(a.Fight, 0, BattleState.游戏结束原因.玩家投降);
+                    }
+                    break;
             }
         }
 

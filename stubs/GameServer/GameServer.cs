@@ -157,6 +157,7 @@ namespace LocalServer
                     NewDay(a);
                     if (a.Session != null)
                     {
+                        Count(a, 任务枚举.登录游戏);
                         a.Session.Send(new ResCrossDayMessage());
                         SendDaily(a.Session, a);
                     }

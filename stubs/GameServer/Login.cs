@@ -32,6 +32,7 @@ namespace LocalServer
                 case ReqLoadMainFinishMessage _: SendMainScreen(s, a); break;
                 default: HandleFeature(s, a, m); break;
             }
+            Measure(a);
         }
 
         void OnLogin(Session s, string login, string password, int serverId, int reconnect)

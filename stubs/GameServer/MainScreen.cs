@@ -111,6 +111,7 @@ namespace LocalServer
 
         void SendMainScreen(Session s, Account a)
         {
+            Count(a, 任务枚举.登录游戏);
             s.Send(new ResHeartMessage() { Time = Now });
             s.Send(new ResPlayerNewbieInfoMessage() { Rates = new List<int>(a.Rates) });
             s.Send(new ResHeadInfoMessage() { HeadId = a.Head, Heads = a.Heads.Values.ToList() });

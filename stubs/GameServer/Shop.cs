@@ -96,6 +96,7 @@ namespace LocalServer
                 p.TotalTimes++;
                 reply.PayTimes = p.PayTimes;
                 reply.Cards = OpenPack(a, bean);
+                Count(a, 任务枚举.开启卡包);
             }
             s.Send(reply);
         }

@@ -26,28 +26,39 @@ public class MetaJobTests : GameTest
 	{
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("FAIL:", output);
+		Assert.DoesNotContain("[Exception]", output);
 	}
 
+	const string Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
+	const string Tile = "ShopControl/AreaLength0/tempTran/CardPackPrefab";
+
+	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
 	[Fact]
-	public void M6_TasksShowDailyAndWeeklyProgressAndPayTheirRewardAndLiveness()
+	public void M6_TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mtask01", "任务甲")
-			+ "until 完成3场战斗 30; call GameMain.EnterTask; until 3/3 30; wait 1; screen; call TaskDetail.GetRewardOnClick; until FinishObj 10; wait 1; screen; "
-			+ "call TaskControl.TaskButton 1; wait 1; screen"));
-		Account a = WaitFor("mtask01", x => x.Name == "任务甲" && x.Session != null);
-		Thread.Sleep(3000);
-		server.Progress(a, 101, 3);
-		string output = run.Result;
+		string output = Play.Run(NewRole("mtask01", "任务甲")
+			+ "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Tile + "0/BuyPackBtn; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "
+			+ "click " + Anim + "button_panel/goldBtn; until " + Anim + "card_5 30; click " + Anim + "button_panel/closeBtn; call ShopControl.BackOnClick; "
+			+ "call GameMain.EnterTask; until 2/2 30; wait 1; screen; call TaskDetail.GetRewardOnClick; until FinishObj 10; "
+			+ "call TaskControl.TaskButton 0; wait 1; call TaskDetail.GetRewardOnClick; wait 2; screen; call TaskControl.TaskButton 1; wait 1; screen");
 		Passed(output);
+		Account a = server.Find("mtask01");
 		string daily = Screen(output, 0), claimed = Screen(output, 1), weekly = Screen(output, 2);
 		Assert.Equal(3, Count(daily, "scrollTrans/TaskPrefab(Clone)\n"));
-		Assert.Contains("taskDesc text=\"完成3场战斗\"", daily);
-		Assert.Contains("progressText text=\"0/2\"", daily);
-		Assert.Contains("TaskPrefab(Clone)/GetBtn button", daily);
-		Assert.Contains("TaskPrefab(Clone)/FinishObj", claimed);
+		Assert.Contains("taskDesc text=\"登录游戏\"", daily);
+		Assert.Contains("progressText text=\"1/1\"", daily);
+		Assert.Contains("progressText text=\"2/2\"", daily);
+		Assert.Contains("progressText text=\"0/3\"", daily);
+		Assert.Equal(2, Count(daily, "TaskPrefab(Clone)/GetBtn button"));
+		Assert.Equal(2, Count(claimed, "TaskPrefab(Clone)/FinishObj"));
 		Assert.DoesNotContain("TaskPrefab(Clone)/GetBtn button", claimed);
-		Assert.Contains("m_taskcontrol/mDailyValue text=\"10\"", claimed);
-		Assert.Equal(1100, a.Gold);
+		Assert.Contains("m_taskcontrol/mDailyValue text=\"20\"", claimed);
+		// 登录游戏 pays 10 diamonds and 100 gold, 开启2个卡包 50 dust (the second pack cost 100 gold)
+		Assert.Contains("playerNameForm/goldText text=\"1000\"", claimed);
+		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
+		Assert.Contains("playerNameForm/fenchenText text=\"" + a.Dust + "\"", claimed);
+		Assert.Equal(1, a.Tasks[102].Reward);
+		Assert.Equal(1, a.Tasks[103].Reward);
 		Assert.Contains("taskDesc text=\"本周获胜10场\"", weekly);
 		Assert.Contains("progressText text=\"0/10\"", weekly);
 	}
@@ -59,7 +70,6 @@ public class MetaJobTests : GameTest
 			+ "call GameMain.EnterAchievement; until 1/1 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 1/3 10; wait 1; screen; "
 			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen"));
 		Account a = WaitFor("mach01", x => true);
-		server.Progress(a, 1, 1);
 		string output = run.Result;
 		Passed(output);
 		string list = Screen(output, 0), claimed = Screen(output, 1), info = Screen(output, 2), jumped = Screen(output, 3);
@@ -79,9 +89,10 @@ public class MetaJobTests : GameTest
 			+ "until GameMain/EmailTipScale 30; call BroadcastSys.打开邮件; wait 1; screen; call UIEmailForm.Rec_Email; until MailGift1 10; wait 1; screen; "
 			+ "call UIEmailForm.RecAll; wait 1; screen; call UIEmailForm.Delect_Email; wait 1; call UIEmailForm.DelectAll; until UnEmailTitle 10; wait 1; screen; "
 			+ "call UIEmailForm.CloseEmail; wait 1; screen"));
+		// two mails from the server's console ("mail LOGIN|TITLE|TEXT|ITEMS")
 		Account a = WaitFor("mmail01", x => true);
-		server.SendMail(a, "维护补偿", "感谢耐心等待", "系统", "[[4,20]]");
-		server.SendMail(a, "公告", "没有附件", "系统", "");
+		server.SendMail("mmail01", "维护补偿", "感谢耐心等待", "[[4,20]]");
+		server.SendMail("mmail01", "公告", "没有附件", "");
 		string output = run.Result;
 		Passed(output);
 		string list = Screen(output, 0), claimed = Screen(output, 1), all = Screen(output, 2), deleted = Screen(output, 3), closed = Screen(output, 4);
