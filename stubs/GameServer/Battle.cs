@@ -1,4 +1,5 @@
-// Stand-in for the game server: battles (the referee and relay), the PVE campaign, vitality and the tutorial.
+// Stand-in for the game server: battles (the referee and relay), the PVE campaign and its experience, vitality and the
+// tutorial.
 //
 // One entry starts a battle of any FightType against an AI opponent that the server plays (the modes call it too):
 //

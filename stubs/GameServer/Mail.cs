@@ -1,6 +1,7 @@
 // Stand-in for the game server: mail. Each account keeps its mails (MailInfo as it goes on the wire); a new account gets
-// the welcome mail whose title, text and sender are keys of t_emailUI. List 110101 at the main screen and when the list
-// changes on the server's side; reading marks a mail read, claiming pays the attachments (110102), each followed by the list.
+// the welcome mail whose title, text and sender are keys of t_emailUI, the console's "mail" command any other. List 110101
+// at the main screen and when the list changes on the server's side; reading marks a mail read, claiming pays the
+// attachments (110102), each followed by the list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
