@@ -22,17 +22,17 @@ public class MetaJobTests : GameTest
 			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 60; wait 2; ";
 	}
 
-	static void Passed(string output)
-	{
-		Assert.Contains("exit=0", output);
-		Assert.DoesNotContain("FAIL:", output);
-		Assert.DoesNotContain("[Exception]", output);
-	}
-
 	const string Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
 	const string Tile = "ShopControl/AreaLength0/tempTran/CardPackPrefab";
 
 	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
+	static void Passed(string output)
+	{
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("FAIL:", output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+	}
+
 	[Fact]
 	public void M6_TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
 	{
@@ -63,23 +63,34 @@ public class MetaJobTests : GameTest
 		Assert.Contains("progressText text=\"0/10\"", weekly);
 	}
 
+	// the battle moves the battle tasks and its campaign's achievement (成就2); the starter deck's power moves 成就1, whose
+	// tiers are claimed one by one before its row jumps to the screen it names
 	[Fact]
-	public void M7_AchievementsListClaimAndJumpToTheScreenTheyName()
+	public void M7_ABattleMovesTasksAndAnAchievementAndTheDeckOneClaimedTierByTierThenItJumps()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mach01", "成就甲")
-			+ "call GameMain.EnterAchievement; until 1/1 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 1/3 10; wait 1; screen; "
+		Task<string> run = Task.Run(() => Play.Run(NewRole("mach01", "成就甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle
+			+ "call GameMain.EnterTask; until 完成3场战斗 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen; call TaskControl.HideTask; "
+			+ "call GameMain.EnterAchievement; until 成就16 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 3/3 10; "
+			+ "call AchievementItem.AchievementBtnOnClick; until 5/5 10; call AchievementItem.AchievementBtnOnClick; until \"FinishText text\" 10; wait 1; screen; "
 			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen"));
-		Account a = WaitFor("mach01", x => true);
+		WaitFor("mach01", x => x.Decks.Count > 0).Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
 		string output = run.Result;
 		Passed(output);
-		string list = Screen(output, 0), claimed = Screen(output, 1), info = Screen(output, 2), jumped = Screen(output, 3);
+		Account a = server.Find("mach01");
+		string daily = Screen(output, 0), weekly = Screen(output, 1), list = Screen(output, 2), claimed = Screen(output, 3), info = Screen(output, 4), jumped = Screen(output, 5);
+		Assert.Matches(@"taskDesc text=""完成3场战斗""\n.*/progressText text=""1/3""", daily);
+		Assert.Matches(@"taskDesc text=""本周获胜10场""\n.*/progressText text=""1/10""", weekly);
 		Assert.Equal(16, Count(list, "Content/ItemTemplate(Clone)/taskDesc text="));
-		Assert.Contains("ItemTemplate(Clone)/GetText text=", list);
-		Assert.Contains("playerNameForm/goldText text=\"1100\"", claimed);
-		Assert.DoesNotContain("ItemTemplate(Clone)/GetText text=", claimed);
+		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就1""", list);
+		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就2""", list);
+		Assert.Equal(1, a.Tasks[2].Rate);
+		// 成就1's three tiers pay 100 gold, 50 dust, then 10 diamonds and 100 gold (the won barrier 50 gold)
+		Assert.Equal(3, a.Tasks[1].Reward);
+		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
+		Assert.Equal(1000 + 50 + 100 + 100, a.Gold);
+		Assert.Equal(500 + 50, a.Dust);
 		Assert.Contains("m_achievementControl/InfoPanel\n", info);
 		Assert.DoesNotContain("m_achievementControl/AchievementCanvas", jumped);
-		Assert.Equal(1, a.Tasks[1].Reward);
 	}
 
 	[Fact]

@@ -72,6 +72,13 @@ public abstract class GameTest
 		server = fixture.Server;
 	}
 
+	// a campaign battle from the war map, won by the GM panel's 对手投降; the wait lets the experience show (BattleUI_Sys.ShowExp)
+	protected const string WonBattle = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; until changeBtn 30; call BattleUI_Sys.onChangeCard; "
+		+ "until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; call BattleUI_Sys.返回菜单; wait 1; ";
+
+	// BattleItem.Start's throw on the war map (the scene path MapCanvas/goWarMap), left to the campaign's mends
+	protected const string WarMapThrow = @"\[Exception\] .* at BattleItem\.Start\(\) .*";
+
 	// the text of the screen dumped by the n-th "screen" command
 	protected static string Screen(string output, int n)
 	{

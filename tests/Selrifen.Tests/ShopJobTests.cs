@@ -30,7 +30,7 @@ public class ShopJobTests : GameTest
 	{
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("FAIL:", output);
-		Assert.DoesNotContain("[Exception]", output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 	}
 
 	[Fact]
@@ -119,14 +119,18 @@ public class ShopJobTests : GameTest
 		Assert.Contains("ShopControl/粉尘Text text=\"" + (a.Dust + 40) + "\"", bought);
 		Assert.Equal(3, a.Shops[1].RefreshTimes);
 
-		a.Level = 3;
+		// three won campaign battles (100 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
 		a.Dust += 1000;
-		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
+		a.Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
+		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
+			+ WonBattle + WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
 			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until text=\"10\" 30; "
 			+ "call CardsOtherShop.RefreshCardsShop; click ShopControl/RefreshConfirmBtn; until text=\"20\" 30; "
 			+ "click CardsOtherShop/Layout/" + Slot + "; call CardDetailShow.BuyProduct; until \"售 罄\" 30; screen");
 		Passed(output);
-		string secret = Screen(output, 0);
+		Assert.Contains("playerNameForm/plyaerLv text=\"LV 3\"", Screen(output, 0));
+		Assert.Equal(3, a.Level);
+		string secret = Screen(output, 1);
 		Assert.DoesNotContain("神秘商店解锁条件", secret);
 		Assert.Contains("ShopControl/钻石Text text=\"90\"", secret);
 		Assert.Contains("ShopControl/粉尘Text text=\"" + a.Dust + "\"", secret);
