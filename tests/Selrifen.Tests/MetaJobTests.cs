@@ -22,17 +22,16 @@ public class MetaJobTests : GameTest
 			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 60; wait 2; ";
 	}
 
-	const string Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
-	const string Tile = "ShopControl/AreaLength0/tempTran/CardPackPrefab";
-
-	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
 	static void Passed(string output)
 	{
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("FAIL:", output);
-		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 	}
 
+	const string Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
+	const string Tile = "ShopControl/AreaLength0/tempTran/CardPackPrefab";
+
+	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
 	[Fact]
 	public void M6_TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
 	{
@@ -42,6 +41,7 @@ public class MetaJobTests : GameTest
 			+ "call GameMain.EnterTask; until 2/2 30; wait 1; screen; call TaskDetail.GetRewardOnClick; until FinishObj 10; "
 			+ "call TaskControl.TaskButton 0; wait 1; call TaskDetail.GetRewardOnClick; wait 2; screen; call TaskControl.TaskButton 1; wait 1; screen");
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 		Account a = server.Find("mtask01");
 		string daily = Screen(output, 0), claimed = Screen(output, 1), weekly = Screen(output, 2);
 		Assert.Equal(3, Count(daily, "scrollTrans/TaskPrefab(Clone)\n"));
@@ -76,6 +76,7 @@ public class MetaJobTests : GameTest
 		WaitFor("mach01", x => x.Decks.Count > 0).Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
 		string output = run.Result;
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 		Account a = server.Find("mach01");
 		string daily = Screen(output, 0), weekly = Screen(output, 1), list = Screen(output, 2), claimed = Screen(output, 3), info = Screen(output, 4), jumped = Screen(output, 5);
 		Assert.Matches(@"taskDesc text=""完成3场战斗""\n.*/progressText text=""1/3""", daily);
@@ -106,6 +107,7 @@ public class MetaJobTests : GameTest
 		server.SendMail("mmail01", "公告", "没有附件", "");
 		string output = run.Result;
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 		string list = Screen(output, 0), claimed = Screen(output, 1), all = Screen(output, 2), deleted = Screen(output, 3), closed = Screen(output, 4);
 		Assert.Equal(3, Count(list, "scrollTrans/mEmailItem(Clone)/ItemTitle"));
 		Assert.Contains("mEmail_Title text=\"欢迎来到游戏\"", list);
