@@ -68,13 +68,11 @@ public class MetaJobTests : GameTest
 	[Fact]
 	public void M7_ABattleMovesTasksAndAnAchievementAndTheDeckOneClaimedTierByTierThenItJumps()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mach01", "成就甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle
+		string output = Play.Run(NewRole("mach01", "成就甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle
 			+ "call GameMain.EnterTask; until 完成3场战斗 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen; call TaskControl.HideTask; "
 			+ "call GameMain.EnterAchievement; until 成就16 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 3/3 10; "
 			+ "call AchievementItem.AchievementBtnOnClick; until 5/5 10; call AchievementItem.AchievementBtnOnClick; until \"FinishText text\" 10; wait 1; screen; "
-			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen"));
-		WaitFor("mach01", x => x.Decks.Count > 0).Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
-		string output = run.Result;
+			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen");
 		Passed(output);
 		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 		Account a = server.Find("mach01");

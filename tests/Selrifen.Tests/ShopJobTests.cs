@@ -121,7 +121,6 @@ public class ShopJobTests : GameTest
 
 		// three won campaign battles (100 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
 		a.Dust += 1000;
-		a.Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
 		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
 			+ WonBattle + WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
 			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until text=\"10\" 30; "
