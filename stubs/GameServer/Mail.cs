@@ -1,6 +1,7 @@
 // Stand-in for the game server: mail. Each account keeps its mails (MailInfo as it goes on the wire); a new account gets
-// the welcome mail whose title, text and sender are keys of t_emailUI. List 110101 at the main screen and when the list
-// changes on the server's side; reading marks a mail read, claiming pays the attachments (110102), each followed by the list.
+// the welcome mail whose title, text and sender are keys of t_emailUI, the console's "mail" command any other. List 110101
+// at the main screen and when the list changes on the server's side; reading marks a mail read, claiming pays the
+// attachments (110102), each followed by the list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,9 +43,21 @@ namespace LocalServer
         }
 
         /// <summary>
-        /// Mails a player (title, text and sender are t_emailUI keys or plain text; items as "[[type,number(,cardId)],...]").
+        /// The console command "mail LOGIN|TITLE|TEXT|ITEMS": a mail from 系统 to an account (items as "[[type,number(,cardId)],...]").
         /// </summary>
-        public void SendMail(Account a, string title, string content, string sender, string items)
+        public void SendMail(string login, string title, string content, string items)
+        {
+            Account a = Find(login);
+            if (a == null)
+            {
+                Log("no such account: " + login);
+                return;
+            }
+            SendMail(a, title, content, "系统", items);
+        }
+
+        // title, text and sender are t_emailUI keys or plain text
+        void SendMail(Account a, string title, string content, string sender, string items)
         {
             lock (stateLock)
             {

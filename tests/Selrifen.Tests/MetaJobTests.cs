@@ -28,54 +28,74 @@ public class MetaJobTests : GameTest
 		Assert.DoesNotContain("FAIL:", output);
 	}
 
+	const string Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
+	const string Tile = "ShopControl/AreaLength0/tempTran/CardPackPrefab";
+
+	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
 	[Fact]
-	public void M6_TasksShowDailyAndWeeklyProgressAndPayTheirRewardAndLiveness()
+	public void M6_TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mtask01", "任务甲")
-			+ "until 完成3场战斗 30; call GameMain.EnterTask; until 3/3 30; wait 1; screen; call TaskDetail.GetRewardOnClick; call TaskDetail#2.GetRewardOnClick; "
-			+ "until mItems0/宝箱特效 10; wait 1; screen; call TaskBoxItem.DailyBoxButton 1; until 宝箱图片资源1 10; wait 1; screen; "
-			+ "call TaskControl.TaskButton 1; wait 1; screen"));
-		Account a = WaitFor("mtask01", x => x.Name == "任务甲" && x.Session != null);
-		Thread.Sleep(3000);
-		server.Progress(a, 101, 3);
-		server.Progress(a, 103, 1);
-		string output = run.Result;
+		string output = Play.Run(NewRole("mtask01", "任务甲")
+			+ "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Tile + "0/BuyPackBtn; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "
+			+ "click " + Anim + "button_panel/goldBtn; until " + Anim + "card_5 30; click " + Anim + "button_panel/closeBtn; call ShopControl.BackOnClick; "
+			+ "call GameMain.EnterTask; until 2/2 30; wait 1; screen; call TaskDetail.GetRewardOnClick; until FinishObj 10; "
+			+ "call TaskControl.TaskButton 0; wait 1; call TaskDetail.GetRewardOnClick; wait 2; screen; "
+			+ "until mItems0/宝箱特效 10; wait 1; call TaskBoxItem.DailyBoxButton 1; until 宝箱图片资源1 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen");
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Account a = server.Find("mtask01");
 		string daily = Screen(output, 0), claimed = Screen(output, 1), box = Screen(output, 2), weekly = Screen(output, 3);
 		Assert.Equal(3, Count(daily, "scrollTrans/TaskPrefab(Clone)\n"));
-		Assert.Contains("taskDesc text=\"完成3场战斗\"", daily);
-		Assert.Contains("progressText text=\"0/2\"", daily);
-		Assert.Contains("TaskPrefab(Clone)/GetBtn button", daily);
-		Assert.Contains("TaskPrefab(Clone)/FinishObj", claimed);
+		Assert.Contains("taskDesc text=\"登录游戏\"", daily);
+		Assert.Contains("progressText text=\"1/1\"", daily);
+		Assert.Contains("progressText text=\"2/2\"", daily);
+		Assert.Contains("progressText text=\"0/3\"", daily);
+		Assert.Equal(2, Count(daily, "TaskPrefab(Clone)/GetBtn button"));
+		Assert.Equal(2, Count(claimed, "TaskPrefab(Clone)/FinishObj"));
 		Assert.DoesNotContain("TaskPrefab(Clone)/GetBtn button", claimed);
 		Assert.Contains("m_taskcontrol/mDailyValue text=\"20\"", claimed);
+		// 登录游戏 pays 10 diamonds and 100 gold, 开启2个卡包 50 dust (the second pack cost 100 gold)
+		Assert.Contains("playerNameForm/goldText text=\"1000\"", claimed);
+		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
+		Assert.Contains("playerNameForm/fenchenText text=\"" + a.Dust + "\"", claimed);
+		Assert.Equal(1, a.Tasks[102].Reward);
+		Assert.Equal(1, a.Tasks[103].Reward);
 		Assert.Contains("m_taskcontrol/TaskCanvas/mItems1/mboxPng sprite=宝箱图片资源0", box);
 		Assert.Contains("m_taskcontrol/TaskCanvas/mItems0/mboxPng sprite=宝箱图片资源1", box);
 		Assert.Contains("发送消息ID：107203", output);
 		Assert.Contains(1, a.LivenessTaken);
-		Assert.Equal(1300, a.Gold);
+		Assert.Contains("playerNameForm/goldText text=\"" + a.Gold + "\"", box);
 		Assert.Contains("taskDesc text=\"本周获胜10场\"", weekly);
 		Assert.Contains("progressText text=\"0/10\"", weekly);
 	}
 
+	// the battle moves the battle tasks and its campaign's achievement (成就2); the starter deck's power moves 成就1, whose
+	// tiers are claimed one by one before its row jumps to the screen it names
 	[Fact]
-	public void M7_AchievementsListClaimAndJumpToTheScreenTheyName()
+	public void M7_ABattleMovesTasksAndAnAchievementAndTheDeckOneClaimedTierByTierThenItJumps()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mach01", "成就甲")
-			+ "call GameMain.EnterAchievement; until 1/1 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 1/3 10; wait 1; screen; "
-			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen"));
-		Account a = WaitFor("mach01", x => true);
-		server.Progress(a, 1, 1);
-		string output = run.Result;
+		string output = Play.Run(NewRole("mach01", "成就甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle
+			+ "call GameMain.EnterTask; until 完成3场战斗 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen; call TaskControl.HideTask; "
+			+ "call GameMain.EnterAchievement; until 成就16 30; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until 3/3 10; "
+			+ "call AchievementItem.AchievementBtnOnClick; until 5/5 10; call AchievementItem.AchievementBtnOnClick; until \"FinishText text\" 10; wait 1; screen; "
+			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen");
 		Passed(output);
-		string list = Screen(output, 0), claimed = Screen(output, 1), info = Screen(output, 2), jumped = Screen(output, 3);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Account a = server.Find("mach01");
+		string daily = Screen(output, 0), weekly = Screen(output, 1), list = Screen(output, 2), claimed = Screen(output, 3), info = Screen(output, 4), jumped = Screen(output, 5);
+		Assert.Matches(@"taskDesc text=""完成3场战斗""\n.*/progressText text=""1/3""", daily);
+		Assert.Matches(@"taskDesc text=""本周获胜10场""\n.*/progressText text=""1/10""", weekly);
 		Assert.Equal(16, Count(list, "Content/ItemTemplate(Clone)/taskDesc text="));
-		Assert.Contains("ItemTemplate(Clone)/GetText text=", list);
-		Assert.Contains("playerNameForm/goldText text=\"1100\"", claimed);
-		Assert.DoesNotContain("ItemTemplate(Clone)/GetText text=", claimed);
+		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就1""", list);
+		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就2""", list);
+		Assert.Equal(1, a.Tasks[2].Rate);
+		// 成就1's three tiers pay 100 gold, 50 dust, then 10 diamonds and 100 gold (the won barrier 50 gold)
+		Assert.Equal(3, a.Tasks[1].Reward);
+		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
+		Assert.Equal(1000 + 50 + 100 + 100, a.Gold);
+		Assert.Equal(500 + 50, a.Dust);
 		Assert.Contains("m_achievementControl/InfoPanel\n", info);
 		Assert.DoesNotContain("m_achievementControl/AchievementCanvas", jumped);
-		Assert.Equal(1, a.Tasks[1].Reward);
 	}
 
 	[Fact]
@@ -85,11 +105,13 @@ public class MetaJobTests : GameTest
 			+ "until GameMain/EmailTipScale 30; call BroadcastSys.打开邮件; wait 1; screen; call UIEmailForm.Rec_Email; until MailGift1 10; wait 1; screen; "
 			+ "call UIEmailForm.RecAll; wait 1; screen; call UIEmailForm.Delect_Email; wait 1; call UIEmailForm.DelectAll; until UnEmailTitle 10; wait 1; screen; "
 			+ "call UIEmailForm.CloseEmail; wait 1; screen"));
+		// two mails from the server's console ("mail LOGIN|TITLE|TEXT|ITEMS")
 		Account a = WaitFor("mmail01", x => true);
-		server.SendMail(a, "维护补偿", "感谢耐心等待", "系统", "[[4,20]]");
-		server.SendMail(a, "公告", "没有附件", "系统", "");
+		server.SendMail("mmail01", "维护补偿", "感谢耐心等待", "[[4,20]]");
+		server.SendMail("mmail01", "公告", "没有附件", "");
 		string output = run.Result;
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 		string list = Screen(output, 0), claimed = Screen(output, 1), all = Screen(output, 2), deleted = Screen(output, 3), closed = Screen(output, 4);
 		Assert.Equal(3, Count(list, "scrollTrans/mEmailItem(Clone)/ItemTitle"));
 		Assert.Contains("mEmail_Title text=\"欢迎来到游戏\"", list);
