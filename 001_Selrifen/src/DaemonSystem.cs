@@ -70,14 +70,18 @@ public class DaemonSystem : Singleton<DaemonSystem>
     }
 
     /// <summary>
-    /// Broadcasts LoginOut, loads Title, then logs out of KTPlayManager; it clears isLogin itself,
-    /// so a direct call leaves the same state as the handler.
+    /// Enters the login state, broadcasts LoginOut, loads Title, clears the player's data and resets the
+    /// systems (which closes the main link), as ResSubstituteHandler does, then logs out of KTPlayManager;
+    /// it clears isLogin itself, so a direct call leaves the same state as the handler.
     /// </summary>
     public void 返回标题画面()
     {
         Network.Instance.isLogin = false;
+        Singleton<GameCaseManager>.Instance.ChangeGameState(GameStateId.Login);
         FOTEventDispatch.BroardcastEvent(EventType.LoginOut, null);
         SceneManager.LoadScene("Title");
+        Player.PlayerData.ClearInof();
+        GameCenter.ResetSystem();
         KTPlayManager.LogOut();
     }
 }

@@ -26,12 +26,9 @@ public class HeartSystem
         }
     }
 
-    public float GetServerTime()
+    public int GetServerTime()
     {
-        lock (mLock)
-        {
-            return (float)(mServerTime + (DateTime.UtcNow - mReceiveTime).TotalSeconds);
-        }
+        return ServerTime;
     }
 
     /// <summary>

@@ -308,7 +308,6 @@ public class LoginSystem
             else
             {
                 StatisticsSelriFen.LogMark(GameInfoCollect.ConnectGSFail, "Socket创建失败");
-                FOTEventDispatch.BroardcastEvent(EventType.ConnectError);
                 MessageBox.ShowMessage("提示", LanguageTool.GetTextByKey("无法连接网络"), MessageBoxButtonChoice.Ok, ReLogin, null);
             }
         }

@@ -6,7 +6,7 @@ using RalsaRa;
 using UnityEngine;
 
 /// <summary>
-/// 第二条连接（RalsaRa GSLink）：登录后连上 serverIP:serverPort（断开后重连），消息在主线程的 Update 里分发
+/// 第二条连接（RalsaRa GSLink）：登录后连上 serverIP:serverPort（断开后重连，连不上时广播 ConnectError），消息在主线程的 Update 里分发
 /// </summary>
 public class Network
 {
@@ -59,6 +59,7 @@ public class Network
             {
                 Debug.LogError("GSLink 连接失败 " + e.Message);
                 GSLink = null;
+                FOTEventDispatch.BroardcastEvent(EventType.ConnectError);
             }
         }
         if (GSLink == null)

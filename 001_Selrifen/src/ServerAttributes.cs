@@ -1,5 +1,6 @@
 /// <summary>
-/// Keys of a server entry in the server-list JSON; gsport is the port of the second (RalsaRa) link.
+/// Keys of a server entry in the server-list JSON; gsport is the port of the second (RalsaRa) link,
+/// download the host that serves error.txt (NetworkSystem.文件更新下载地址).
 /// </summary>
 public enum ServerAttributes
 {
@@ -12,4 +13,5 @@ public enum ServerAttributes
     ip,
     port,
     gsport,
+    download,
 }

@@ -97,6 +97,10 @@ public class ServerInfo
 	/// </summary>
 	public int GsPort { get; set; }
 	/// <summary>
+	/// 服务器状态原文（open、close、hide、debug）
+	/// </summary>
+	public string Status { get; set; }
+	/// <summary>
 	/// 频道
 	/// </summary>
     /// <value>

@@ -130,6 +130,7 @@ public class ServerInfoList : Singleton<ServerInfoList>
                     info.ServerId = serverNodeJSON[ServerAttributes.serverid.ToString()];
                     info.Version = serverNodeJSON[ServerAttributes.version.ToString()];
                     string statesMsg = serverNodeJSON[ServerAttributes.status.ToString()];
+                    info.Status = statesMsg;
                     string labelsMsg = serverNodeJSON[ServerAttributes.label.ToString()];
 
                     bool specialMark = false;
@@ -139,6 +140,7 @@ public class ServerInfoList : Singleton<ServerInfoList>
                     info.Ip = serverNodeJSON[ServerAttributes.ip.ToString()];
                     info.Port = int.Parse(serverNodeJSON[ServerAttributes.port.ToString()]);
                     info.GsPort = int.Parse(serverNodeJSON[ServerAttributes.gsport.ToString()]);
+                    info.DownloadAddress = serverNodeJSON[ServerAttributes.download.ToString()];
                 }
                 catch (Exception ex)
                 {

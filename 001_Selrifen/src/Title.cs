@@ -174,6 +174,8 @@ public class Title : MonoBehaviour
         }
         Network.serverIP = IPAddress.Parse(Networker.Instance.IP);
         Network.serverPort = info.GsPort;
+        Network.serverStatu = info.Status;
+        NetworkSystem.me.文件更新下载地址 = info.DownloadAddress;
     }
     void OnEnable()
     {

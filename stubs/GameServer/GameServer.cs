@@ -1,9 +1,11 @@
 // Stand-in for the game server: listens on loopback for the client's main link (Networker framing, the project's
-// Message classes) and its second link (RalsaRa LinkInClient), keeps every account in memory and answers each request.
+// Message classes) and its second link (RalsaRa LinkInClient), keeps every account in memory and answers each request;
+// it is also the download host of the server list (HTTP), which serves error.txt, the maintenance text.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Selrifen.NetWorker;
 
@@ -14,7 +16,9 @@ namespace LocalServer
         static readonly object logLock = new object();
         readonly object stateLock = new object();
         readonly int nwPort, gsPort;
+        readonly string download;
         TcpListener nwListener, gsListener;
+        HttpListener http;
         System.Threading.Timer clock;
         readonly Dictionary<int, Type> requests = new Dictionary<int, Type>();
         readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
@@ -22,10 +26,16 @@ namespace LocalServer
         long nextPlayerId = 10001;
         public Random Rand = new Random();
 
-        public GameServer(int nwPort, int gsPort)
+        /// <summary>
+        /// The text of error.txt on the download host, which the client shows when it cannot connect; null serves none.
+        /// </summary>
+        public string Maintenance;
+
+        public GameServer(int nwPort, int gsPort, string download = null)
         {
             this.nwPort = nwPort;
             this.gsPort = gsPort;
+            this.download = download;
             foreach (Type t in typeof(Message).Assembly.GetTypes())
             {
                 if (!t.IsAbstract && t.IsSubclassOf(typeof(Message)) && t.Name.StartsWith("Req") && t.GetConstructor(Type.EmptyTypes) != null)
@@ -58,7 +68,15 @@ namespace LocalServer
             new Thread(() => Accept(nwListener, s => new Thread(() => Serve(new Session(s))) { IsBackground = true }.Start())) { IsBackground = true }.Start();
             new Thread(() => Accept(gsListener, AcceptGs)) { IsBackground = true }.Start();
             clock = new System.Threading.Timer(_ => Tick(), null, 1000, 1000);
-            Log("game server on 127.0.0.1:" + nwPort + ", second link on 127.0.0.1:" + gsPort);
+            if (download != null)
+            {
+                http = new HttpListener();
+                http.Prefixes.Add(download);
+                http.Start();
+                HttpListener listener = http;
+                new Thread(() => ServeHttp(listener)) { IsBackground = true }.Start();
+            }
+            Log("game server on 127.0.0.1:" + nwPort + ", second link on 127.0.0.1:" + gsPort + (download != null ? ", download host " + download : ""));
         }
 
         public void Stop()
@@ -66,7 +84,26 @@ namespace LocalServer
             clock?.Dispose();
             nwListener?.Stop();
             gsListener?.Stop();
+            http?.Close();
             Drop();
+        }
+
+        // the download host: error.txt is the maintenance text while there is one
+        void ServeHttp(HttpListener listener)
+        {
+            while (true)
+            {
+                HttpListenerContext c;
+                try { c = listener.GetContext(); }
+                catch (Exception) { return; }
+                string text = Maintenance;
+                bool found = text != null && c.Request.Url.AbsolutePath == "/error.txt";
+                byte[] body = Encoding.UTF8.GetBytes(found ? text : "");
+                c.Response.StatusCode = found ? 200 : 404;
+                c.Response.OutputStream.Write(body, 0, body.Length);
+                c.Response.Close();
+                Log("http " + c.Request.Url.AbsolutePath + " " + (found ? 200 : 404));
+            }
         }
 
         void Accept(TcpListener listener, Action<Socket> serve)

@@ -1,7 +1,7 @@
 // Stand-in for the game server: the console program. It reads its ports from the client's own server-list setting
-// (StreamingAssets/ServerList.json: "port" for the main link, "gsport" for the second link), or from the command line
-// (GameServer [port [gsport]]), and runs until stdin closes. Console commands: crossday, drop, kick [reason],
-// notice TITLE|TEXT, quit.
+// (StreamingAssets/ServerList.json: "port" for the main link, "gsport" for the second link, "download" the address it
+// serves error.txt on), or from the command line (GameServer [port [gsport]]), and runs until stdin closes. Console
+// commands: crossday, drop, kick [reason], notice TITLE|TEXT, maintenance [TEXT], quit.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -16,7 +16,8 @@ namespace LocalServer
                 .RootElement.GetProperty("data").GetProperty("list")[0];
             int port = args.Length > 0 ? int.Parse(args[0]) : int.Parse(server.GetProperty("port").GetString());
             int gsPort = args.Length > 1 ? int.Parse(args[1]) : int.Parse(server.GetProperty("gsport").GetString());
-            GameServer s = new GameServer(port, gsPort);
+            JsonElement download;
+            GameServer s = new GameServer(port, gsPort, server.TryGetProperty("download", out download) ? download.GetString() : null);
             s.Start();
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -31,8 +32,9 @@ namespace LocalServer
                         string[] n = (cmd.Length > 1 ? cmd[1] : "").Split('|');
                         s.AddNotice(n[0], n.Length > 1 ? n[1] : n[0]);
                         break;
+                    case "maintenance": s.Maintenance = cmd.Length > 1 ? cmd[1] : null; break;
                     case "": break;
-                    default: GameServer.Log("commands: crossday, drop, kick [reason], notice TITLE|TEXT, quit"); break;
+                    default: GameServer.Log("commands: crossday, drop, kick [reason], notice TITLE|TEXT, maintenance [TEXT], quit"); break;
                 }
             }
             s.Stop();

@@ -42,6 +42,13 @@ public class LoginJobTests : GameTest
 		Assert.Contains("[Scene] CreatePlayer", output);
 		Assert.Null(server.Find("abc"));
 		Assert.Equal("", server.Find("lj05acct").Name);
+
+		// a server in debug lets in only the accounts of the whitelist (t_name)
+		string debug = Play.Assets("\"status\": \"open\"", "\"status\": \"debug\"");
+		output = Play.Run(Boot + Login("lj05other") + "until 服务器维护中 10; click MessageBoxPrefab(Clone)/okBtn2; " + Login("tester") + "until CreatePlayer/inputName", assets: debug);
+		Passed(output);
+		Assert.Null(server.Find("lj05other"));
+		Assert.NotNull(server.Find("tester"));
 	}
 
 	[Fact]
@@ -68,20 +75,35 @@ public class LoginJobTests : GameTest
 		string unreachable;
 		try
 		{
-			unreachable = Play.Run(Boot + "call Title.好玩登陆; until 无法连接网络; until 无法连接服务器; wait 0.5; screen; "
-				+ "click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen");
+			unreachable = Play.Run(Boot + "call Title.好玩登陆; until 无法连接网络; wait 2; screen; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen");
 		}
 		finally
 		{
 			server.Start();
 		}
 		Passed(unreachable);
-		string before = unreachable.Substring(unreachable.IndexOf("> screen"), unreachable.LastIndexOf("> screen") - unreachable.IndexOf("> screen"));
-		string after = unreachable.Substring(unreachable.LastIndexOf("> screen"));
-		Assert.Contains("message text=\"无法连接服务器\"", before);
+		string before = Screen(unreachable, 0), after = Screen(unreachable, 1);
+		Assert.Equal(1, Count(before, "MessageBoxPrefab(Clone)/message text="));
 		Assert.DoesNotContain("Title/LoginBtnObj", before);
 		Assert.DoesNotContain("MessageBoxPrefab(Clone)", after);
 		Assert.Contains("Title/LoginBtnObj", after);
+
+		// the second link cannot connect: the maintenance text that the server's download host serves, then the Title
+		string gsDown = Play.Assets("\"gsport\": \"17011\"", "\"gsport\": \"17019\"");
+		server.Maintenance = "停服维护中，请稍后再来";
+		string maintenance;
+		try
+		{
+			maintenance = Play.Run(Boot + Login("lj07main") + "until 停服维护中，请稍后再来 60; wait 2; screen; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30; wait 1; screen", assets: gsDown);
+		}
+		finally
+		{
+			server.Maintenance = null;
+		}
+		Passed(maintenance);
+		Assert.Equal(1, Count(Screen(maintenance, 0), "MessageBoxPrefab(Clone)/message text="));
+		Assert.DoesNotContain("MessageBoxPrefab(Clone)", Screen(maintenance, 1));
+		Assert.Equal(2, Count(maintenance, "[Scene] Title"));
 	}
 
 	[Fact]

@@ -20,7 +20,24 @@ public static class Play
 		return dir;
 	}
 
-	public static string Run(string commands, string dataPath = null, int seconds = 180)
+	// the shipped StreamingAssets with another server list: the setting's text with each (from, to) replaced
+	public static string Assets(params string[] fromTo)
+	{
+		string shipped = UnityEngine.Application.streamingAssetsPath, dir = NewDataPath();
+		foreach (string entry in Directory.GetFileSystemEntries(shipped).Where(e => Path.GetFileName(e) != "ServerList.json"))
+		{
+			File.CreateSymbolicLink(Path.Combine(dir, Path.GetFileName(entry)), entry);
+		}
+		string list = File.ReadAllText(Path.Combine(shipped, "ServerList.json"));
+		for (int i = 0; i < fromTo.Length; i += 2)
+		{
+			list = list.Replace(fromTo[i], fromTo[i + 1]);
+		}
+		File.WriteAllText(Path.Combine(dir, "ServerList.json"), list);
+		return dir;
+	}
+
+	public static string Run(string commands, string dataPath = null, int seconds = 180, string assets = null)
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"))
 		{
@@ -30,6 +47,10 @@ public static class Play
 			UseShellExecute = false,
 		};
 		info.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataPath ?? NewDataPath();
+		if (assets != null)
+		{
+			info.Environment["UNITY_STREAMING_ASSETS_PATH"] = assets;
+		}
 		using (Process p = Process.Start(info))
 		{
 			p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");
@@ -44,7 +65,7 @@ public static class Play
 
 public class ServerFixture : IDisposable
 {
-	public GameServer Server = new GameServer(17010, 17011);
+	public GameServer Server = new GameServer(17010, 17011, "http://127.0.0.1:17012/");
 
 	public ServerFixture()
 	{

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using LocalServer;
@@ -23,15 +24,22 @@ public class SessionJobTests : GameTest
 		return Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; ";
 	}
 
+	// the vitality countdown (from the server clock) of a player who has spent vitality, shown on the war map
 	[Fact]
 	public void HeartbeatKeepsTheServerClockAndTheLinkAlive()
 	{
-		string output = Play.Run(NewRole("sbheart01", "心跳甲") + "wait 11");
+		string output = Play.Run(NewRole("sbheart01", "心跳甲") + "wait 11; "
+			+ "call UIGM.OnClick 1; type UIGM/mChatInput \"&addenergy -10\"; call UIGM.SendMsg; wait 5; "
+			+ "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; call WarMap.OnPressMp; wait 1; screen");
 		Assert.Contains("exit=0", output);
 		string after = output.Substring(output.IndexOf("> wait 11"));
 		Assert.Contains("发送消息ID：100201", after);
 		Assert.True(after.IndexOf("接收消息 ： 100101") > after.IndexOf("发送消息ID：100201"));
 		Assert.DoesNotContain("reconnectObj", after);
+		Match left = Regex.Match(Screen(output, 0), @"活力值恢复倒计时(\d\d):(\d\d):(\d\d)");
+		Assert.True(left.Success, Screen(output, 0));
+		int seconds = int.Parse(left.Groups[1].Value) * 3600 + int.Parse(left.Groups[2].Value) * 60 + int.Parse(left.Groups[3].Value);
+		Assert.InRange(seconds, 1800 - 60, 1800 - 6);
 	}
 
 	[Fact]
@@ -76,16 +84,20 @@ public class SessionJobTests : GameTest
 		WaitFor("sbkick01", x => x.Name == "顶号甲" && x.GsLink != null);
 		Thread.Sleep(8000);
 		Task<string> second = Task.Run(() => Play.Run(Login("sbkick01")
-			+ "until GameMain/ 60; until 您的账号因违规已被封禁，请联系客服人员 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30"));
+			+ "until GameMain/ 60; until 您的账号因违规已被封禁，请联系客服人员 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30; wait 12"));
 		string output = first.Result;
 		Assert.Contains("exit=0", output);
 		Assert.Equal(2, Count(output, "[Scene] Title"));
 		WaitFor("sbkick01", x => x.GsLink != null && x.Session != null);
 		Thread.Sleep(1000);
 		server.Kick(RalsaRa.账号注销结果.账号被封禁);
+		// the kicked client's main link closes on the Title, while it is still running
+		WaitFor("sbkick01", x => x.Session == null, 20);
+		Assert.False(second.IsCompleted);
 		output = second.Result;
 		Assert.Contains("exit=0", output);
 		Assert.Equal(2, Count(output, "[Scene] Title"));
+		Assert.DoesNotContain("发送消息ID：100201", output.Substring(output.LastIndexOf("[Scene] Title")));
 	}
 
 	[Fact]
