@@ -140,6 +140,7 @@ public class ChallengeItem : MonoBehaviour
             {
                 this.m_accepterPanel.gameObject.SetActive(false);
                 this.m_acceptBtn.gameObject.SetActive(true);
+                this.m_cancelBtn.gameObject.SetActive(m_challengeInfo.Challenge.Receiver.PlayerId == Player.PlayerData.PlayerId);
                 this.m_challengePanel.Find("background").gameObject.SetActive(true);
             }
 
@@ -181,6 +182,11 @@ public class ChallengeItem : MonoBehaviour
 
     public void onCancelChallenge()
     {
+        if (m_challengeInfo.Challenge.Receiver.PlayerId == Player.PlayerData.PlayerId)
+        {
+            GameCenter.socialSystem.SendRefuseChallengeMsg(this.ChallengeID);
+            return;
+        }
         GameCenter.socialSystem.SendCancelChallengeMsg(this.ChallengeID);       
     }
 

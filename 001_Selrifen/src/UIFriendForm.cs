@@ -17,6 +17,11 @@ public class UIFriendForm : MonoBehaviour
     private List<FriendItem> m_friendItems = new List<FriendItem>();
     private Map<long, GameObject> m_challengeObjMap = new Map<long, GameObject>();
 
+    public bool HasChallenge(long challengeID)
+    {
+        return m_challengeObjMap.ContainsKey(challengeID);
+    }
+
     /// <summary>
     /// 刷新好友列表
     /// </summary>
@@ -37,6 +42,7 @@ public class UIFriendForm : MonoBehaviour
             obj.transform.localScale = Vector3.one;
             FriendItem item = obj.GetComponent<FriendItem>();
             item.Refresh(friends[i]);
+            item.m_delFriendBtn.gameObject.SetActive(GameCenter.socialSystem.FindFriend(item.PlayerAccount) != null);
             item.selectFriendCall = onSelectFriend;
             item.Select(item.PlayerAccount == SelectAccount);
             m_friendItems.Add(item);

@@ -223,7 +223,7 @@ public class UISocialForm : MonoBehaviour
     /// <param name="challengeID">玩家挑战ID</param>
     private void OnChallengeCancel(long challengeID)
     {
-        if (m_friendForm.SelfChallengeID == challengeID)
+        if (m_friendForm.SelfChallengeID == challengeID || m_friendForm.HasChallenge(challengeID))
         {
             m_friendForm.OnChallengeCancel(challengeID);
         }

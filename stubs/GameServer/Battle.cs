@@ -1,17 +1,20 @@
 // Stand-in for the game server: battles (the referee and relay), the PVE campaign, vitality and the tutorial.
 //
-// One entry starts a battle of any FightType against an AI opponent that the server plays (the modes call it too):
+// One entry starts a battle of any FightType against an AI opponent that the server plays (the modes call it too), or
+// against a second player (a friend's challenge):
 //
-//   Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd)
+//   Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd, Account rival = null)
 //
 //   deck       the player's cards (any order; the server shuffles)
 //   enemy      the opponent as ResBoxerInfo shows it (ShowInfo, Race1/2, Rank; BoxerId, Ai, CardNum are set here)
 //   enemyDeck  the opponent's cards
 //   onEnd      runs once, right after ResFightResult went out (the game's own end, a surrender): onEnd(a, won); send the
 //              mode's reward message from it
+//   rival      the player of the opponent's side (boxer 2), or null for the server's AI
 //
 // It sends 105101 enter, 105102 players, 105103 the round-0 snapshot, then serves the mulligan (105204 -> 105107), each
 // round (105110 start, 105106 deploy, 105201 -> 105112 + 105105 both sides' plays, 105203 finish) and the result (105104).
+// Between two players each phase waits for both sides, and both get the same messages (the rival's snapshot has Index 1).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,26 +42,30 @@ namespace LocalServer
                 case ReqSurrenderMessage _:
                     if (a.Fight != null && !a.Fight.Ended)
                     {
-                        EndFight(a.Fight, 1, BattleState.游戏结束原因.玩家投降);
+                        EndFight(a.Fight, 1 - a.Fight.Side(a), BattleState.游戏结束原因.玩家投降);
                     }
                     break;
                 case ReqSaveFightLogMessage _: break;
             }
         }
 
-        public Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd)
+        public Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd, Account rival = null)
         {
-            Fight f = new Fight() { FightType = fightType, Player = a, OnEnd = onEnd };
+            Fight f = new Fight() { FightType = fightType, Player = a, Rival = rival, OnEnd = onEnd };
             a.Fight = f;
             f.Boxers[0] = new BoxerInfo() { BoxerId = a.PlayerId, ShowInfo = a.Show(), CardNum = 4, Rank = a.MaxGrade, Race1 = -1, Race2 = -1 };
-            enemy.BoxerId = 0;
-            enemy.Ai = 1;
+            enemy.BoxerId = rival != null ? rival.PlayerId : 0;
+            enemy.Ai = rival != null ? 0 : 1;
+            if (rival != null)
+            {
+                rival.Fight = f;
+            }
             enemy.CardNum = 4;
             f.Boxers[1] = enemy;
             SetRaces(f.Boxers[0], deck);
             List<int>[] decks = { deck.OrderBy(x => Rand.Next()).ToList(), enemyDeck.OrderBy(x => Rand.Next()).ToList() };
             long seed = Rand.Next();
-            s.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = fightType, ChangeCard = 0 });
+            f.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = fightType, ChangeCard = 0 });
             ResBoxerInfoMessage boxers = new ResBoxerInfoMessage() { Boxer1 = f.Boxers[0], Boxer2 = f.Boxers[1] };
             ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = seed, Round = 0, Index = 0, FightStep = (int)游戏阶段.战斗开始阶段, Fighters = new List<BaseFighter>(), Areas = new List<int>() };
             round.Boxer1 = new BoxerRoundInfo() { CardsInHand = new List<Card>(), Cards = decks[0], CardsInLib = new List<int>(decks[0]), Hp = 初始生命, Mana = 0 };
@@ -68,8 +75,10 @@ namespace LocalServer
             {
                 lock (stateLock)
                 {
-                    s.Send(boxers);
+                    f.Send(boxers);
                     s.Send(round);
+                    round.Index = 1;
+                    rival?.Session?.Send(round);
                 }
             }).ContinueWith(t => Log("!! " + t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
             // what the client's BattleSystem.InitPlayerInfo/InitDeployInfo and its battle-start phase do to the state
@@ -100,58 +109,76 @@ namespace LocalServer
             b.Race2 = races.Count > 1 ? races[1] : -1;
         }
 
+        // each side's changes; once both are in (the AI changes none), both sides change in order, as the client does
         void ChangeCard(Session s, Account a, List<int> changes)
         {
             Fight f = a.Fight;
-            if (f == null || f.Ended || !f.Mulligan)
+            if (f == null || f.Ended || !f.Mulligan || f.Changes[f.Side(a)] != null)
+            {
+                return;
+            }
+            f.Changes[f.Side(a)] = changes ?? new List<int>();
+            if (f.Rival != null && f.Changes[1 - f.Side(a)] == null)
             {
                 return;
             }
             f.Mulligan = false;
-            f.Run(() => f.State.执行换卡(changes ?? new List<int>(), f.State.玩家状态[0]));
-            s.Send(new ResChangeCardInfoMessage() { Changes1 = changes ?? new List<int>(), Changes2 = new List<int>(), BoxerId = a.PlayerId });
-            StartRound(s, f);
+            List<int> changes2 = f.Changes[1] ?? new List<int>();
+            f.Run(() =>
+            {
+                f.State.执行换卡(f.Changes[0], f.State.玩家状态[0]);
+                f.State.执行换卡(changes2, f.State.玩家状态[1]);
+            });
+            f.Send(new ResChangeCardInfoMessage() { Changes1 = f.Changes[0], Changes2 = changes2, BoxerId = a.PlayerId });
+            StartRound(f);
         }
 
-        void StartRound(Session s, Fight f)
+        void StartRound(Fight f)
         {
             f.Seed(Rand.Next());
             f.Run(f.State.OnStartRound);
-            s.Send(new ResStartRoundMessage() { Seed = f.RoundSeed });
+            f.Send(new ResStartRoundMessage() { Seed = f.RoundSeed });
             if (f.State.获胜方 >= 0)
             {
                 EndFight(f, f.State.获胜方, f.State.结束原因);
                 return;
             }
-            s.Send(new ResStartDeployMessage());
+            f.Send(new ResStartDeployMessage());
         }
 
+        // each side's plays are acknowledged at once; once both sides' are in (the AI plays when the player's come), both
+        // sides get both
         void Deploy(Session s, Account a, List<Deploy> deploys)
         {
             Fight f = a.Fight;
-            if (f == null || f.Ended || f.Mulligan || f.WaitFinish || f.State.当前阶段 != 游戏阶段.部署阶段)
+            if (f == null || f.Ended || f.Mulligan || f.WaitFinish || f.State.当前阶段 != 游戏阶段.部署阶段 || f.Deploys[f.Side(a)] != null)
             {
                 return;
             }
             Deploy burn1, burn2;
-            List<Deploy> plays1 = Fight.Plays(deploys, out burn1);
-            List<Deploy> plays2 = f.AiPlays(f.State.玩家状态[1]);
-            burn2 = null;
-            List<Deploy> accepted = new List<Deploy>(plays1);
+            List<Deploy> accepted = Fight.Plays(deploys, out burn1);
             if (burn1 != null)
             {
                 accepted.Add(burn1);
             }
+            f.Deploys[f.Side(a)] = accepted;
             s.Send(new ResDeployedMessage() { Error = 0, Deploys = accepted });
+            if (f.Rival != null && f.Deploys[1 - f.Side(a)] == null)
+            {
+                return;
+            }
+            List<Deploy> accepted1 = f.Deploys[0], accepted2 = f.Deploys[1] ?? f.AiPlays(f.State.玩家状态[1]);
+            List<Deploy> plays1 = Fight.Plays(accepted1, out burn1), plays2 = Fight.Plays(accepted2, out burn2);
+            f.Deploys = new List<Deploy>[2];
             f.Seed(Rand.Next());
-            s.Send(new ResDeployInfoMessage()
+            f.Send(new ResDeployInfoMessage()
             {
                 Seed = f.RoundSeed,
                 Round = f.State.回合数,
-                Deploys1 = accepted,
-                Deploys2 = plays2,
+                Deploys1 = accepted1,
+                Deploys2 = accepted2,
                 ManaCard1 = burn1 != null ? new Card() { Id = burn1.CardId, Guid = burn1.Guid } : new Card(),
-                ManaCard2 = new Card()
+                ManaCard2 = burn2 != null ? new Card() { Id = burn2.CardId, Guid = burn2.Guid } : new Card()
             });
             f.Run(() =>
             {
@@ -167,23 +194,30 @@ namespace LocalServer
             f.WaitFinish = true;
         }
 
+        // the next round starts once both sides have played the combat out
         void PlayFinish(Session s, Account a)
         {
             Fight f = a.Fight;
-            if (f == null || f.Ended || !f.WaitFinish)
+            if (f == null || f.Ended || !f.WaitFinish || f.Finished[f.Side(a)])
+            {
+                return;
+            }
+            f.Finished[f.Side(a)] = true;
+            if (f.Rival != null && !f.Finished[1 - f.Side(a)])
             {
                 return;
             }
             f.WaitFinish = false;
-            StartRound(s, f);
+            f.Finished = new bool[2];
+            StartRound(f);
         }
 
-        // winner: the boxer index (0 the player, 1 the AI)
+        // winner: the boxer index (0 the player, 1 the AI or the rival)
         void EndFight(Fight f, int winner, BattleState.游戏结束原因 reason)
         {
             f.Ended = true;
             Account a = f.Player;
-            a.Session?.Send(new ResFightResultMessage()
+            f.Send(new ResFightResultMessage()
             {
                 Vectory = f.Boxers[winner].BoxerId,
                 Reason = (int)reason,
@@ -193,6 +227,10 @@ namespace LocalServer
             if (a.Fight == f)
             {
                 a.Fight = null;
+            }
+            if (f.Rival != null && f.Rival.Fight == f)
+            {
+                f.Rival.Fight = null;
             }
             f.OnEnd?.Invoke(a, winner == 0);
         }

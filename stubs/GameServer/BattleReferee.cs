@@ -66,13 +66,30 @@ namespace LocalServer
 
         public long FightId = nextFightId++;
         public int FightType;
-        public Account Player;
+        public Account Player, Rival;
         public BoxerInfo[] Boxers = new BoxerInfo[2];
         public RefereeState State = new RefereeState();
         public RandomFactory Random;
         public Action<Account, bool> OnEnd;
         public bool Mulligan = true, WaitFinish, Ended;
         public long RoundSeed;
+        // what each side has sent of the phase (the mulligan, the round's plays, the combat played out)
+        public List<int>[] Changes = new List<int>[2];
+        public List<Deploy>[] Deploys = new List<Deploy>[2];
+        public bool[] Finished = new bool[2];
+
+        // the boxer index of a player: 0 the player, 1 the rival
+        public int Side(Account a)
+        {
+            return a == Rival ? 1 : 0;
+        }
+
+        // to both players (the AI has no link)
+        public void Send(Selrifen.NetWorker.Message msg)
+        {
+            Player.Session?.Send(msg);
+            Rival?.Session?.Send(msg);
+        }
 
         // the battle's rules read the shared random source through GameCenter.battleSystem; each fight keeps its own
         public void Run(Action step)

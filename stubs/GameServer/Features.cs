@@ -437,7 +437,7 @@ namespace LocalServer
             c.Receiver = a;
             c.Accepted = true;
             SendChallenge(c, new ResChallengeResultMessage() { Challenge = ChallengeOf(c) });
-            // the challenger plays the receiver's deck, which the server plays for the receiver
+            // both play: the challenger as boxer 1, the receiver as boxer 2
             BoxerInfo enemy = new BoxerInfo() { ShowInfo = a.Show(), Rank = a.MaxGrade };
             SetRaces(enemy, deck);
             if (c.Sender.Session == null)
@@ -449,7 +449,7 @@ namespace LocalServer
             {
                 challenges.Remove(c);
                 SendChallenge(c, new ResChallengeFightResultMessage() { Challenge = ChallengeOf(c), Winner = won ? 0 : 1 });
-            });
+            }, a);
         }
 
         // cancel, refuse and overdue end a challenge that is still waiting; both sides (the world, for a world challenge) hear it

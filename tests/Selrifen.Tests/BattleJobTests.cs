@@ -25,12 +25,6 @@ public class BattleJobTests : GameTest
 	// main screen -> world map -> campaign 1 -> barrier 1_1 -> challenge
 	const string Challenge = "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; ";
 
-	// the battle log that the client's rules engine (BattleStateClient.Logdebug) writes under persistentDataPath
-	static string BattleLog(string dataPath)
-	{
-		return string.Concat(Directory.GetFiles(dataPath, "*.txt").Where(f => !f.EndsWith("PlayerPrefs.txt")).Select(File.ReadAllText));
-	}
-
 	[Fact]
 	public void CampaignBattleIsPlayedAndSurrendered()
 	{

@@ -102,7 +102,7 @@ public class MetaJobTests : GameTest
 	const string FriendList = Social + "m_friendChatPanel/UIFriendForm(Clone)/m_friendScrollView/FriendItem(Clone)/";
 
 	[Fact]
-	public void M9_M10_FriendsByNameAndByIdWorldAndPrivateChat()
+	public void M9_M10_FriendsAddedByNameAndByIdAndDeletedWorldAndPrivateChat()
 	{
 		Task<string> b = Task.Run(() => Play.Run(NewRole("msoc02", "社交乙")
 			+ "call GameMain.ShowSocialUI true; until 大家好 60; until " + Social + "m_friendRedPoint 60; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; "
@@ -112,24 +112,28 @@ public class MetaJobTests : GameTest
 		string a = Play.Run(NewRole("msoc01", "社交甲")
 			+ "call GameMain.ShowSocialUI true; type " + Social + "m_inputText 大家好; click " + Social + "m_sendBtn; wait 1; screen; "
 			+ "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName 社交乙; call UISearchPlayerForm.Search; until 添加好友成功 10; "
-			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; wait 5");
+			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; wait 5; "
+			+ "click " + FriendList + "m_delFriendBtn; click MessageBoxPrefab(Clone)/okBtn; until 删除好友成功 10; wait 1; screen");
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
 		Assert.Contains(Social + "m_worldChatPanel/UIWorldForm(Clone)/m_chatScrollView/", Screen(a, 0));
 		Assert.Contains("m_chatText text=\"大家好\"", Screen(a, 0));
-		string friends = Screen(a, 1), temp = Screen(output, 0), added = Screen(output, 1);
+		string friends = Screen(a, 1), deleted = Screen(a, 2), temp = Screen(output, 0), added = Screen(output, 1);
 		Assert.Contains(FriendList + "m_playerName text=\"社交乙\"", friends);
+		Assert.Contains(FriendList + "m_delFriendBtn button", friends);
+		Assert.DoesNotContain(FriendList, deleted);
 		Assert.Contains(FriendList + "m_onlinePanel/text text=\"在线\"", friends);
 		Assert.Contains("UIFriendForm(Clone)/m_chatScrollView/", friends);
 		Assert.Contains("m_chatText text=\"你好乙\"", friends);
 		Assert.Contains(FriendList + "m_playerName text=\"社交甲\"", temp);
 		Assert.Contains(FriendList + "m_addFriendBtn button", temp);
+		Assert.DoesNotContain(FriendList + "m_delFriendBtn", temp);
 		Assert.Contains("m_chatText text=\"你好乙\"", temp);
 		Assert.DoesNotContain(FriendList + "m_addFriendBtn", added);
 		Assert.Contains(FriendList + "m_onlinePanel/text text=\"在线\"", added);
 		Account x = server.Find("msoc01"), y = server.Find("msoc02");
-		Assert.Contains(y.PlayerId, x.Friends);
+		Assert.DoesNotContain(y.PlayerId, x.Friends);
 		Assert.Contains(x.PlayerId, y.Friends);
 		Assert.Equal(1, y.Chats.Single().Chat.Read);
 	}
@@ -148,36 +152,68 @@ public class MetaJobTests : GameTest
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; until GameMain/playerNameForm/playerName 60; wait 2; ";
 	}
 
+	// both make friends by name; a challenge cancelled by its sender, one refused by its receiver, then one accepted and
+	// played by both: each side's first card entering the board on both screens, then a surrender and the result on both
 	[Fact]
-	public void M11_FriendChallengeCancelledThenAcceptedEndsInABattleAndItsResult()
+	public void M11_FriendChallengesCancelledRefusedThenPlayedByBothToTheirResult()
 	{
 		Account x = Role("mchal01", "挑战甲"), y = Role("mchal02", "挑战乙");
-		x.Friends.Add(y.PlayerId);
-		y.Friends.Add(x.PlayerId);
-		int[] deck = { 1001, 1002, 2001, 1101, 1102, 2101, 1201, 1202, 2201, 1301 };
-		x.Decks[0].Cards = y.Decks[0].Cards = deck.SelectMany(c => new[] { c, c, c }).ToList();
+		x.Decks[0].Cards = y.Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
 		long first = (long)typeof(GameServer).GetField("nextChallengeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
 		string chat = Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/";
-		Task<string> b = Task.Run(() => Play.Run(Main("mchal02") + "call GameMain.ShowSocialUI true; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; wait 3; "
-			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until " + Social + "m_cancelChallengeBtn 10; wait 1; screen; click " + Social + "m_cancelChallengeBtn; wait 1; screen; "
-			+ "until " + chat + (first + 1) + "/m_challengePanel 60; click " + chat + (first + 1) + "/m_acceptBtn; wait 1; " + DeckOk + "until " + chat + (first + 1) + "/m_acceptedPanel 10; wait 1; screen; "
-			+ "until " + chat + (first + 1) + "/m_accepterVictory 90; wait 1; screen"));
-		string a = Play.Run(Main("mchal01") + "call GameMain.ShowSocialUI true; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; "
-			+ "until " + chat + first + "/m_acceptBtn 60; wait 1; screen; until 对方取消了挑战 20; wait 1; screen; "
-			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until BattleScene(Clone) 60; wait 3; call BattleUI_Sys.发起投降; wait 5; screen");
+		string dataA = Play.NewDataPath(), dataB = Play.NewDataPath();
+		Func<string, string> befriend = name => "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName " + name
+			+ "; call UISearchPlayerForm.Search; until 添加好友成功 10; call GameMain.ShowSocialUI true; ";
+		string select = "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; ";
+		// a unit onto a front cell (CELLS0 x2y0 for the challenger, CELLS3 x3y1 for the receiver), then the turn ends
+		Func<int, string> fight = cell => "until changeBtn 60; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 60; "
+			+ "drag BattleScene(Clone)/HandCardsZone/Card_inHand(Clone)/et BattleScene(Clone)/P1Arm/CELLS" + cell + "; wait 1; click BattleScene(Clone)/EndTurnButton; wait 12; ";
+		string back = "call BattleUI_Sys.返回菜单; wait 1; call GameMain.ShowSocialUI true; click " + Social + "m_friendBtn; wait 1; screen";
+		// 挑战甲 has 挑战乙's chat open (which a challenge goes to) before it says so in the world chat
+		Task<string> b = Task.Run(() => Play.Run(Main("mchal02") + befriend("挑战甲") + "until 准备好了 90; " + select
+			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until " + Social + "m_cancelChallengeBtn 10; screen; "
+			+ "wait 3; click " + Social + "m_cancelChallengeBtn; until 你取消了挑战 10; wait 1; screen; "
+			+ "until " + chat + (first + 1) + "/m_cancelBtn 60; wait 1; screen; click " + chat + (first + 1) + "/m_cancelBtn; until 你拒绝了挑战 10; wait 1; screen; "
+			+ "wait 25; click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until BattleScene(Clone) 90; " + fight(0)
+			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30; wait 1; screen; " + back, dataB, 400));
+		string a = Play.Run(Main("mchal01") + befriend("挑战乙") + select + "click " + Social + "m_worldBtn; type " + Social + "m_inputText 准备好了; click "
+			+ Social + "m_sendBtn; click " + Social + "m_friendBtn; until " + chat + first + "/m_acceptBtn 90; screen; until 对方取消了挑战 30; wait 1; screen; "
+			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until 对方拒绝了挑战 60; wait 1; screen; "
+			+ "until " + chat + (first + 2) + "/m_acceptBtn 90; click " + chat + (first + 2) + "/m_acceptBtn; wait 1; " + DeckOk + "until BattleScene(Clone) 60; " + fight(3)
+			+ "until 获胜画面 60; wait 1; screen; " + back, dataA, 400);
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
-		string own = Screen(output, 0), cancelled = Screen(output, 1), accepted = Screen(output, 2), result = Screen(output, 3);
+		Assert.DoesNotContain("[Exception]", a);
+		Assert.DoesNotContain("[Exception]", output);
+		string own = Screen(output, 0), cancelled = Screen(output, 1), offered = Screen(output, 2), refused = Screen(output, 3), lost = Screen(output, 4), resultB = Screen(output, 5);
+		string received = Screen(a, 0), gone = Screen(a, 1), turnedDown = Screen(a, 2), won = Screen(a, 3), resultA = Screen(a, 4);
+		Assert.Contains(y.PlayerId, x.Friends);
+		Assert.Contains(x.PlayerId, y.Friends);
 		Assert.Contains(Social + "m_cancelChallengeBtn button", own);
 		Assert.Contains(chat + first + "/m_requesterName text=\"挑战乙\"", own);
-		Assert.Contains(chat + first + "/m_acceptBtn", Screen(a, 0));
+		Assert.DoesNotContain(chat + first + "/m_cancelBtn", own);
+		Assert.Contains(chat + first + "/m_acceptBtn button", received);
+		Assert.Contains(chat + first + "/m_cancelBtn button", received);
+		Assert.DoesNotContain(chat + first + "/", gone);
 		Assert.DoesNotContain(chat + first + "/", cancelled);
 		Assert.Contains(Social + "m_challengeBtn button", cancelled);
-		Assert.Contains(chat + (first + 1) + "/m_acceptedInfo text=\"挑战乙接受了挑战甲的挑战\"", accepted);
-		Assert.Contains("接收消息 ： 105104", a);
-		Assert.Contains(chat + (first + 1) + "/m_accepterVictory", result);
-		Assert.DoesNotContain(chat + (first + 1) + "/m_requesterVictory", result);
+		Assert.Contains(chat + (first + 1) + "/m_cancelBtn button", offered);
+		Assert.DoesNotContain(chat + (first + 1) + "/", refused);
+		Assert.DoesNotContain(chat + (first + 1) + "/", turnedDown);
+		Assert.Contains(Social + "m_challengeBtn button", turnedDown);
+		Assert.Contains("BattleScene(Clone)/获胜画面", won);
+		Assert.Contains("BattleScene(Clone)/失败画面", lost);
+		foreach (string log in new[] { BattleLog(dataA), BattleLog(dataB) })
+		{
+			Assert.Contains("(x2y0) 进场", log);
+			Assert.Contains("(x3y1) 进场", log);
+		}
+		foreach (string result in new[] { resultA, resultB })
+		{
+			Assert.Contains(chat + (first + 2) + "/m_accepterVictory", result);
+			Assert.DoesNotContain(chat + (first + 2) + "/m_requesterVictory", result);
+		}
 	}
 
 	[Fact]

@@ -99,6 +99,12 @@ public abstract class GameTest
 		return output.Split("\n> ").Where(p => p.StartsWith("screen")).ElementAt(n);
 	}
 
+	// the battle log that the client's rules engine (BattleStateClient.Logdebug) writes under persistentDataPath
+	protected static string BattleLog(string dataPath)
+	{
+		return string.Concat(Directory.GetFiles(dataPath, "*.txt").Where(f => !f.EndsWith("PlayerPrefs.txt")).Select(File.ReadAllText));
+	}
+
 	protected static int Count(string output, string text)
 	{
 		return Regex.Matches(output, Regex.Escape(text)).Count;
