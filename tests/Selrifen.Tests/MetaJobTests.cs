@@ -117,6 +117,8 @@ public class MetaJobTests : GameTest
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
+		Assert.DoesNotContain("[Exception]", a);
+		Assert.DoesNotContain("[Exception]", output);
 		Assert.Contains(Social + "m_worldChatPanel/UIWorldForm(Clone)/m_chatScrollView/", Screen(a, 0));
 		Assert.Contains("m_chatText text=\"大家好\"", Screen(a, 0));
 		string friends = Screen(a, 1), deleted = Screen(a, 2), temp = Screen(output, 0), added = Screen(output, 1);

@@ -96,6 +96,7 @@ public class SessionJobTests : GameTest
 		Assert.False(second.IsCompleted);
 		output = second.Result;
 		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("[Exception]", output);
 		Assert.Equal(2, Count(output, "[Scene] Title"));
 		Assert.DoesNotContain("发送消息ID：100201", output.Substring(output.LastIndexOf("[Scene] Title")));
 	}
