@@ -80,7 +80,7 @@ public class SessionJobTests : GameTest
 	public void SecondLoginElsewhereAndForcedLogoutReturnToTheTitle()
 	{
 		Task<string> first = Task.Run(() => Play.Run(NewRole("sbkick01", "顶号甲")
-			+ "until 您的账号已在其他设备上登录 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30"));
+			+ "until 您的账号已在其他设备上登录 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30; wait 12"));
 		WaitFor("sbkick01", x => x.Name == "顶号甲" && x.GsLink != null);
 		Thread.Sleep(8000);
 		Task<string> second = Task.Run(() => Play.Run(Login("sbkick01")
@@ -88,6 +88,7 @@ public class SessionJobTests : GameTest
 		string output = first.Result;
 		Assert.Contains("exit=0", output);
 		Assert.Equal(2, Count(output, "[Scene] Title"));
+		Assert.DoesNotContain("发送消息ID：100201", output.Substring(output.LastIndexOf("[Scene] Title")));
 		WaitFor("sbkick01", x => x.GsLink != null && x.Session != null);
 		Thread.Sleep(1000);
 		server.Kick(RalsaRa.账号注销结果.账号被封禁);
