@@ -155,12 +155,12 @@ public class MetaJobTests : GameTest
 	}
 
 	// both make friends by name; a challenge cancelled by its sender, one refused by its receiver, then one accepted and
-	// played by both: each side's first card entering the board on both screens, then a surrender and the result on both
+	// played by both with the starter deck: each side's first card entering the board on both screens, then a surrender
+	// and the result on both
 	[Fact]
 	public void M11_FriendChallengesCancelledRefusedThenPlayedByBothToTheirResult()
 	{
 		Account x = Role("mchal01", "挑战甲"), y = Role("mchal02", "挑战乙");
-		x.Decks[0].Cards = y.Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
 		long first = (long)typeof(GameServer).GetField("nextChallengeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
 		string chat = Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/";
 		string dataA = Play.NewDataPath(), dataB = Play.NewDataPath();
