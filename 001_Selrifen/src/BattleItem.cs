@@ -34,7 +34,7 @@ public class BattleItem : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        goWarMap = GameObject.Find("MapCanvas/goWarMap");
+        goWarMap = GameObject.Find("ScenePVE/Canvas/goWarMap");
 
         warMap = goWarMap.GetComponent<WarMap>();
 

@@ -116,7 +116,8 @@ public class BattleSystem
                 流水号 = Math.Max(流水号, c.Guid + 1);
             }
         }
-        State.卡牌流水号 = 流水号;
+        // every card drawn so far took a number, played or not
+        State.卡牌流水号 = Math.Max(流水号, State.玩家状态[0].固定抓牌顺序 + State.玩家状态[1].固定抓牌顺序);
         State.冰封格数 = 0;
         State.双方冰封格数 = new int[2];
         for (int x = 0; x < 6; x++)
@@ -227,8 +228,16 @@ public class BattleSystem
         Singleton<EventManager>.Instance.Broadcast<Vect>(UIEventDefine.UIOtherBurnCard, burn);
     }
 
+    // a play of a card that the opponent never drew (the tutorial's scripted enemy) first puts that card in its hand
     public void 发现对方部署(List<卡牌使用方案> list)
     {
+        foreach (卡牌使用方案 x in list ?? new List<卡牌使用方案>())
+        {
+            if (!敌对玩家数据.CardInHand.ContainsKey(x.卡牌guID))
+            {
+                State.烧卡后返还卡牌(敌对玩家数据, x.卡牌ID, x.卡牌guID, BattleState.获得卡牌表现枚举.直接出现);
+            }
+        }
         uiSys.发现对方部署(list);
     }
 

@@ -192,6 +192,10 @@ public class PVESystem
         MessageTipControl.Instance.EndLoading();
         Player.PlayerData.Vitality = msg.Vitality;
         LastVitalityTime = msg.RecoverVitalityTime;
+        if (msg.Reason == 0 && WarMap.Instance != null)
+        {
+            WarMap.Instance.刷新金币();
+        }
         if (msg.Reason > 0 && msg.Reason != 49)
         {
             Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UIBalloonVitality, msg.ChangeNumber);

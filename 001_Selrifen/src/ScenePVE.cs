@@ -166,6 +166,6 @@ public class ScenePVE : MonoBehaviour
 
     public void 消息处理_PVE关卡战斗结果(int value)
     {
-       
+        Player.增加金币(value);
     }
 }

@@ -1016,6 +1016,7 @@ public class WarMap : MonoBehaviour
         if (ms == 0)
         {
             Player.PlayerData.TodayBuyEnergyCount += 1;
+            CurrencyUtil.UsePlayerCurrent(gg[0].AsInt, gg[1].AsInt);
             buyWinText.text = "+ " + energy.Energy;
             goBuyWinPanel.SetActive(true);
             刷新金币();

@@ -13,7 +13,7 @@ namespace LocalServer
         public long PlayerId;
         public int Head = 1, Country, Level = 1, Exp;
         public int Gold = 1000, Diamond = 100, Dust = 500;
-        public int Vitality, VitalityTime, BuyVitalityNum, Balloons, BalloonTime;
+        public int Vitality, VitalityTime, BuyVitalityNum, Balloons, BalloonTime; // BalloonTime: when the next balloon comes
         public List<int> Rates = new List<int>();
         public Dictionary<int, HeadInfo> Heads = new Dictionary<int, HeadInfo>();
         public Dictionary<int, TaskInfo> Tasks = new Dictionary<int, TaskInfo>();

@@ -47,7 +47,58 @@ namespace LocalServer
                     }
                     break;
                 case ReqSaveFightLogMessage _: break;
+                case ReqFightLoadFinishMessage _: Rejoin(s, a); break;
             }
+        }
+
+        // back into the running fight after a dropped link (105109 -> 105205): the players, the round as the server's state
+        // holds it (105103, from this side), and the step with its time and whether this side has done it (105108)
+        void Rejoin(Session s, Account a)
+        {
+            Fight f = a.Fight;
+            if (f == null || f.Ended)
+            {
+                return;
+            }
+            int side = f.Side(a);
+            游戏阶段 step = f.Mulligan ? 游戏阶段.换牌阶段 : f.WaitFinish ? 游戏阶段.对垒动画阶段 : 游戏阶段.部署阶段;
+            bool done = f.Mulligan ? f.Changes[side] != null : f.WaitFinish ? f.Finished[side] : f.Deploys[side] != null;
+            ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = f.RoundSeed, Round = f.State.回合数, Index = side, FightStep = (int)step, Fighters = new List<BaseFighter>(), Areas = new List<int>() };
+            round.Boxer1 = RoundOf(f.State.玩家状态[0]);
+            round.Boxer2 = RoundOf(f.State.玩家状态[1]);
+            for (int x = 0; x < 6; x++)
+            {
+                for (int y = 0; y < 3; y++)
+                {
+                    if (f.State.当前部署[x, y] != null)
+                    {
+                        战场单位原数据 u = f.State.当前部署[x, y].get();
+                        round.Fighters.Add(new BaseFighter() { Id = u.ID, Hp = u.生命, X = x, Y = y, Buffs = u.Buff.Select(b => new HashMapBean() { Key = b.Key, Value = b.Value }).ToList() });
+                    }
+                    if (f.State.格子状态[x, y] == 格子状态枚举.冰封)
+                    {
+                        round.Areas.Add(x * 3 + y);
+                    }
+                }
+            }
+            s.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = f.FightType, ChangeCard = 0 });
+            s.Send(new ResBoxerInfoMessage() { Boxer1 = f.Boxers[0], Boxer2 = f.Boxers[1] });
+            s.Send(round);
+            s.Send(new ResFightStepMessage() { FightStep = (int)step, DurationTime = (long)(DateTime.Now - f.StepStart).TotalMilliseconds, StepFinished = done ? 1 : 0 });
+        }
+
+        // one side in a round snapshot: its hand, its deck and the library still to draw (in a fixed draw order, the deck past
+        // the cards drawn, as the client's BattleSystem.InitDeployInfo counts them), life and mana
+        static BoxerRoundInfo RoundOf(playBattleData p)
+        {
+            return new BoxerRoundInfo()
+            {
+                CardsInHand = p.CardInHand.Values.Select(c => new Card() { Id = c.ID, Guid = c.GUID, Visible = c.暴露 ? 1 : 0, ReviseCost = c.费用修正, ReviseCostForever = c.永久费用修正 }).ToList(),
+                Cards = new List<int>(p.Deck),
+                CardsInLib = p.随机抓牌 ? new List<int>(p.CardInLib) : p.Deck.Skip(p.固定抓牌顺序).ToList(),
+                Hp = p.生命,
+                Mana = p.剩余法力
+            };
         }
 
         public Fight StartBattle(Session s, Account a, int fightType, List<int> deck, BoxerInfo enemy, List<int> enemyDeck, Action<Account, bool> onEnd, Account rival = null)
@@ -84,6 +135,7 @@ namespace LocalServer
             }).ContinueWith(t => Log("!! " + t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
             // what the client's BattleSystem.InitPlayerInfo/InitDeployInfo and its battle-start phase do to the state
             f.Seed(seed);
+            f.StepStart = DateTime.Now;
             for (int i = 0; i < 2; i++)
             {
                 playBattleData p = f.State.玩家状态[i];
@@ -145,6 +197,7 @@ namespace LocalServer
                 return;
             }
             f.Send(new ResStartDeployMessage());
+            f.StepStart = DateTime.Now;
         }
 
         // each side's plays are acknowledged at once; once both sides' are in (the AI plays when the player's come), both
@@ -193,6 +246,7 @@ namespace LocalServer
                 return;
             }
             f.WaitFinish = true;
+            f.StepStart = DateTime.Now;
         }
 
         // the next round starts once both sides have played the combat out
@@ -337,6 +391,7 @@ namespace LocalServer
                 Progress(a, (int)TaskSubdivideType.RoadOfTruthBattle + battleId - 1, 1);
                 MiscGameData d = GameDatas.clientGameData;
                 AddExp(a, new[] { d.小关卡胜利获得经验, d.中关卡胜利获得经验, d.大关卡胜利获得经验 }[pve.Type]);
+                OpenBarriers(a, battleId);
             }
             a.Session?.Send(new ResChallengeBattleResultMessage() { BattleId = battleId, BarrierId = barrier.BarrierId, Winner = won ? 0 : 1, Result = 0, Rewards = rewards });
             a.Session?.Send(Battles(a));

@@ -73,6 +73,7 @@ namespace LocalServer
         public Action<Account, bool> OnEnd;
         public bool Mulligan = true, WaitFinish, Ended;
         public long RoundSeed;
+        public DateTime StepStart;
         // what each side has sent of the phase (the mulligan, the round's plays, the combat played out)
         public List<int>[] Changes = new List<int>[2];
         public List<Deploy>[] Deploys = new List<Deploy>[2];

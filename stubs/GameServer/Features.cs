@@ -388,8 +388,8 @@ namespace LocalServer
             s.Send(new ResAddFriendMessage() { Reason = reason, Friend = f != null ? FriendOf(f.PlayerId) : new FriendInfo() { ShowInfo = new ShowInfo() } });
         }
 
-        // world chat (1) goes to every online player, private chat (2) to the receiver and the sender; both keep the
-        // private chat (the last 30 come again at the next login, ResChats)
+        // world chat (1) goes to every online player, private chat (2) and battle chat (3) to the receiver and the sender;
+        // both keep the private chat (the last 30 come again at the next login, ResChats)
         void Chat(Session s, Account a, int type, string content, long receiver)
         {
             ResChatMessage msg = new ResChatMessage()
@@ -410,7 +410,7 @@ namespace LocalServer
                 a.Chats.Add(msg.Chat);
                 to.Chats.Add(msg.Chat);
             }
-            foreach (Account x in accounts.Values.Where(x => x.Session != null && (type != 2 || x == a || x.PlayerId == receiver)))
+            foreach (Account x in accounts.Values.Where(x => x.Session != null && (type == 1 || x == a || x.PlayerId == receiver)))
             {
                 x.Session.Send(msg);
             }

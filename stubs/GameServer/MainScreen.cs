@@ -13,7 +13,7 @@ namespace LocalServer
         {
             a.Vitality = GameDatas.clientGameData != null ? GameDatas.clientGameData.玩家初始活力值 : 60;
             a.VitalityTime = Now;
-            a.BalloonTime = Now;
+            a.BalloonTime = Now + BalloonHours * 3600;
             UnlockHeads(a);
             a.Head = a.Heads.Keys.DefaultIfEmpty(1).Min();
             foreach (T_taskBean t in SrcFactory.t_taskContainer.GetList)
@@ -22,17 +22,28 @@ namespace LocalServer
             }
             foreach (T_battleBean b in SrcFactory.t_battleContainer.GetList)
             {
-                BattleInfo info = new BattleInfo() { BattleId = b.Id, Barriers = new List<BarrierInfo>() };
-                foreach (string id in b.Map_list.Split(new[] { '[', ']', '"', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    T_pveBean pve = SrcFactory.t_pveContainer.GetBean(id);
-                    info.Barriers.Add(new BarrierInfo() { BarrierId = id, BarrierType = pve != null ? pve.Type : 0 });
-                }
-                a.Battles[b.Id] = info;
+                a.Battles[b.Id] = new BattleInfo() { BattleId = b.Id, Barriers = new List<BarrierInfo>() };
+                OpenBarriers(a, b.Id);
             }
             NewDecks(a);
             NewDay(a);
             Welcome(a);
+        }
+
+        // the campaign's barriers that its wins open (t_pve Pve_num): the wins of its small barriers, each up to its Clearance,
+        // as the client's Player.GetPVEPassCount counts them
+        void OpenBarriers(Account a, int battleId)
+        {
+            BattleInfo info = a.Battles[battleId];
+            int wins = info.Barriers.Where(x => x.BarrierType == 0).Sum(x => Math.Min(x.Success, SrcFactory.t_pveContainer.GetBean(x.BarrierId).Clearance));
+            foreach (string id in SrcFactory.t_battleContainer.GetBean(battleId).Map_list.Split(new[] { '[', ']', '"', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                T_pveBean pve = SrcFactory.t_pveContainer.GetBean(id);
+                if (pve != null && pve.Pve_num <= wins && !info.Barriers.Any(x => x.BarrierId == id))
+                {
+                    info.Barriers.Add(new BarrierInfo() { BarrierId = id, BarrierType = pve.Type });
+                }
+            }
         }
 
         // heads whose unlock condition ([kind, value]: 0 = always, 5 = player level) is met
@@ -87,6 +98,11 @@ namespace LocalServer
             }
         }
 
+        static int BalloonHours
+        {
+            get { return GameDatas.clientGameData != null ? GameDatas.clientGameData.活力气球刷间隔小时 : 12; }
+        }
+
         void RecoverVitality(Account a)
         {
             int max = GameDatas.clientGameData != null ? GameDatas.clientGameData.玩家活力值上限 : 60;
@@ -100,10 +116,9 @@ namespace LocalServer
                 a.VitalityTime += VitalityInterval;
                 a.Session?.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = 1, Reason = 0 });
             }
-            int hours = GameDatas.clientGameData != null ? GameDatas.clientGameData.活力气球刷间隔小时 : 12;
-            if (Now - a.BalloonTime >= hours * 3600)
+            if (Now >= a.BalloonTime)
             {
-                a.BalloonTime = Now;
+                a.BalloonTime = Now + BalloonHours * 3600;
                 a.Balloons = 1;
                 a.Session?.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime });
             }
@@ -123,6 +138,10 @@ namespace LocalServer
             s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
             s.Send(Mails(a));
             s.Send(new ResChatsMessage() { Chats = a.Chats.Skip(Math.Max(0, a.Chats.Count - SocialSystem.m_friendMaxMsgCount)).ToList() });
+            if (a.Fight != null && !a.Fight.Ended)
+            {
+                s.Send(new ResReconnectFightMessage());
+            }
         }
 
         // what a new day changes: tasks, liveness, sign-in, shops, gifts, vitality

@@ -37,6 +37,9 @@ namespace UnityPlayer
             foreach (var v in SceneTable.Values) Engine.PlaceholderValues[v.Key] = v.Value;
             Engine.PlaceholderContainers.UnionWith(SceneTable.Containers);
             foreach (var p in SceneTable.Places) Engine.PlaceholderPlaces[p.Key] = p.Value;
+            foreach (var p in SceneTable.Paths) Engine.PlaceholderPaths[p.Key] = p.Value;
+            foreach (var c in SceneTable.Children) Engine.PlaceholderChildren[c.Key] = c.Value;
+            foreach (var t in SceneTable.Triggers) Engine.PlaceholderTriggers[t.Key] = t.Value;
             SceneManager.LoadScene(SceneTable.Boot);
             Engine.RunFrame();
         }

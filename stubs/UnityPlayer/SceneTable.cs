@@ -87,7 +87,7 @@ namespace UnityPlayer
             "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
             "PvpControl.Info", "PvpControl.PvpResult", "PvpControl.lvUpWindow", "PvpControl.卡牌介绍窗口", "PvpControl.goBonus", "PvpControl.funLvUpBonus", "PvpControl.goBonusDouble",
             "weekTour.奖励窗口", "weekTour.匹配中信息窗口", "WarMap.goBuyWinPanel", "WarMap.energyPanel", "TaskBoxItem.Tipsbox", "DeckDetail.RaceRemoveObj",
-            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone" };
+            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone", "BattleUI_Sys.m_ChangeCardPanel/cardPanel/card/selectImage" };
 
         // Serialized GameObjects that hold a prefab (only instantiated, never in the scene themselves) ("Type.field").
         public static readonly string[] Prefabs = { "GameMain.BattleScene", "GameMain.prefabDeckSelect", "DeckSelect.prefabBattleDeck" };
@@ -117,6 +117,24 @@ namespace UnityPlayer
             { "Prefabs/UI/CardManager/UICardManagerForm/DeckDetail", new Vector3(960, 360, 0) },
         };
 
+        // Serialized objects that the code finds by their scene path ("Type.field" -> the path under the owner, ending in the object's name).
+        public static readonly Dictionary<string, string> Paths = new Dictionary<string, string>
+        {
+            { "ScenePVE.warMap", "Canvas/goWarMap" },
+        };
+
+        // Objects that the missing prefab holds under a serialized object, which the code reaches by index ("Type.field/path/name" -> how many).
+        public static readonly Dictionary<string, int> Children = new Dictionary<string, int>
+        {
+            { "BattleUI_Sys.m_ChangeCardPanel/cardPanel/card", 4 },
+        };
+
+        // Serialized objects whose EventTrigger the missing prefab wires to methods of the script ("Type.field" -> "Event:Method,...").
+        public static readonly Dictionary<string, string> Triggers = new Dictionary<string, string>
+        {
+            { "BattleUI_Sys.BurnZone", "PointerEnter:Enter燃烧卡牌区域,PointerExit:Exit燃烧卡牌区域,Drop:Dorp燃烧卡牌区域" },
+        };
+
         // Scripts whose [HideInInspector] fields the missing prefab sets as well (Unity serializes them) ("Type"; "Type.field" for one).
         public static readonly string[] Serialized = { "ChatItemText", "ChatItemExpression", "ChallengeItem", "FriendItem", "BattleUI_Sys.SettlementWait" };
 
@@ -127,6 +145,7 @@ namespace UnityPlayer
             { "GameMain.m_setPanel", "GameSetting" },
             { "ShopControl.AreaLength0", "PackShop" },
             { "GameMain.BattleScene", "BattleUI_Sys" },
+            { "BattleUI_Sys.Damprefab", "UnityEngine.UI.Text" },
             { "BattleUI_Sys.PcDamprefab", "UnityEngine.UI.Text" },
             { "BattleUI_Sys.PcHealprefab", "UnityEngine.UI.Text" },
             { "Prefabs/UI/CardManager/UICardManagerForm", "CardControl" },

@@ -19,6 +19,11 @@
 //   Engine.PlaceholderValues["Type.fieldN.field"] = v  a value-type (or enum) field of the blank made for "Type.fieldN" has the value v
 //   Engine.PlaceholderContainers.Add("Type.field") the blank object of that field holds only what the code puts in it (Find makes nothing)
 //   Engine.PlaceholderPlaces["Prefabs/path/child"] = p  that child of the blank prefab sits at p (screen pixels when its parents are at 0)
+//   Engine.PlaceholderPaths["Type.field"] = "path/name"  the blank object of that component field sits at that path under its owner, so named
+//   Engine.PlaceholderChildren["Type.field/path/name"] = n  the blank object of that field holds n children of that name at that path
+//                                                   (PlaceholderHidden "Type.field/path/name/child": each one's child of that name starts inactive)
+//   Engine.PlaceholderTriggers["Type.field"] = "Event:Method,..."  the blank object of that field carries an EventTrigger whose entries
+//                                                   call those methods of the field's owner, as the prefab wires them
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
 // Frame order: scene load, input, Start, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.
@@ -45,6 +50,9 @@ namespace UnityEngine
         public static readonly Dictionary<string, string> PlaceholderValues = new Dictionary<string, string>();
         public static readonly HashSet<string> PlaceholderContainers = new HashSet<string>();
         public static readonly Dictionary<string, Vector3> PlaceholderPlaces = new Dictionary<string, Vector3>();
+        public static readonly Dictionary<string, string> PlaceholderPaths = new Dictionary<string, string>();
+        public static readonly Dictionary<string, int> PlaceholderChildren = new Dictionary<string, int>();
+        public static readonly Dictionary<string, string> PlaceholderTriggers = new Dictionary<string, string>();
         public static bool IsQuitting { get; internal set; }
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();

@@ -5,7 +5,8 @@
 // array or list replaces one the code's initializer made, as the prefab's would);
 // an array or list element is keyed "Type.fieldN" like a field, and a value-type field of what was made for key K is set from
 // Engine.PlaceholderValues["K.field"] (e.g. "TaskControl.mItems0.mItemindex");
-// Sprite/Texture/AudioClip/Material/Shader/Mesh -> a blank asset named after the field; other serializable classes -> a new instance.
+// Sprite/Texture/AudioClip/Material/Shader/Mesh -> a blank asset named after the field (a SpriteRenderer holds one too); other
+// serializable classes -> a new instance. Engine.PlaceholderPaths, Children and Triggers place, add to and wire these blanks.
 // A field typed like another root of the same scene points at that root's component.
 using System;
 using System.Collections.Generic;
@@ -83,6 +84,7 @@ namespace UnityEngine
                     if (f.GetValue(target) != null && !Engine.PlaceholderLengths.ContainsKey(lenKey)) continue;
                     var v = Blank(f.FieldType, f.Name, owner, depth, lenKey);
                     if (v != null) f.SetValue(target, v);
+                    if (v is GameObject g && target is Object o && Engine.PlaceholderTriggers.TryGetValue(lenKey, out var calls)) Wire(g, o, calls);
                 }
         }
         static object Blank(Type ft, string name, GameObject owner, int depth, string lenKey)
@@ -101,6 +103,7 @@ namespace UnityEngine
                 var g = lenKey != null && Engine.PlaceholderPrefabs.Contains(lenKey)
                     ? new GameObject(name, false) { m_IsPrefabAsset = true, m_IsPlaceholder = true } : MakeChild(owner, name, lenKey);
                 if (lenKey != null && Engine.PlaceholderComponents.TryGetValue(lenKey, out var script)) Engine.AddComponent(g, script, true);
+                if (lenKey != null) MakeChildren(g, lenKey);
                 return g;
             }
             if (typeof(Component).IsAssignableFrom(ft))
@@ -108,11 +111,19 @@ namespace UnityEngine
                 if (s_SceneRoots != null) foreach (var r in s_SceneRoots) if (ft.IsInstanceOfType(r)) return r;
                 if (ft.IsAbstract) return null;
                 string parent = null;
-                var child = MakeChild(lenKey != null && Engine.PlaceholderParents.TryGetValue(lenKey, out parent) ? MakeChildPath(owner.transform, parent).gameObject : owner, name, lenKey);
+                if (lenKey != null && Engine.PlaceholderPaths.TryGetValue(lenKey, out var path))
+                {
+                    parent = path.Substring(0, path.LastIndexOf('/'));
+                    name = path.Substring(parent.Length + 1);
+                }
+                else if (lenKey != null) Engine.PlaceholderParents.TryGetValue(lenKey, out parent);
+                var child = MakeChild(parent != null ? MakeChildPath(owner.transform, parent).gameObject : owner, name, lenKey);
                 if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
                 var c = (Component)Activator.CreateInstance(ft, true);
                 c.m_GameObject = child;
                 child.m_Components.Add(c);
+                // a renderer in a prefab shows a sprite
+                if (c is SpriteRenderer sr) sr.sprite = (Sprite)Asset(name, typeof(Sprite));
                 if (depth + 1 <= MaxDepth) FillFields(c, ft, child, depth + 1, lenKey);
                 if (child.activeInHierarchy) Engine.ActiveChanged(child, true);
                 return c;
@@ -126,6 +137,36 @@ namespace UnityEngine
                 return o;
             }
             return null;
+        }
+
+        // the children that the code reaches under the blank object of a field only by their index (Engine.PlaceholderChildren)
+        static void MakeChildren(GameObject g, string key)
+        {
+            foreach (var c in Engine.PlaceholderChildren)
+            {
+                if (!c.Key.StartsWith(key + "/")) continue;
+                string path = c.Key.Substring(key.Length + 1);
+                int i = path.LastIndexOf('/');
+                var at = i < 0 ? g : MakeChildPath(g.transform, path.Substring(0, i)).gameObject;
+                for (int n = 0; n < c.Value; n++)
+                {
+                    var ch = MakeChild(at, path.Substring(i + 1));
+                    foreach (var h in Engine.PlaceholderHidden)
+                        if (h.StartsWith(c.Key + "/")) MakeChildPath(ch.transform, h.Substring(c.Key.Length + 1)).gameObject.m_ActiveSelf = false;
+                }
+            }
+        }
+
+        // an EventTrigger whose entries call methods of the owner (Engine.PlaceholderTriggers: "Event:Method,...")
+        static void Wire(GameObject g, Object owner, string calls)
+        {
+            var trigger = (EventSystems.EventTrigger)Engine.AddComponent(g, typeof(EventSystems.EventTrigger), false);
+            foreach (var call in calls.Split(','))
+            {
+                var entry = new EventSystems.EventTrigger.Entry { eventID = Enum.Parse<EventSystems.EventTriggerType>(call.Split(':')[0]) };
+                entry.callback.AddPersistentListener(owner, call.Split(':')[1]);
+                trigger.triggers.Add(entry);
+            }
         }
 
         // ---- Resources.Load of something with no file (an asset is named after its file, as in Unity) ----

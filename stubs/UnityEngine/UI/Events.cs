@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Events (Unity's UnityAction delegates and UnityEvent): listeners are kept in order and invoked on Invoke.
+// Stand-in for UnityEngine.Events (Unity's UnityAction delegates and UnityEvent): listeners are kept in order and invoked on Invoke,
+// after the persistent calls (a method of an object, by name, as a scene or prefab wires them; Instantiate points them at the copy).
 using System;
 using System.Collections.Generic;
 
@@ -9,10 +10,29 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
+        [Serializable]
+        class PersistentCall
+        {
+            public Object target;
+            public string method;
+        }
+
         protected readonly List<Delegate> m_Calls = new List<Delegate>();
+        readonly List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         protected void Add(Delegate call) { if (call != null) m_Calls.Add(call); }
         protected void Remove(Delegate call) { m_Calls.RemoveAll(d => d.Equals(call)); }
         public void RemoveAllListeners() { m_Calls.Clear(); }
+        internal void AddPersistentListener(Object target, string method) { m_PersistentCalls.Add(new PersistentCall { target = target, method = method }); }
+
+        // a persistent call takes no argument, or the event's own
+        protected void InvokePersistent(params object[] args)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                var m = call.target.GetType().GetMethod(call.method);
+                m.Invoke(call.target, m.GetParameters().Length == 0 ? null : args);
+            }
+        }
     }
 
     [Serializable]
@@ -20,13 +40,13 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { Add(call); }
         public void RemoveListener(UnityAction call) { Remove(call); }
-        public void Invoke() { foreach (UnityAction call in m_Calls.ToArray()) call(); }
+        public void Invoke() { InvokePersistent(); foreach (UnityAction call in m_Calls.ToArray()) call(); }
     }
 
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in m_Calls.ToArray()) call(arg0); }
+        public void Invoke(T0 arg0) { InvokePersistent(arg0); foreach (UnityAction<T0> call in m_Calls.ToArray()) call(arg0); }
     }
 }
