@@ -35,15 +35,13 @@ public class BattleJobTests : GameTest
 	public void CampaignBattleIsPlayedAndSurrendered()
 	{
 		string data = Play.NewDataPath();
-		// the starter deck, made of 帝国步兵 only, so that the first card in hand is a unit that round 1's mana pays for
-		Task<string> run = Task.Run(() => Play.Run(NewRole("btcamp01", "战役甲") + Challenge
+		// the new role's starter deck, of cost-1 units only, so that the first card in hand is a unit that round 1's mana pays for
+		string output = Play.Run(NewRole("btcamp01", "战役甲") + Challenge
 			+ "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; "
 			+ "drag BattleScene(Clone)/HandCardsZone/Card_inHand(Clone)/et BattleScene(Clone)/P1Arm/CELLS0; wait 1; screen; "
 			+ "click BattleScene(Clone)/EndTurnButton; wait 8; screen; "
 			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30; screen; "
-			+ "call BattleUI_Sys.返回菜单; wait 1; screen", data));
-		WaitFor("btcamp01", x => x.Decks.Count > 0).Decks[0].Cards = Enumerable.Repeat(1001, 30).ToList();
-		string output = run.Result;
+			+ "call BattleUI_Sys.返回菜单; wait 1; screen", data);
 		Assert.True(output.Contains("exit=0"), output.Substring(Math.Max(0, output.Length - 4000)));
 		// the card dragged onto the front cell entered the board when the round was played out, and round 2 began
 		string log = BattleLog(data);

@@ -59,9 +59,9 @@ public class DeckJobTests : GameTest
 				a.SeenCards.Remove(1201);
 			});
 		string all = Screen(output, 0), next = Screen(output, 1), race = Screen(output, 2), units = Screen(output, 3), detail = Screen(output, 4);
-		Assert.Contains(Manager + "/pageNumText text=\"1/3\"", all);
+		Assert.Contains(Manager + "/pageNumText text=\"1/4\"", all);
 		Assert.Equal(8, Count(all, "/CountText text="));
-		Assert.Contains(Manager + "/pageNumText text=\"2/3\"", next);
+		Assert.Contains(Manager + "/pageNumText text=\"2/4\"", next);
 		Assert.Contains(Manager + "/TitleText text=\"炼狱深渊\"", race);
 		Assert.Equal(3, Count(race, "/CountText text=\"x1\""));
 		Assert.Equal(1, Count(race, "/NewCardBg"));
@@ -87,48 +87,57 @@ public class DeckJobTests : GameTest
 			+ "click " + Manager + "/DeckDetail/CopyBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen; "
 			+ "click " + Manager + "/DeckDetail/DeleteDeckBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen");
 		string built = Screen(output, 0), removed = Screen(output, 1), filled = Screen(output, 2), renamed = Screen(output, 3), copied = Screen(output, 4), deleted = Screen(output, 5);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>9</Color>\"", built);
-		Assert.Equal(3, Count(built, "/CardNumText text=\"3\""));
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>8</Color>\"", removed);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>9</Color>\"", filled);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>15</Color>\"", built);
+		Assert.Equal(5, Count(built, "/CardNumText text=\"3\""));
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>14</Color>\"", removed);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>15</Color>\"", filled);
 		Assert.Contains(Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\"", renamed);
 		Assert.Equal(2, Count(copied, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(1, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(2, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText"));
 		List<CardGroupInfo> decks = server.Find("dkdeck01").Decks;
 		Assert.Equal(new[] { "lQW6W8bLwjFNLng", "烈焰" }, decks.Select(d => d.Name));
-		Assert.Equal(new[] { 1001, 1001, 1001, 1002, 1002, 1002, 2001, 2001, 2001 }, decks[1].Cards.OrderBy(id => id));
+		Assert.Equal(new[] { 1001, 1003, 1004, 1005, 1006 }.SelectMany(id => new[] { id, id, id }), decks[1].Cards.OrderBy(id => id));
 	}
 
 	[Fact]
 	public void M5_APickedDeckMustHoldThirtyCardsForAFight()
 	{
-		string output = Ready("dkpick01", "选卡甲", "call SceneTournament.ShowDeckList; wait 0.3; call BattleDeck.选择当前卡组; "
+		string output = Ready("dkpick01", "选卡甲", "call SceneTournament.ShowDeckList; wait 0.3; call BattleDeck.选择当前卡组; screen; "
 			+ "click \"SceneTournament/DeckSelectTram/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; wait 0.2; screen");
-		string screen = Screen(output, 0);
-		Assert.Contains("/prefabBattleDeck(Clone)/textNum text=\"<Color=#A40000>18</Color>/30\"", screen);
-		Assert.Contains("套牌不合法\"", screen);
-		Assert.Contains("SceneTournament/DeckSelectTram/prefabDeckSelect(Clone)/ImageMask", screen);
+		Assert.Contains("/prefabBattleDeck(Clone)/textNum text=\"30/30\"", Screen(output, 0));
+		Assert.DoesNotContain("套牌不合法", output);
+		Assert.DoesNotContain("SceneTournament/DeckSelectTram/prefabDeckSelect(Clone)/ImageMask", Screen(output, 1));
 	}
 
-	// the one-click fill takes only owned copies (3 at most) of the deck's two races; cards of a third race are masked
+	// a second deck with cards bought in packs: a copy of the starter deck, optimised, less a card, then filled, keeps 30
+	// cards of its two races, taking only owned copies (3 at most) and the bought rares first; a third race is masked
 	[Fact]
-	public void M5_FillKeepsToOwnedCopiesAndTwoRaces()
+	public void M5_ASecondDeckOfBoughtCardsIsOptimisedAndFilledToThirty()
 	{
-		string output = Ready("dkrule01", "规则甲", "call GameMain.EnterDeckManager; wait 0.5; call CardControl.ShowCurrentDeck 0; wait 0.3; "
+		const string Pack = "ShopControl/AreaLength0/tempTran/CardPackPrefab1/BuyPackBtn", Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
+		string output = Ready("dkrule01", "规则甲", "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Pack + "; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "
+			+ "click " + Anim + "button_panel/goldBtn; until " + Anim + "card_5 30; click " + Anim + "button_panel/closeBtn; call ShopControl.BackOnClick; wait 0.5; "
+			+ "call GameMain.EnterDeckManager; wait 0.5; call CardControl.ShowCurrentDeck 0; wait 0.3; click " + Manager + "/DeckDetail/CopyBtn; wait 0.5; "
+			+ "call CardControl.ShowCurrentDeck 1; wait 0.3; call DeckDetail.DeckOptions; wait 0.2; screen; "
 			+ "drag " + Manager + "/DeckDetail/CardInGroupTrans/CardDetail(Clone) " + Manager + "/displayCardList0; screen; "
-			+ "call DeckDetail.DeckOptions; wait 0.2; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; call CardControl.SelectRaceOnClick 2; screen", a =>
-			{
-				foreach (int id in AllCards)
-				{
-					a.Cards[id] = id == 1602 ? 1 : 3;
-				}
-			});
-		string removed = Screen(output, 0), filled = Screen(output, 1);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>17</Color>\"", removed);
-		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>18</Color>\"", filled);
-		Assert.Equal(6, Count(filled, "/CardNumText text=\"3\""));
-		Assert.Equal(3, Count(filled, "/CountText text=\"x3\""));
-		Assert.Equal(3, Count(filled, "/CardMask"));
+			+ "call DeckDetail.DeckOptions; wait 0.2; call CardControl.SelectRaceOnClick 2; screen; "
+			+ "call CardControl.DeckConfirmOnClick; wait 0.5");
+		string optimised = Screen(output, 0), removed = Screen(output, 1), filled = Screen(output, 2);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"30\"", optimised);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>29</Color>\"", removed);
+		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"30\"", filled);
+		Account a = server.Find("dkrule01");
+		Assert.Equal(2, a.Packs[2].TotalTimes);
+		List<int> deck = a.Decks[1].Cards;
+		Assert.Equal(30, deck.Count);
+		Assert.All(deck.GroupBy(id => id), g => Assert.True(g.Count() <= Math.Min(3, a.Cards[g.Key])));
+		Assert.Equal(new[] { 种族枚举.四芒帝国, 种族枚举.蛮石旷野 }, deck.Select(id => GameDatas.Cards_Dic[id].种族).Distinct().OrderBy(r => r));
+		// the rares bought in the packs go in first
+		foreach (int id in new[] { 1002, 1102 })
+		{
+			Assert.Equal(a.Cards.ContainsKey(id) ? Math.Min(3, a.Cards[id]) : 0, deck.Count(x => x == id));
+		}
+		Assert.Equal(a.Cards.Keys.Count(id => GameDatas.Cards_Dic[id].种族 == 种族枚举.炼狱深渊), Count(filled, "/CardMask"));
 	}
 }

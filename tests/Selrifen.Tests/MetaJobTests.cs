@@ -154,8 +154,6 @@ public class MetaJobTests : GameTest
 		Account x = Role("mchal01", "挑战甲"), y = Role("mchal02", "挑战乙");
 		x.Friends.Add(y.PlayerId);
 		y.Friends.Add(x.PlayerId);
-		int[] deck = { 1001, 1002, 2001, 1101, 1102, 2101, 1201, 1202, 2201, 1301 };
-		x.Decks[0].Cards = y.Decks[0].Cards = deck.SelectMany(c => new[] { c, c, c }).ToList();
 		long first = (long)typeof(GameServer).GetField("nextChallengeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
 		string chat = Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/";
 		Task<string> b = Task.Run(() => Play.Run(Main("mchal02") + "call GameMain.ShowSocialUI true; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; wait 3; "
