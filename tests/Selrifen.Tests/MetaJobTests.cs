@@ -112,7 +112,8 @@ public class MetaJobTests : GameTest
 		string a = Play.Run(NewRole("msoc01", "社交甲")
 			+ "call GameMain.ShowSocialUI true; type " + Social + "m_inputText 大家好; click " + Social + "m_sendBtn; wait 1; screen; "
 			+ "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName 社交乙; call UISearchPlayerForm.Search; until 添加好友成功 10; "
-			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; wait 5");
+			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; "
+			+ "click " + FriendList + "m_iconBtn; wait 1; screen; wait 5");
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
@@ -132,6 +133,12 @@ public class MetaJobTests : GameTest
 		Assert.Contains(y.PlayerId, x.Friends);
 		Assert.Contains(x.PlayerId, y.Friends);
 		Assert.Equal(1, y.Chats.Single().Chat.Read);
+		// the friend's player card, with the flag of its country (0, the first of t_flag) and no add button
+		string card = Screen(a, 2);
+		Assert.Matches(@"UIPlayerCheckForm\(Clone\)/m_flag sprite=\S*cn\b", card);
+		Assert.Contains("UIPlayerCheckForm(Clone)/m_playerName text=\"社交乙\"", card);
+		Assert.DoesNotContain("UIPlayerCheckForm(Clone)/m_addFriendBtn", card);
+		Assert.DoesNotContain("[Exception]", a);
 	}
 
 	const string DeckOk = "click \"GameMain/GameMainCanvasObj/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; ";
@@ -192,12 +199,17 @@ public class MetaJobTests : GameTest
 		Assert.Contains("Content/RankInfo(Clone)/NameText text=\"", rank);
 		Assert.Contains("Content/RankInfo(Clone)/Icon sprite=Sprites/UI/Common/rank_first", rank);
 		Assert.Equal(7, Count(boon, "GroupTran/UISignItemForm(Clone)/NumText"));
+		Assert.Contains("GroupTran/UISignItemForm(Clone)/DayText text=\"第1天\"", boon);
+		// the points rewards (t_integral) show their card
+		Assert.Contains("_BoonFace3/mPage当前积分 text=\"积分达到100可领取\"", boon);
+		Assert.Contains("_BoonFace3/OneCard0/UIBoxCardItem(Clone)/UICardCommonForm(Clone)/NameText text=\"帝国步兵\"", boon);
 		Assert.Equal(1, a.SignTimes);
 		Assert.Equal(1, a.SignDeal);
 		Assert.Contains("playerNameForm/goldText text=\"1100\"", signed);
 		Assert.Equal(1, a.Head);
 		Assert.Contains("playerNameForm/playerIcon sprite=Sprites/UI/Head/1001_r", profile);
 		Assert.Contains("接收消息 ： 102103", output);
+		Assert.DoesNotContain("[Exception]", output);
 	}
 
 	[Fact]

@@ -100,7 +100,7 @@ public class ShopJobTests : GameTest
 	[Fact]
 	public void M2_DustShopRefreshesFreeThenForDustAndSellsACardAndTheSecretShopOpensAtLevelThree()
 	{
-		string output = Play.Run(NewRole("shdust01", "粉尘甲") + "call GameMain.EnterShop; call ShopControl.区域显示 3; until 神秘商店解锁条件 30; "
+		string output = Play.Run(NewRole("shdust01", "粉尘甲") + "call GameMain.EnterShop; call ShopControl.区域显示 3; until 神秘商店尚未解锁 30; "
 			+ "call ShopControl.区域显示 2; call CardsShop.Show; until 今日免费刷新次数：1 30; "
 			+ "call CardsShop.RefreshCardsShop; until text=\"20\" 30; call CardsShop.RefreshCardsShop; until 进行刷新 30; screen; "
 			+ "click ShopControl/RefreshConfirmBtn; until text=\"40\" 30; screen; "
@@ -127,7 +127,7 @@ public class ShopJobTests : GameTest
 			+ "click CardsOtherShop/Layout/" + Slot + "; call CardDetailShow.BuyProduct; until \"售 罄\" 30; screen");
 		Passed(output);
 		string secret = Screen(output, 0);
-		Assert.DoesNotContain("神秘商店解锁条件", secret);
+		Assert.DoesNotContain("神秘商店尚未解锁", secret);
 		Assert.Contains("ShopControl/钻石Text text=\"90\"", secret);
 		Assert.Contains("ShopControl/粉尘Text text=\"" + a.Dust + "\"", secret);
 		Assert.Equal(90, a.Diamond);
