@@ -140,7 +140,7 @@ public class ModeJobTests : GameTest
 			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; wait 3; call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; screen");
 		Assert.Contains("exit=0", output);
 		string screen = Screen(output, 0);
-		Assert.Contains("message text=\"世界联赛解锁提示\"", screen);
+		Assert.Contains("message text=\"历练等级3级解锁世界联赛\"", screen);
 		// the fun match needs level 2 (t_function 34): the server answers 3
 		Assert.Contains("message text=\"抱歉，未解锁该功能\"", screen);
 		Assert.Contains("message text=\"魔盒解锁卡牌数量达到5\"", screen);
