@@ -143,6 +143,7 @@ public class MetaJobTests : GameTest
 			+ "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName 社交乙; call UISearchPlayerForm.Search; until 添加好友成功 10; "
 			+ "click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; type " + Social + "m_inputText 你好乙; click " + Social + "m_sendBtn; wait 1; screen; "
 			+ "wait 2; click " + Social + "m_expressionBtn; wait 1; screen; click \"" + Expressions + "&02\"; wait 5; "
+			+ "click " + FriendList + "m_iconBtn; wait 1; screen; "
 			+ "click " + FriendList + "m_delFriendBtn; click MessageBoxPrefab(Clone)/okBtn; until 删除好友成功 10; wait 1; screen");
 		string output = b.Result;
 		Passed(a);
@@ -151,7 +152,7 @@ public class MetaJobTests : GameTest
 		Assert.DoesNotContain("[Exception]", output);
 		Assert.Contains(Social + "m_worldChatPanel/UIWorldForm(Clone)/m_chatScrollView/", Screen(a, 0));
 		Assert.Contains("m_chatText text=\"大家好\"", Screen(a, 0));
-		string friends = Screen(a, 1), deleted = Screen(a, 3), temp = Screen(output, 0), added = Screen(output, 1);
+		string friends = Screen(a, 1), deleted = Screen(a, 4), temp = Screen(output, 0), added = Screen(output, 1);
 		Assert.Contains(FriendList + "m_playerName text=\"社交乙\"", friends);
 		Assert.Contains(FriendList + "m_delFriendBtn button", friends);
 		Assert.DoesNotContain(FriendList, deleted);
@@ -171,6 +172,11 @@ public class MetaJobTests : GameTest
 		Assert.Contains(x.PlayerId, y.Friends);
 		Assert.Equal(new[] { "你好乙", "&02" }, y.Chats.Select(c => c.Chat.Content));
 		Assert.Equal(1, y.Chats[0].Chat.Read);
+		// the friend's player card, with the flag of its country (0, the first of t_flag) and no add button
+		string card = Screen(a, 3);
+		Assert.Matches(@"UIPlayerCheckForm\(Clone\)/m_flag sprite=\S*cn\b", card);
+		Assert.Contains("UIPlayerCheckForm(Clone)/m_playerName text=\"社交乙\"", card);
+		Assert.DoesNotContain("UIPlayerCheckForm(Clone)/m_addFriendBtn", card);
 	}
 
 	const string DeckOk = "click \"GameMain/GameMainCanvasObj/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; ";
@@ -265,12 +271,17 @@ public class MetaJobTests : GameTest
 		Assert.Contains("Content/RankInfo(Clone)/NameText text=\"", rank);
 		Assert.Contains("Content/RankInfo(Clone)/Icon sprite=rank_first", rank);
 		Assert.Equal(7, Count(boon, "GroupTran/UISignItemForm(Clone)/NumText"));
+		Assert.Contains("GroupTran/UISignItemForm(Clone)/DayText text=\"第1天\"", boon);
+		// the points rewards (t_integral) show their card
+		Assert.Contains("_BoonFace3/mPage当前积分 text=\"积分达到100可领取\"", boon);
+		Assert.Contains("_BoonFace3/OneCard0/UIBoxCardItem(Clone)/UICardCommonForm(Clone)/NameText text=\"帝国步兵\"", boon);
 		Assert.Equal(1, a.SignTimes);
 		Assert.Equal(1, a.SignDeal);
 		Assert.Contains("playerNameForm/goldText text=\"1100\"", signed);
 		Assert.Equal(1, a.Head);
 		Assert.Contains("playerNameForm/playerIcon sprite=1001_r", profile);
 		Assert.Contains("接收消息 ： 102103", output);
+		Assert.DoesNotContain("[Exception]", output);
 	}
 
 	[Fact]
