@@ -2762,21 +2762,6 @@ public class BattleUI_Sys : MonoBehaviour
         GameCenter.battleSystem.State.重连初始化();
         GameCenter.battleSystem.msgType.Clear();
         lvObj.SetActive(false);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleInitInfo, 初始化玩家信息);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIDeployState, 回合开始阶段处理);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIDeployEndState, 部署阶段结束);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle<float>(UIEventDefine.UIDeployRemainingTime, 部署剩余时间);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle<Vect>(UIEventDefine.UIOtherBurnCard, 提示对方烧卡);
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleVideoInitInfo, 初始化录像信息);
-
-        //聊天
-        Singleton<EventManager>.Instance.UnRegisterEventHandle<long, string>(UIEventDefine.UISocialReceivePVPMsg, ShowChatMsg);
-        //正在等待对方库存消息
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleWaiting, OnBattleWaiting);
-        Network.注销消息(RalsaRa.MsgType.S2C_经验结算);
-
-        Singleton<EventManager>.Instance.UnRegisterEventHandle(EventType.OnConnect, 重连);
-
         GameMain.Instance.ExitBattle();
 
     }
@@ -3383,9 +3368,24 @@ public class BattleUI_Sys : MonoBehaviour
     }
     #region 生命周期尾声
 
+    // 返回菜单 destroys the screen, and so does a scene loaded over it (a dropped link): either way its handlers go with it
     private void OnDestroy()
     {
         GameCenter.battleSystem.State.ClearLog();
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleInitInfo, 初始化玩家信息);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIDeployState, 回合开始阶段处理);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIDeployEndState, 部署阶段结束);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<float>(UIEventDefine.UIDeployRemainingTime, 部署剩余时间);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<Vect>(UIEventDefine.UIOtherBurnCard, 提示对方烧卡);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleVideoInitInfo, 初始化录像信息);
+
+        //聊天
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<long, string>(UIEventDefine.UISocialReceivePVPMsg, ShowChatMsg);
+        //正在等待对方库存消息
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleWaiting, OnBattleWaiting);
+        Network.注销消息(RalsaRa.MsgType.S2C_经验结算);
+
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(EventType.OnConnect, 重连);
     }
 
     #endregion
