@@ -431,6 +431,7 @@ namespace LocalServer
                 case "&addenergy": a.Vitality += n; s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = n, Reason = 0 }); break;
                 case "&addballoon": a.Balloons++; s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime }); break;
                 case "&restsignin": a.SignDeal = 0; s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal }); break;
+                case "&skipnewbie": a.Rates.Add(SrcFactory.t_guideContainer.GetList.Max(g => g.Id)); break;
                 case "&OPPONENTSURRENDER":
                     if (a.Fight != null && !a.Fight.Ended)
                     {

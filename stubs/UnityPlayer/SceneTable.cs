@@ -63,6 +63,7 @@ namespace UnityPlayer
             { "TaskBoxDes.IconObj", 2 },
             { "TaskBoxDes.IconImage", 2 },
             { "TaskBoxDes.IconText", 2 },
+            { "UIGuideManagerForm.AnimPicList", 2 },
         };
 
         // Value-type and enum fields that the missing prefab sets on one element or object ("Type.fieldN.field" -> value).
@@ -101,6 +102,7 @@ namespace UnityPlayer
         {
             { "BattleUI_Sys.m_enemyChangeCarding", "enemyChangeCardingPanel" },
             { "GameMain.LanguageDropDown", "LanguagePanel" },
+            { "UIGuideManagerForm.NpcText", "NPCDialogObj" },
             { "TaskControl.mItems0", "TaskCanvas" },
             { "TaskControl.mItems1", "TaskCanvas" },
             { "TaskControl.mItems2", "TaskCanvas" },
@@ -158,6 +160,7 @@ namespace UnityPlayer
             { "UIBoonForm._BoonFace0", "UIMonthCardOfBoonForm" },
             { "UIBoonForm._BoonFace1", "UISignInOfBoonForm" },
             { "UIBoonForm._BoonFace3", "UIIntegrationForm" },
+            { "Prefabs/UI/Guide/UIGuideManagerForm", "UIGuideManagerForm" },
         };
     }
 }

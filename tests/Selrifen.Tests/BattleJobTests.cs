@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using LocalServer;
 using Xunit;
@@ -16,53 +17,170 @@ public class BattleJobTests : GameTest
 	{
 	}
 
-	static string NewRole(string account, string name)
+	static string Login(string account)
 	{
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; ";
+			+ "until GameMain/playerNameForm/playerName 60; wait 2; ";
 	}
 
+	// a role past the tutorial, logged in again
+	static string NewRole(string account, string name)
+	{
+		MakeRole(account, name);
+		return Login(account);
+	}
+
+	const string Manager = "GameMain/GameMainCanvasObj/UICardManagerForm(Clone)";
+	const string Hand = "BattleScene(Clone)/HandCardsZone/Card_inHand(Clone)";
 	// main screen -> world map -> campaign 1 -> barrier 1_1 -> challenge
 	const string Challenge = "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; ";
 
+	// A deck of three different cards, a unit of each of two kinds and the spell 冥想 (mailed from the server's console), which
+	// the war map takes for a campaign fight: its four first cards are the three and the first again, so with the first one
+	// swapped in the mulligan the first three in hand are the three (in the server's order). One card is burned, the three
+	// are played onto the front row, the third is taken back and played again; the fight's round 2 goes on after the
+	// server drops the links, and a card is played in it before the player surrenders.
 	[Fact]
-	public void CampaignBattleIsPlayedAndSurrendered()
+	public void B1_CardsAreSwappedPlayedTakenBackAndBurnedAndTheFightGoesOnAfterADroppedLink()
 	{
+		string login = NewRole("btcard01", "出牌甲");
+		server.SendMail("btcard01", "补给", "冥想", "[[2,1,2401]]");
 		string data = Play.NewDataPath();
-		// the new role's starter deck, of cost-1 units only, so that the first card in hand is a unit that round 1's mana pays for
-		string output = Play.Run(NewRole("btcamp01", "战役甲") + Challenge
-			+ "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; "
-			+ "drag BattleScene(Clone)/HandCardsZone/Card_inHand(Clone)/et BattleScene(Clone)/P1Arm/CELLS0; wait 1; screen; "
-			+ "click BattleScene(Clone)/EndTurnButton; wait 8; screen; "
-			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30; screen; "
-			+ "call BattleUI_Sys.返回菜单; wait 1; screen", data);
+		Task<string> run = Task.Run(() => Play.Run(login
+			+ "call BroadcastSys.打开邮件; until 补给 10; call UIEmailForm.RecAll; wait 1; call UIEmailForm.CloseEmail; "
+			+ "call GameMain.EnterDeckManager; wait 0.5; call CardControl.AddNewDeckOnClick; wait 0.3; call UIBuildDeckForm.BuildDeck; until 未命名卡组 10; "
+			+ "call CardControl.SelectRaceOnClick 0; wait 0.3; drag " + Manager + "/displayCardList4/CardTran/UICardCommonForm(Clone)/CardEvent " + Manager + "/DeckDetail; "
+			+ "drag " + Manager + "/displayCardList3/CardTran/UICardCommonForm(Clone)/CardEvent " + Manager + "/DeckDetail; "
+			+ "call CardControl.SelectRaceOnClick 4; wait 0.3; drag " + Manager + "/displayCardList0/CardTran/UICardCommonForm(Clone)/CardEvent " + Manager + "/DeckDetail; "
+			+ "call CardControl.DeckConfirmOnClick; wait 0.5; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; call CardControl.QuitCardManager; "
+			+ "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; call WarMap.ShowDeckList; wait 0.3; "
+			+ "click ScenePVE/Canvas/goWarMap/DeckContentTran/prefabDeckSelect(Clone)/groupDeckTran/prefabBattleDeck(Clone)#2/buttonDeck; key Escape; "
+			+ "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; until changeBtn 30; screen; "
+			+ "click BattleScene(Clone)/m_ChangeCardPanel/cardPanel/card#1/CardTran/UICardCommonForm(Clone)/CardBtn; click BattleScene(Clone)/m_ChangeCardPanel/changeBtn; "
+			+ "until \"EndTurnButton button\" 30; wait 1; screen; "
+			+ "drag " + Hand + "#4/et BattleScene(Clone)/BurnZone; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; drag " + Hand + "#2/et BattleScene(Clone)/P1Arm/CELLS1; "
+			+ "drag " + Hand + "#3/et BattleScene(Clone)/P1Arm/CELLS2; drag " + Hand + "#3/部署标记et BattleScene(Clone)/HandCardsZone; drag " + Hand + "#3/et BattleScene(Clone)/P1Arm/CELLS2; "
+			+ "click BattleScene(Clone)/EndTurnButton; until Damprefab(Clone) 30; wait 1; screen; "
+			+ "until MessageTipControl/reconnectObj 60; wait 6; until \"EndTurnButton button\" 60; wait 1; screen; "
+			+ "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS3; click BattleScene(Clone)/EndTurnButton; wait 1; until \"EndTurnButton button\" 60; "
+			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30; call BattleUI_Sys.返回菜单; wait 1; screen", data));
+		// the plays as the server took them (its state once round 1 is played out), then a dropped link in round 2
+		Fight f = WaitFor("btcard01", x => x.Fight != null && x.Fight.WaitFinish).Fight;
+		int mana = f.State.玩家状态[0].剩余法力, burned = f.State.玩家状态[0].本轮烧卡.ID;
+		List<int> units = new[] { 2, 1, 0 }.Select(x => f.State.当前部署[x, 0]).Where(u => u != null).Select(u => u.ID).OrderBy(id => id).ToList();
+		WaitFor("btcard01", x => x.Fight != null && x.Fight.State.回合数 == 2);
+		server.Drop();
+		string output = run.Result;
 		Assert.True(output.Contains("exit=0"), output.Substring(Math.Max(0, output.Length - 4000)));
-		// the card dragged onto the front cell entered the board when the round was played out, and round 2 began
+		Assert.DoesNotContain("[Exception]", output);
+		Assert.Equal(1, f.Changes[0].Count);
+		Assert.Equal(new[] { 1001, 1003 }, units);
+		Assert.Contains(burned, new[] { 1001, 1003, 2401 });
+		Assert.Equal(0, mana);
 		string log = BattleLog(data);
-		Assert.Matches(@"\(x2y0\) 进场", log);
-		Assert.Contains("收到   开始回合阶段消息   处理前回合数1", log);
-		Account a = server.Find("btcamp01");
-		BarrierInfo barrier = a.Battles[1].Barriers.First(b => b.BarrierId == "1_1");
-		Assert.Equal(1, barrier.ChallengeTimes);
-		Assert.Equal(0, barrier.Success);
-		Assert.Equal(60 - 2, a.Vitality);
-		Assert.Null(a.Fight);
-		Assert.Contains("BattleScene(Clone)/失败画面", Screen(output, 2));
-		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 3));
-		Assert.Contains("ScenePVE/warMap", Screen(output, 3));
+		Assert.Matches(@"冥想\(x[012]y0\)，触发异能：法术抓1张牌", log);
+		Assert.Matches(@"Damprefab\(Clone\) text=""-\d""", Screen(output, 2));
+		// round 2 came back with round 1's units, and its play reached the server, which started round 3
+		Assert.Equal(2, Regex.Matches(Screen(output, 3), @"P1Arm/CELLS[012]/HPtext text=""\d""").Count);
+		Assert.Equal(3, f.State.回合数);
+		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 4));
+		Assert.Contains("ScenePVE/Canvas/goWarMap", Screen(output, 4));
+		Assert.Null(server.Find("btcard01").Fight);
 	}
 
+	// barrier 1_2 is locked until 1_1 is won (t_pve pve_num 1); the win pays its gold to the header. A vitality buy costs
+	// diamonds on screen; a change of vitality that the server pushes (the GM panel's) shows on the war map, and so does the
+	// balloon's next time
 	[Fact]
-	public void VitalityIsBoughtWithDiamondsOnTheWarMap()
+	public void B2_B3_BarrierOpensWhenThePreviousIsWonAndVitalityIsBought()
 	{
-		string output = Play.Run(NewRole("btvital01", "活力甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
-			+ "click ScenePVE/warMap/goBuyEnergy; click ScenePVE/warMap/energyBuyBtn; until \"+ 20\" 20; screen");
+		string output = Play.Run(NewRole("btcamp01", "战役甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; screen; "
+			+ "call BattleItem#2.OnClick; wait 0.5; screen; click MessageBoxPrefab(Clone)/okBtn2; " + WonBattle + "wait 1; screen; "
+			+ "click ScenePVE/Canvas/goWarMap/buttonCloseBonus; click ScenePVE/Canvas/goWarMap/goBuyEnergy; click ScenePVE/Canvas/goWarMap/energyBuyBtn; until \"+ 20\" 20; screen; "
+			+ "type UIGM/mChatInput \"&addenergy -10\"; call UIGM.SendMsg; wait 2; call WarMap.OnPressMp; wait 1; screen");
 		Assert.Contains("exit=0", output);
-		Account a = server.Find("btvital01");
-		Assert.Equal(60 + 20, a.Vitality);
+		Assert.DoesNotContain("[Exception]", output);
+		Account a = server.Find("btcamp01");
+		const string Item = "ScenePVE/Canvas/goWarMap/goMap/PrefabWarMapItem(Clone)/PrefabBattle(Clone)";
+		string locked = Screen(output, 0), won = Screen(output, 2), bought = Screen(output, 3), pushed = Screen(output, 4);
+		Assert.Equal(1, Count(locked, Item + "/完成次数 text=\"0/3\""));
+		Assert.Contains("MessageBoxPrefab(Clone)/title text=\"解锁条件\"", Screen(output, 1));
+		Assert.Contains(Item + "/完成次数 text=\"1/3\"", won);
+		Assert.Contains(Item + "/完成次数 text=\"0/3\"", won);
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textFinalBonus text=\"+50\"", won);
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerGold text=\"1050\"", won);
+		Assert.Equal(new[] { "1_1", "1_2" }, a.Battles[1].Barriers.Select(b => b.BarrierId));
+		Assert.Equal(1050, a.Gold);
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerDiamond text=\"90\"", bought);
 		Assert.Equal(100 - 10, a.Diamond);
 		Assert.Equal(1, a.BuyVitalityNum);
-		Assert.Contains("ScenePVE/warMap/textPlayerMP text=\"80/60\"", Screen(output, 0));
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerMP text=\"" + a.Vitality + "/60\"", pushed);
+		Match balloon = Regex.Match(pushed, @"活力气球(\d\d):\d\d:\d\d后刷新");
+		Assert.True(balloon.Success, pushed);
+		Assert.Equal(11, int.Parse(balloon.Groups[1].Value));
+	}
+
+	const string Social = "GameMain/GameMainCanvasObj/UISocialForm(Clone)/";
+	const string ChatForm = "BattleScene(Clone)/m_chatPanel/chatNode/UIBattleChatForm(Clone)/";
+
+	// two friends' challenge (both play it): the challenger says a quick phrase and shows an expression, which reach the
+	// other side; each side sees its own in its own bubble
+	[Fact]
+	public void B1_ABattleChatPhraseAndExpressionReachTheOpponent()
+	{
+		MakeRole("btchat01", "聊天甲");
+		MakeRole("btchat02", "聊天乙");
+		long challenge = (long)typeof(GameServer).GetField("nextChallengeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+		Func<string, string> befriend = name => "call GameMain.ShowSearchFriend; type GameMain/GameMainCanvasObj/UISearchPlayerForm(Clone)/m_inputName " + name
+			+ "; call UISearchPlayerForm.Search; until 添加好友成功 10; call GameMain.ShowSocialUI true; click " + Social + "m_friendBtn; wait 1; "
+			+ "click " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_friendScrollView/FriendItem(Clone)/m_headBtn; ";
+		const string DeckOk = "click \"GameMain/GameMainCanvasObj/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; ";
+		const string Mulligan = "until BattleScene(Clone) 90; until changeBtn 60; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 60; wait 1; ";
+		// the receiver opens the challenger's chat, which the challenge comes to, then says so in the world chat
+		Task<string> b = Task.Run(() => Play.Run(Login("btchat02") + befriend("聊天甲") + "click " + Social + "m_worldBtn; type " + Social + "m_inputText 准备好了; click "
+			+ Social + "m_sendBtn; click " + Social + "m_friendBtn; until " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn 90; "
+			+ "click " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn; wait 1; " + DeckOk + Mulligan
+			+ "until 你好！ 60; screen; until targetChatMsg/expressionMsg 30; screen; until 获胜画面 60"));
+		string a = Play.Run(Login("btchat01") + befriend("聊天乙") + "click " + Social + "m_worldBtn; until 准备好了 90; click " + Social + "m_friendBtn; wait 1; "
+			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + Mulligan
+			+ "call BattleUI_Sys.ShowChatUI; wait 0.5; click " + ChatForm + "m_textScrollView/快捷聊天1; wait 0.5; screen; wait 2; "
+			+ "call BattleUI_Sys.ShowChatUI; wait 0.5; click " + ChatForm + "m_expressionScrollView/&01; wait 0.5; screen; wait 5; "
+			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30");
+		string output = b.Result;
+		Assert.Contains("exit=0", a);
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("[Exception]", a);
+		Assert.DoesNotContain("[Exception]", output);
+		Assert.Contains("BattleScene(Clone)/m_chatPanel/selfChatMsg/textMsg/text text=\"你好！\"", Screen(a, 0));
+		Assert.Contains("BattleScene(Clone)/m_chatPanel/selfChatMsg/expressionMsg", Screen(a, 1));
+		Assert.Contains("BattleScene(Clone)/m_chatPanel/targetChatMsg/textMsg/text text=\"你好！\"", Screen(output, 0));
+		Assert.DoesNotContain("selfChatMsg", Screen(output, 0));
+		Assert.DoesNotContain("targetChatMsg/textMsg", Screen(output, 1));
+	}
+
+	// a new role meets the tutorial on the main screen: its two scripted battles (the cards and the enemy's plays of
+	// t_guideStage, the steps of t_guide) and the closing step; each step's id reaches the server (102204)
+	[Fact]
+	public void B4_ANewRoleWalksTheTutorialAndItsScriptedBattles()
+	{
+		const string Round = "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
+			+ "until 第2回合开始 60; wait 1; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS1; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
+			+ "until 获胜画面 60; wait 1; screen; call BattleUI_Sys.返回菜单; ";
+		string output = Play.Run("until textVersion 60; type Title/inputLoginAccount btguide01; type Title/inputLoginPassword secret01; call Title.DoLogin; "
+			+ "until CreatePlayer 30; type CreatePlayer/inputName 引导甲; call CreatePlayer.点击创建角色按钮; until 把手牌拖到我方战场上 60; wait 4; screen; " + Round
+			+ "until 再打一场 20; call UIGuideManagerForm.LoadNext; until 把手牌拖到我方战场上 60; wait 4; screen; " + Round
+			+ "until 现在去主城看看吧 20; call UIGuideManagerForm.LoadNext; until 训练完成 20; wait 1.5; click UIGuideManagerForm(Clone)/MaskBtn; wait 1; screen");
+		Assert.Contains("exit=0", output);
+		Assert.DoesNotContain("[Exception]", output);
+		string first = Screen(output, 0), second = Screen(output, 2), done = Screen(output, 4);
+		Assert.Contains("BattleScene(Clone)/P2Name text=\"教官\"", first);
+		Assert.Contains(Hand + "/CardName text=\"烈焰冲击\"", first);
+		Assert.Contains(Hand + "/CardName text=\"战吼\"", second);
+		Assert.Contains("BattleScene(Clone)/获胜画面", Screen(output, 1));
+		Assert.Contains("BattleScene(Clone)/获胜画面", Screen(output, 3));
+		Assert.DoesNotContain("BattleScene(Clone)", done);
+		Assert.DoesNotContain("UIGuideManagerForm(Clone)/NPCDialogObj", done);
+		Assert.Equal(SrcFactory.t_guideContainer.GetList.Select(g => g.Id), server.Find("btguide01").Rates);
 	}
 
 	// ---- the rules the battles rest on: the project's BattleState, headless as the server referees it ----

@@ -42,7 +42,7 @@ public class MetaJobTests : GameTest
 			+ "call TaskControl.TaskButton 0; wait 1; call TaskDetail.GetRewardOnClick; wait 2; screen; "
 			+ "until mItems0/宝箱特效 10; wait 1; call TaskBoxItem.DailyBoxButton 1; until 宝箱图片资源1 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen");
 		Passed(output);
-		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Assert.DoesNotContain("[Exception]", output);
 		Account a = server.Find("mtask01");
 		string daily = Screen(output, 0), claimed = Screen(output, 1), box = Screen(output, 2), weekly = Screen(output, 3);
 		Assert.Equal(3, Count(daily, "scrollTrans/TaskPrefab(Clone)\n"));
@@ -80,7 +80,7 @@ public class MetaJobTests : GameTest
 			+ "call AchievementItem.AchievementBtnOnClick; until 5/5 10; call AchievementItem.AchievementBtnOnClick; until \"FinishText text\" 10; wait 1; screen; "
 			+ "call AchievementItem.ShowInfo; wait 1; screen; call AchievementItem.AchievementBtnOnClick; until UIPVPForm(Clone) 10; wait 1; screen");
 		Passed(output);
-		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Assert.DoesNotContain("[Exception]", output);
 		Account a = server.Find("mach01");
 		string daily = Screen(output, 0), weekly = Screen(output, 1), list = Screen(output, 2), claimed = Screen(output, 3), info = Screen(output, 4), jumped = Screen(output, 5);
 		Assert.Matches(@"taskDesc text=""完成3场战斗""\n.*/progressText text=""1/3""", daily);
@@ -111,7 +111,7 @@ public class MetaJobTests : GameTest
 		server.SendMail("mmail01", "公告", "没有附件", "");
 		string output = run.Result;
 		Passed(output);
-		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Assert.DoesNotContain("[Exception]", output);
 		string list = Screen(output, 0), claimed = Screen(output, 1), all = Screen(output, 2), deleted = Screen(output, 3), closed = Screen(output, 4);
 		Assert.Equal(3, Count(list, "scrollTrans/mEmailItem(Clone)/ItemTitle"));
 		Assert.Contains("mEmail_Title text=\"欢迎来到游戏\"", list);

@@ -97,8 +97,15 @@ public abstract class GameTest
 	protected const string WonBattle = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; until changeBtn 30; call BattleUI_Sys.onChangeCard; "
 		+ "until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; call BattleUI_Sys.返回菜单; wait 1; ";
 
-	// BattleItem.Start's throw on the war map (the scene path MapCanvas/goWarMap), left to the campaign's mends
-	protected const string WarMapThrow = @"\[Exception\] .* at BattleItem\.Start\(\) .*";
+	// a new role meets the tutorial at once: its first scripted battle starts on the main screen. A role for another job is
+	// made in a run of its own that skips the tutorial with the GM panel's 跳过新手 (&skipnewbie), which the game leaves
+	// behind at its next start; the test's own run then logs the role in again.
+	protected static void MakeRole(string account, string name)
+	{
+		Play.Run("until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
+			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until UIGuideManagerForm(Clone) 60; "
+			+ "call UIGM.OnClick 201; wait 1; quit");
+	}
 
 	// the text of the screen dumped by the n-th "screen" command
 	protected static string Screen(string output, int n)

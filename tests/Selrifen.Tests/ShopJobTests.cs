@@ -30,7 +30,7 @@ public class ShopJobTests : GameTest
 	{
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("FAIL:", output);
-		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
+		Assert.DoesNotContain("[Exception]", output);
 	}
 
 	[Fact]
