@@ -16,6 +16,8 @@
 // It sends 105101 enter, 105102 players, 105103 the round-0 snapshot, then serves the mulligan (105204 -> 105107), each
 // round (105110 start, 105106 deploy, 105201 -> 105112 + 105105 both sides' plays, 105203 finish) and the result (105104).
 // Between two players each phase waits for both sides, and both get the same messages (the rival's snapshot has Index 1).
+// A player whose link dropped gets 105109 with the main screen's state; its new battle screen's 105205 brings 105101, 105102,
+// the round as the server's state holds it (105103) and the step (105108).
 using System;
 using System.Collections.Generic;
 using System.Linq;

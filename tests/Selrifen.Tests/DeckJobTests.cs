@@ -23,14 +23,12 @@ public class DeckJobTests : GameTest
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
 	}
 
-	// a new role is made in a first run; the account then gets past the tutorial (which keeps the card detail shut) and
-	// whatever setup asks, and the commands run in a second run from the main screen
+	// a new role is made in a first run, which gets past the tutorial (which keeps the card detail shut); the account then
+	// gets whatever setup asks, and the commands run in a second run from the main screen
 	string Ready(string account, string name, string commands, Action<Account> setup = null)
 	{
-		Passed(Play.Run(Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name
-			+ "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 60; quit"));
+		MakeRole(account, name);
 		Account a = server.Find(account);
-		a.Rates.Add(62);
 		setup?.Invoke(a);
 		string output = Play.Run(Login(account) + "until GameMain/playerNameForm/playerName 60; wait 1; " + commands);
 		Passed(output);

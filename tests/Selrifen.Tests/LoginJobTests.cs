@@ -137,7 +137,7 @@ public class LoginJobTests : GameTest
 	public void S9_ANamedAccountGoesStraightToTheMainScreenWithTheStateTheServerPushes()
 	{
 		string data = Play.NewDataPath();
-		Passed(Play.Run(CreateRole("lj09acct", "守望者"), data));
+		Passed(Play.Run(CreateRole("lj09acct", "守望者") + SkipGuide, data));
 		LocalServer.Account a = server.Find("lj09acct");
 		a.Gold = 4321;
 		a.Dust = 77;
@@ -159,7 +159,8 @@ public class LoginJobTests : GameTest
 	[Fact]
 	public void S17_TipsShowAndGoAway()
 	{
-		string output = Play.Run(CreateRole("lj17acct", "传令兵") + "call GameMain.ShowSocialUI true; "
+		MakeRole("lj17acct", "传令兵");
+		string output = Play.Run(Boot + Login("lj17acct") + "until GameMain/playerNameForm/playerName 40; call GameMain.ShowSocialUI true; "
 			+ "click GameMain/GameMainCanvasObj/UISocialForm(Clone)/m_friendBtn; click GameMain/GameMainCanvasObj/UISocialForm(Clone)/m_challengeBtn; "
 			+ "screen; wait 3; screen");
 		Passed(output);

@@ -16,10 +16,11 @@ public class MetaJobTests : GameTest
 	{
 	}
 
+	// a role past the tutorial, logged in again
 	static string NewRole(string account, string name)
 	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 60; wait 2; ";
+		MakeRole(account, name);
+		return Main(account);
 	}
 
 	static void Passed(string output)
@@ -184,7 +185,7 @@ public class MetaJobTests : GameTest
 	// a role made by a first run, logged in again by the second
 	Account Role(string account, string name)
 	{
-		Assert.Contains("exit=0", Play.Run(NewRole(account, name) + "quit"));
+		MakeRole(account, name);
 		return server.Find(account);
 	}
 

@@ -21,8 +21,7 @@ public class ModeJobTests : GameTest
 
 	Account NewRole(string account, string name, Action<Account> standing)
 	{
-		string output = Play.Run(Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 1; quit");
-		Assert.Contains("exit=0", output);
+		MakeRole(account, name);
 		Account a = server.Find(account);
 		standing(a);
 		return a;

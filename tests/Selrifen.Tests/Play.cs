@@ -103,9 +103,10 @@ public abstract class GameTest
 	protected static void MakeRole(string account, string name)
 	{
 		Play.Run("until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until UIGuideManagerForm(Clone) 60; "
-			+ "call UIGM.OnClick 201; wait 1; quit");
+			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; " + SkipGuide + "quit");
 	}
+
+	protected const string SkipGuide = "until UIGuideManagerForm(Clone) 60; call UIGM.OnClick 201; wait 1; ";
 
 	// the text of the screen dumped by the n-th "screen" command
 	protected static string Screen(string output, int n)

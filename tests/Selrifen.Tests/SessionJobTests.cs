@@ -19,9 +19,11 @@ public class SessionJobTests : GameTest
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
 	}
 
+	// a role past the tutorial, logged in again
 	static string NewRole(string account, string name)
 	{
-		return Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; ";
+		MakeRole(account, name);
+		return Login(account) + "until GameMain/ 60; wait 2; ";
 	}
 
 	// the vitality countdown (from the server clock) of a player who has spent vitality, shown on the war map
@@ -45,7 +47,8 @@ public class SessionJobTests : GameTest
 	[Fact]
 	public void DroppedLinkReconnectsToTheMainScreen()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("sbdrop01", "断线甲") + "until MessageTipControl/reconnectObj 60; wait 12; screen"));
+		string login = NewRole("sbdrop01", "断线甲");
+		Task<string> run = Task.Run(() => Play.Run(login + "until MessageTipControl/reconnectObj 60; wait 12; screen"));
 		WaitFor("sbdrop01", x => x.Name == "断线甲" && x.GsLink != null);
 		Thread.Sleep(2000);
 		server.Drop();
@@ -79,7 +82,8 @@ public class SessionJobTests : GameTest
 	[Fact]
 	public void SecondLoginElsewhereAndForcedLogoutReturnToTheTitle()
 	{
-		Task<string> first = Task.Run(() => Play.Run(NewRole("sbkick01", "顶号甲")
+		string login = NewRole("sbkick01", "顶号甲");
+		Task<string> first = Task.Run(() => Play.Run(login
 			+ "until 您的账号已在其他设备上登录 60; click MessageBoxPrefab(Clone)/okBtn2; until Title/inputLoginAccount 30; wait 12"));
 		WaitFor("sbkick01", x => x.Name == "顶号甲" && x.GsLink != null);
 		Thread.Sleep(8000);
@@ -105,7 +109,8 @@ public class SessionJobTests : GameTest
 	[Fact]
 	public void NewDayOffersTheSignInAndTheGiftsAgain()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("sbday01", "新日甲") + "screen; until GameMain/BoonTipScale 60; screen"));
+		string login = NewRole("sbday01", "新日甲");
+		Task<string> run = Task.Run(() => Play.Run(login + "screen; until GameMain/BoonTipScale 60; screen"));
 		Account a = WaitFor("sbday01", x => true);
 		a.SignDeal = 1;
 		WaitFor("sbday01", x => x.Name == "新日甲");
@@ -122,7 +127,8 @@ public class SessionJobTests : GameTest
 	[Fact]
 	public void PauseAndFocusSwitchTheOnlineState()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("sbpause01", "暂停甲") + "wait 2; pause on; focus off; wait 3; pause off; focus on; wait 2"));
+		string login = NewRole("sbpause01", "暂停甲");
+		Task<string> run = Task.Run(() => Play.Run(login + "wait 2; pause on; focus off; wait 3; pause off; focus on; wait 2"));
 		WaitFor("sbpause01", x => x.Name == "暂停甲" && x.Show().Online == 1);
 		WaitFor("sbpause01", x => x.Show().Online == 0, 30);
 		WaitFor("sbpause01", x => x.Session != null && x.Show().Online == 1, 10);

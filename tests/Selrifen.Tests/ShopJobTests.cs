@@ -20,10 +20,11 @@ public class ShopJobTests : GameTest
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
 	}
 
+	// a role past the tutorial, logged in again
 	static string NewRole(string account, string name)
 	{
-		return Login(account) + "until CreatePlayer/inputName; type CreatePlayer/inputName " + name
-			+ "; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 40; ";
+		MakeRole(account, name);
+		return Login(account) + "until GameMain/playerNameForm/playerName 40; ";
 	}
 
 	static void Passed(string output)
