@@ -100,10 +100,10 @@ public abstract class GameTest
 	// a new role meets the tutorial at once: its first scripted battle starts on the main screen. A role for another job is
 	// made in a run of its own that skips the tutorial with the GM panel's 跳过新手 (&skipnewbie), which the game leaves
 	// behind at its next start; the test's own run then logs the role in again.
-	protected static void MakeRole(string account, string name)
+	protected static void MakeRole(string account, string name, string dataPath = null)
 	{
 		Play.Run("until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; " + SkipGuide + "quit");
+			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; " + SkipGuide + "quit", dataPath);
 	}
 
 	protected const string SkipGuide = "until UIGuideManagerForm(Clone) 60; call UIGM.OnClick 201; wait 1; ";

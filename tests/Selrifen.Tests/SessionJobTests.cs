@@ -138,9 +138,10 @@ public class SessionJobTests : GameTest
 	[Fact]
 	public void AudioSettingsAndLanguageLastAcrossARestart()
 	{
+		// the role is made on this device: its creation writes the sound setting that the settings panel reads back
 		string dataPath = Play.NewDataPath();
-		string output = Play.Run(NewRole("sbset01", "设置甲")
-			+ "call GameMain.ShowSetUI true; toggle GameMain/m_setPanel/BgmToggle off; call GameSetting.BgmToggleChange; slide GameMain/m_setPanel/soundSlider 0.25; call GameSetting.SoundSliderChange; "
+		MakeRole("sbset01", "设置甲", dataPath);
+		string output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; toggle GameMain/m_setPanel/BgmToggle off; call GameSetting.BgmToggleChange; slide GameMain/m_setPanel/soundSlider 0.25; call GameSetting.SoundSliderChange; "
 			+ "pick GameMain/LanguagePanel/LanguageDropDown 1; call GameMain.切换语言; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
 		Assert.Contains("exit=0", output);
 		output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; screen", dataPath);
