@@ -1,4 +1,5 @@
-// Stand-in for the game server: a new account, a new day, and the state pushed when the main screen has loaded (102203).
+// Stand-in for the game server: a new account (the campaign barriers its wins open), a new day, and the state pushed when the
+// main screen has loaded (102203), with the offer to rejoin a running fight (105109).
 using System;
 using System.Collections.Generic;
 using System.Linq;

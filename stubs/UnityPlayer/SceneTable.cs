@@ -75,7 +75,8 @@ namespace UnityPlayer
             { "TaskControl.mItems3.mItemindex", "4" },
         };
 
-        // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field").
+        // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field"; a child of each of
+        // Children's objects: "Type.field/path/name/child").
         public static readonly string[] Hidden = { "GameMain.m_setPanel", "MessageTipControl.reconnectObj", "BattleUI_Sys.获胜画面", "BattleUI_Sys.失败画面", "BattleUI_Sys.确认回合结束窗口", "BattleUI_Sys.m_ChangeCardPanel", "BattleUI_Sys.EndTurnButton", "PackDetailShow.PackDetailTran", "PackDetailShow.mPayItem", "TaskControl.TaskCanvas",
             "AchievementControl.AchievementCanvas", "AchievementControl.ItemTemplate", "AchievementControl.InfoPanel",
             "ChallengeItem.m_requesterVictory", "ChallengeItem.m_accepterVictory", "BroadcastSys.broadObj", "BroadcastSys.公告Obj", "BroadcastSys.公告详细",

@@ -288,7 +288,8 @@ public class MetaJobTests : GameTest
 	[Fact]
 	public void M16_AnnouncementShowsOnTheMarqueeAndPaysItsReward()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("mnote01", "公告甲")
+		string login = NewRole("mnote01", "公告甲");
+		Task<string> run = Task.Run(() => Play.Run(login
 			+ "until 停服维护 60; wait 1; screen; call BroadcastSys.打开公告; wait 1; call NoticeItem.OnClick; wait 1; screen; call BroadcastSys.领取公告奖励; wait 2; screen"));
 		WaitFor("mnote01", x => x.Name == "公告甲" && x.GsLink != null && x.Session != null);
 		Thread.Sleep(4000);
