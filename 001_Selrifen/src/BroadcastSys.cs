@@ -209,7 +209,7 @@ public class BroadcastSys : MonoBehaviour
 	#region 清空走马灯队列
 	public void RrefreshLamp()
     {
-        走马灯队列 = GameCenter.lampMessagelSystem.LampList;
+        走马灯队列 = new List<string>(GameCenter.lampMessagelSystem.LampList);
         播放走马灯(true);
     }
 

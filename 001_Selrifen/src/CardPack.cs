@@ -136,7 +136,7 @@ public class CardPack : MonoBehaviour
         else
             IntegralCountText.text = LanguageTool.GetTextByKey("种族包首次购买显示");
         //判断是否满足卡包的解锁条件
-        var isUnlock = Player.判断是否满足解锁条件(Pack.cardBean.Unlock);
+        var isUnlock = UITool.isUnlockPack || Player.判断是否满足解锁条件(Pack.cardBean.Unlock);
 
         if (isUnlock)
         {

@@ -171,6 +171,7 @@ public class CardPackageSystem
         if (msg.Result == 0)
         {
             Player.PlayerData.PackageNumber += msg.PayTimes;
+            Player.PlayerData.Points += SrcFactory.t_cardshopContainer.GetBean(msg.PackageId).Mark;
             Player.AddRewards(msg.Cards);
             for (int i = 0; i < packStrucs.Count; i++)
             {

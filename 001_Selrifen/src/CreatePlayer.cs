@@ -17,6 +17,7 @@ public class CreatePlayer : MonoBehaviour
     private void Start()
     {
         Network.Instance.isLogin = true;
+        Network.注册消息(RalsaRa.MsgType.ACK_LOGINSUCCESS, Player.消息处理_登录成功);
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIStartCartoon, 消息处理_创建角色结果);
         AudioPlayer.SetVolume(AudioTypeCode.Music, 1.0f);
         PlayerPrefs.SetInt("mute", 1);

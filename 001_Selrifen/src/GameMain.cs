@@ -167,6 +167,7 @@ public class GameMain : MonoBehaviour {
 
         // 注册签到刷新回调
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UISignIn_Tip, 检测福利红点);
+        Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UISignIn_Tip, OnSignInRefresh);
         //战斗中播放录像
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIBattleVideo, 消息处理_请求录像数据结果);
         //播放主界面音乐
@@ -206,6 +207,9 @@ public class GameMain : MonoBehaviour {
         前往客服中心界面.SetActive(false);
         LanguageDropDown.transform.parent.localScale = Vector3.zero;
 
+        Network.注册消息(MsgType.ACK_LOGINSUCCESS, Player.消息处理_登录成功);
+        BuffBtn.onClick.AddListener(() => UINewPlayerBuffForm.Instance.OpenGoBuff());
+
         this.initGuide();
     }
     private Timer welfareTimer;
@@ -218,6 +222,7 @@ public class GameMain : MonoBehaviour {
 
         // 取消签到刷新
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Tip, 检测福利红点);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Tip, OnSignInRefresh);
     }
 
     public void initGuide()
@@ -653,6 +658,7 @@ public class GameMain : MonoBehaviour {
     {
         playerNameForm.SetPlayerName(Player.名称);
         playerNameForm.SetPlayerHead(Player.PlayerData.Head);
+        playerNameForm.SetPlayerLv(Player.玩家数据.等级);
         playerHeadIconForm.InitHeadIcon();
 
         var t_flagBean = SrcFactory.t_flagContainer.GetList;

@@ -20,6 +20,17 @@ public class IntegralSystem
         integralRewards.Clear();
     }
 
+    public void ResIntegralReward(ResCardPointRewardMessage msg)
+    {
+        if (msg.Result == 0)
+        {
+            integralRewards[msg.RewardId] = msg.SelectIndex;
+            Player.AddRewards(msg.Rewards);
+            MessageBox.ShowReward(msg.Rewards);
+        }
+        Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UIIntegral_Refresh);
+    }
+
     public void Update()
     {
     }

@@ -246,7 +246,7 @@ public class PackDetailShow : MonoBehaviour
         // True when purchases are unlimited (Num == -1) or some remain, so Num 3 with mPackNum 0
         // gives false and both buttons are greyed.
         bool isAllGet = _mPackCache.cardBean.Num == -1 || mPackNum > 0;
-        if(isAllGet && Player.判断是否满足解锁条件(_mPackCache.cardBean.Unlock))
+        if(isAllGet && (UITool.isUnlockPack || Player.判断是否满足解锁条件(_mPackCache.cardBean.Unlock)))
         {
             // The unaffordable price turns red and only its own button is disabled, so a player
             // short on gold can still pay with diamonds.

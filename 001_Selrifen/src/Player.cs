@@ -820,6 +820,19 @@ public class Player
         }  ;
         return 判断是否满足解锁条件((int)功能枚举);
     }
+    /// <summary>
+    /// 第二条连接登录成功：角色创建时间与是否新手账号
+    /// </summary>
+    public static void 消息处理_登录成功(System.IO.MemoryStream ms)
+    {
+        玩家存档数据 data = ProtoBuf.Serializer.Deserialize<玩家存档数据>(ms);
+        if (玩家数据 == null)
+        {
+            玩家数据 = new 玩家存档数据();
+        }
+        玩家数据.角色创建时间 = data.角色创建时间;
+        玩家数据.新手账号 = data.新手账号;
+    }
     public static void InitGuide(ResPlayerNewbieInfoMessage msg)
     {
         var list = msg.Rates;

@@ -84,9 +84,12 @@ public class playerProperty : MonoBehaviour
     {
         try
         {
-            // The reply is only deserialised; a failure to read it is logged and otherwise
-            // ignored.
+            // A failure to read the reply is logged and otherwise ignored.
             消息_临时加钱 player = ProtoBuf.Serializer.Deserialize<消息_临时加钱>(ms);
+            Player.PlayerData.Gold += player.coin;
+            Player.PlayerData.Diamonds += player.diamond;
+            Player.PlayerData.Dust += player.crystal;
+            Player.刷新信息();
         }
         catch (Exception)
         {

@@ -39,6 +39,7 @@ public class SignSystem
         SignTimes = msg.SiginTimes;
         SignRounds = msg.SigninRound;
         SignDeal = 1;
+        GameCenter.gameMainSystem.signInfo = msg;
         Player.AddRewards(msg.Rewards);
         Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UISignIn_Refresh, msg);
         Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UISignIn_Click);

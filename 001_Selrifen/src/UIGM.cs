@@ -13,7 +13,7 @@ public class UIGM : MonoBehaviour
     public GameObject mPanel;
     void Start()
     {
-
+        Network.注册消息(RalsaRa.MsgType.S2C_GM命令执行结果, GM命令执行结果);
     }
 
     public void ActiveBtn() {
@@ -168,6 +168,9 @@ public class UIGM : MonoBehaviour
                 break;
             case GM命令执行结果枚举.加钻石成功:
                 Player.PlayerData.Diamonds += 执行结果.结果.数量;
+                break;
+            case GM命令执行结果枚举.加粉尘成功:
+                Player.PlayerData.Dust += 执行结果.结果.数量;
                 break;
             case GM命令执行结果枚举.加抽卡包积分成功:
                 Player.PlayerData.Points += 执行结果.结果.数量;

@@ -11,6 +11,10 @@ namespace LocalServer
     public partial class Account
     {
         public List<ClientChatInfo> Chats = new List<ClientChatInfo>();
+        public DateTime Created = DateTime.UtcNow;
+        public int Points, MonthCard, Paid;
+        public Dictionary<int, int> PointRewards = new Dictionary<int, int>();
+        public HashSet<int> GmOpened = new HashSet<int>(), OpenPacks = new HashSet<int>();
     }
 
     // a challenge between two players (SocialSystem): ChallengeType 1 = to the world (anyone accepts), 2 = to a friend
@@ -42,7 +46,12 @@ namespace LocalServer
                         a.Rates.Add(r.Rates);
                     }
                     break;
-                case ReqPlayerHonorMessage _: s.Send(new ResPlayerHonorMessage() { Honor = a.Honor }); break;
+                case ReqPlayerHonorMessage _:
+                    // the counts the server keeps: the fun-match wins and the campaign's won barriers
+                    a.Honor.YuleWin = a.YuleWinTimes;
+                    a.Honor.Battle = a.Battles.Values.Sum(b => b.Barriers.Sum(x => x.Success));
+                    s.Send(new ResPlayerHonorMessage() { Honor = a.Honor });
+                    break;
                 case ReqSetHeadMessage r:
                     bool owned = a.Heads.ContainsKey(r.HeadId) && (a.Heads[r.HeadId].Limit == 0 || a.Heads[r.HeadId].Limit > Now);
                     if (owned)
@@ -96,6 +105,7 @@ namespace LocalServer
                 case ReqCancelChallengeMessage _: EndChallenge(challenges.Find(x => x.Sender == a && !x.Accepted), x => new ResCancelChallengeMessage() { Challenge = x }); break;
                 case ReqRefuseChallengeMessage r: EndChallenge(challenges.Find(x => x.Id == r.ChallengeId && x.Receiver == a && !x.Accepted), x => new ResRefuseChallengeMessage() { Challenge = x }); break;
                 case ReqGmCommandMessage r: Gm(s, a, r.GmCommand); break;
+                case ReqCardPointRewardMessage r: PointReward(s, a, r.RewardId, r.SelectIndex); break;
                 default:
                     HandleBattle(s, a, m);
                     HandleMode(s, a, m);
@@ -128,9 +138,20 @@ namespace LocalServer
                 case 奖励类型.体力: a.Vitality += r.RewardNumber; break;
                 case 奖励类型.钻石: a.Diamond += r.RewardNumber; break;
                 case 奖励类型.卡牌:
-                    int n;
-                    a.Cards.TryGetValue(r.RewardId, out n);
-                    a.Cards[r.RewardId] = n + r.RewardNumber;
+                    for (int i = 0; i < r.RewardNumber; i++)
+                    {
+                        AddCard(a, r.RewardId);
+                    }
+                    break;
+                case 奖励类型.随机普通卡牌:
+                case 奖励类型.随机稀有卡牌:
+                case 奖励类型.随机史诗卡牌:
+                case 奖励类型.随机传说卡牌:
+                    // a card of that rarity, drawn here: the reward goes on to the client as that card
+                    List<int> pool = GameDatas.Cards_Dic.Values.Where(c => (int)c.稀有度 == r.RewardType - (int)奖励类型.随机普通卡牌).Select(c => c.ID).ToList();
+                    r.RewardType = (int)奖励类型.卡牌;
+                    r.RewardId = pool[Random.Shared.Next(pool.Count)];
+                    Add(a, r);
                     break;
             }
         }
@@ -333,7 +354,8 @@ namespace LocalServer
             int drawn;
             a.GiftDraws.TryGetValue(giftId, out drawn);
             List<Reward> rewards = new List<Reward>();
-            int result = bean == null || drawn >= bean.ReceiveNun ? 1 : bean.Condition != 0 ? 2 : 0;
+            // receiveType 1: the month card's daily gift (UIMonthCardOfBoonForm), only while the month card lasts
+            int result = bean == null || drawn >= bean.ReceiveNun ? 1 : bean.Condition != 0 || bean.ReceiveType == 1 && a.MonthCard <= Now ? 2 : 0;
             if (result == 0)
             {
                 a.GiftDraws[giftId] = drawn + 1;
@@ -364,15 +386,15 @@ namespace LocalServer
             s.Send(new ResBuyVitalityMessage() { Result = result, BuyNum = a.BuyVitalityNum });
         }
 
-        // 1 = points (score, best grade, win streak); 2 = weekly (wins of the weekly mode, none kept yet)
+        // 1 = points (score, best grade, win streak); 2 = weekly (this week's wins of the weekly mode)
         void Ranks(Session s, Account a, int type, int start, int end)
         {
-            List<Account> order = accounts.Values.Where(x => x.Name != "").OrderByDescending(x => type == 1 ? x.Score : 0).ThenBy(x => x.PlayerId).ToList();
+            List<Account> order = accounts.Values.Where(x => x.Name != "").OrderByDescending(x => type == 1 ? x.Score : x.ZhousaiWin).ThenBy(x => x.PlayerId).ToList();
             List<RankInfo> ranks = new List<RankInfo>();
             for (int i = Math.Max(0, start - 1); i < Math.Min(order.Count, end); i++)
             {
                 Account x = order[i];
-                ranks.Add(new RankInfo() { PlayerId = x.PlayerId, ShowInfo = x.Show(), Parameter1 = type == 1 ? x.Score : 0, Parameter2 = x.MaxGrade, Parameter3 = x.WinStreak });
+                ranks.Add(new RankInfo() { PlayerId = x.PlayerId, ShowInfo = x.Show(), Parameter1 = type == 1 ? x.Score : x.ZhousaiWin, Parameter2 = x.MaxGrade, Parameter3 = x.WinStreak });
             }
             s.Send(new ResRanksMessage() { RankType = type, Ranks = ranks, RankStart = start, RankEnd = end, RankCount = order.Count, MyIndex = order.IndexOf(a) + 1 });
         }
@@ -416,21 +438,89 @@ namespace LocalServer
             }
         }
 
-        // the GM panel's commands ("&addgold 9999", ...) that touch what the server keeps
+        // the GM panel's commands ("&addgold 9999", ...) on what the server keeps, each answered with the GM result
+        // (second link, UIGM.GM命令执行结果) where its kind fits, else with the state the client reads
         void Gm(Session s, Account a, string command)
         {
             string[] parts = (command ?? "").Split(' ');
             int n;
             int.TryParse(parts.Length > 1 ? parts[1] : "", out n);
+            Action<GM命令执行结果枚举, int, int> result = (type, id, num) =>
+            {
+                if (a.GsLink != null)
+                {
+                    GsSend(a.GsLink, RalsaRa.MsgType.S2C_GM命令执行结果, new GM命令执行结果(type, new 领取结果(0, id, num)));
+                }
+            };
             switch (parts[0])
             {
-                case "&addgold": a.Gold += n; break;
+                case "&addgold": a.Gold += n; result(GM命令执行结果枚举.加钱成功, 0, n); break;
                 case "&adddiamond":
-                case "&paydiamond": a.Diamond += n; break;
-                case "&addfenchen": a.Dust += n; break;
-                case "&addenergy": a.Vitality += n; s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = n, Reason = 0 }); break;
+                case "&paydiamond": a.Diamond += n; result(GM命令执行结果枚举.加钻石成功, 0, n); break;
+                case "&addfenchen": a.Dust += n; result(GM命令执行结果枚举.加粉尘成功, 0, n); break;
+                case "&addenergy": a.Vitality += n; result(GM命令执行结果枚举.加活力成功, 0, n); break;
+                case "&cardpackagepoint": a.Points += n; result(GM命令执行结果枚举.加抽卡包积分成功, 0, n); break;
+                case "&pay": a.Paid += n; result(GM命令执行结果枚举.增加充值金额成功, 0, n); break;
+                case "&addallcard":
+                    // every card up to the copies a deck may hold (a legend once)
+                    foreach (dCard c in GameDatas.Cards_Dic.Values)
+                    {
+                        int had;
+                        a.Cards.TryGetValue(c.ID, out had);
+                        int add = (c.稀有度 == 卡牌稀有度.传说 ? 1 : 3) - had;
+                        if (add > 0)
+                        {
+                            a.Cards[c.ID] = had + add;
+                            result(GM命令执行结果枚举.加卡牌成功, c.ID, add);
+                        }
+                    }
+                    break;
+                case "&addmonthcard":
+                    a.MonthCard = Math.Max(a.MonthCard, Now) + SrcFactory.t_toolsbufContainer.GetBean((int)BuffType.MONTH_CARD).BuffTime * 60;
+                    break;
                 case "&addballoon": a.Balloons++; s.Send(new ResVitalityBalloonMessage() { Balloon = a.Balloons, RecoverVitalityBalloonTime = a.BalloonTime }); break;
                 case "&restsignin": a.SignDeal = 0; s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal }); break;
+                case "&SIGNIN": Sign(s, a, null); break;
+                case "&resetbox": a.LivenessTaken.Clear(); s.Send(Liveness(a)); break;
+                case "&resetmohe":
+                    a.MoheOpening = a.MoheWin = a.MoheFail = a.MoheDraws = 0;
+                    a.MoheCards.Clear();
+                    a.MoheSelect.Clear();
+                    s.Send(Mohe(a));
+                    break;
+                // a mode open outside its hours (Mode.IsOpen)
+                case "&openjifen": a.GmOpened.Add((int)FightType.PVP积分赛); break;
+                case "&openjinku": a.GmOpened.Add((int)FightType.PVP金库); break;
+                case "&openzhousai": a.GmOpened.Add((int)FightType.PVP周赛); break;
+                case "&openmohe": a.GmOpened.Add((int)FightType.PVP流星拳赛); break;
+                case "&openpackage": a.OpenPacks.Add(n); s.Send(PackInfo(a)); break;
+                case "&checkcardpackage": s.Send(PackInfo(a)); break;
+                case "&winjinku": a.JinkuWin = n; s.Send(new ResJinkuWinTimesMessage() { WinTimes = a.JinkuWin, FailTimes = a.JinkuFail }); break;
+                case "&yulelevelto":
+                case "&funlvupto":
+                    // the fun-match wins that reach level n (t_funMatch: each level's Upgrade wins)
+                    a.YuleWinTimes = SrcFactory.t_funMatchContainer.GetList.Where(f => f.Id < n).Sum(f => f.Upgrade);
+                    s.Send(new ResYuleWinTimesMessage() { WinTimes = a.YuleWinTimes });
+                    break;
+                case "&pvemaster":
+                case "&pveboss":
+                    // every barrier (the boss barriers: all but the small islands, BarrierType 0) won to its clearance
+                    foreach (BarrierInfo b in a.Battles.Values.SelectMany(x => x.Barriers).Where(x => parts[0] == "&pvemaster" || x.BarrierType != 0))
+                    {
+                        b.Success = Math.Max(b.Success, SrcFactory.t_pveContainer.GetBean(b.BarrierId).Clearance);
+                    }
+                    s.Send(Battles(a));
+                    break;
+                case "&skipnewbie":
+                    a.Rates = SrcFactory.t_guideContainer.GetList.Select(g => g.Id).Union(a.Rates).ToList();
+                    s.Send(new ResPlayerNewbieInfoMessage() { Rates = new List<int>(a.Rates) });
+                    break;
+                case "&suicide":
+                    if (a.Fight != null && !a.Fight.Ended)
+                    {
+                        EndFight(a.Fight, 1, BattleState.游戏结束原因.玩家投降);
+                    }
+                    break;
                 case "&OPPONENTSURRENDER":
                     if (a.Fight != null && !a.Fight.Ended)
                     {
@@ -438,6 +528,22 @@ namespace LocalServer
                     }
                     break;
             }
+        }
+
+        // points rewards (t_integral): each once, when the points reach its Condition; Kind 1 pays all, 2 the chosen one.
+        // Results: 1 no such reward or claimed, 2 too few points, 3 no such choice
+        void PointReward(Session s, Account a, int id, int index)
+        {
+            T_integralBean bean = SrcFactory.t_integralContainer.GetBean(id);
+            List<Reward> all = Tables.Rewards(bean != null ? bean.Reward : null), rewards = new List<Reward>();
+            int result = bean == null || a.PointRewards.ContainsKey(id) ? 1 : a.Points < bean.Condition ? 2 : index < 0 || index >= all.Count ? 3 : 0;
+            if (result == 0)
+            {
+                a.PointRewards[id] = index;
+                rewards = bean.Kind == 1 ? all : new List<Reward>() { all[index] };
+                rewards.ForEach(r => Add(a, r));
+            }
+            s.Send(new ResCardPointRewardMessage() { RewardId = id, SelectIndex = index, Result = result, Rewards = rewards });
         }
 
         // errors as SocialSystem.OnChallengeError: 2 deck not legal, 3 no such player, 4 the challenger is in a challenge,

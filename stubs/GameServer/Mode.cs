@@ -135,9 +135,9 @@ namespace LocalServer
                 case FightType.PVP流星拳赛: openAt = d.流星拳赛相关 == null ? (Func<DateTime, bool>)null : t => d.流星拳赛相关.开启UTC时段.Contains(t.Hour); break;
                 default: openAt = null; break;
             }
-            if (openAt == null)
+            if (openAt == null || a.GmOpened.Contains(fightType))
             {
-                // open all the time: the countdown runs to the season's end
+                // open all the time (or opened by the GM panel): the countdown runs to the season's end
                 change = JifenScore(a).SeasonTime;
                 return true;
             }

@@ -45,7 +45,8 @@ namespace LocalServer
                     return;
                 }
                 a.GsLink = link;
-                GsSend(link, MsgType.ACK_LOGINSUCCESS, 0);
+                // the role's creation time and whether it is still new (UINewPlayerBuffForm: 720 hours)
+                GsSend(link, MsgType.ACK_LOGINSUCCESS, new 玩家存档数据() { 角色创建时间 = a.Created, 新手账号 = DateTime.UtcNow - a.Created < TimeSpan.FromHours(720) });
                 GsSend(link, MsgType.S2C_公告更新, Notices);
                 GsSend(link, MsgType.S2C_商店按时自动刷新, DateTime.Now.Date.AddDays(1).ToUniversalTime());
             });
@@ -68,6 +69,14 @@ namespace LocalServer
                 foreach (var c in a != null ? GameDatas.Cards_Dic : new Dictionary<int, dCard>())
                 {
                     a.Cards[c.Key] = c.Value.稀有度 == 卡牌稀有度.传说 ? 1 : 3;
+                }
+            });
+            // the test panel: every pack open to buy, whatever its unlock condition
+            on(MsgType.C2S_临时解锁卡包, ms =>
+            {
+                foreach (T_cardshopBean p in a != null ? SrcFactory.t_cardshopContainer.GetList : new List<T_cardshopBean>())
+                {
+                    a.OpenPacks.Add(p.Id);
                 }
             });
             on(MsgType.C2S_去掉战役红点, ms =>

@@ -67,7 +67,7 @@ namespace LocalServer
         }
 
         // Currency 0 = gold, 13 = diamonds; the price is t_lotter's for today's paid times (CurrencyUtil), the first
-        // Free opens cost nothing. Results as ShopControl.BuyPackCallback reads them: 1 sold out, 2 locked,
+        // Free opens cost nothing; each open earns the pack's Mark points (t_integral). Results as ShopControl.BuyPackCallback reads them: 1 sold out, 2 locked,
         // 3 gold short, 4 data error, 6 diamonds short.
         void BuyPack(Session s, Account a, int id, int payTimes, int currency)
         {
@@ -85,7 +85,7 @@ namespace LocalServer
             int type = currency == 13 ? (int)奖励类型.钻石 : (int)奖励类型.金币;
             int price = currency == 13 ? diamond : gold;
             int result = p == null || payTimes != p.PayTimes || currency != 0 && currency != 13 ? 4
-                : !PackUnlocked(a, bean.Unlock) ? 2
+                : !a.OpenPacks.Contains(id) && !PackUnlocked(a, bean.Unlock) ? 2
                 : bean.Num > 0 && p.TotalTimes >= bean.Num ? 1
                 : Currency(a, type) < price ? (currency == 13 ? 6 : 3) : 0;
             ResBuyCardPackageMessage reply = new ResBuyCardPackageMessage() { Result = result, PackageId = id, PayTimes = p != null ? p.PayTimes : 0 };
@@ -94,6 +94,7 @@ namespace LocalServer
                 Pay(a, type, price);
                 p.PayTimes++;
                 p.TotalTimes++;
+                a.Points += bean.Mark;
                 reply.PayTimes = p.PayTimes;
                 reply.Cards = OpenPack(a, bean);
                 Count(a, 任务枚举.开启卡包);

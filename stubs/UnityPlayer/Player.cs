@@ -67,7 +67,7 @@ namespace UnityPlayer
                     case "until": return Until(a[1], a.Count > 2 ? Num(a[2]) : 30);
                     case "call": return Call(a[1], a.Skip(2).ToArray());
                     case "click": return Fail(ExecuteEvents.Click(Find(a[1])), "nothing at " + a[1] + " took the click");
-                    case "type": return Use<InputField>(a[1], f => f.text = a[2]);
+                    case "type": return Find(a[1])?.GetComponents<InputField>().Length == 0 ? Use<Text>(a[1], t => t.text = a[2]) : Use<InputField>(a[1], f => f.text = a[2]);
                     case "toggle": return a[2] != "on" && a[2] != "off" ? Fail(false, "toggle takes on or off") : Use<Toggle>(a[1], t => t.isOn = a[2] == "on");
                     case "slide": return Use<Slider>(a[1], s => s.value = (float)Num(a[2]));
                     case "pick": return Use<Dropdown>(a[1], d => d.value = int.Parse(a[2], CultureInfo.InvariantCulture));

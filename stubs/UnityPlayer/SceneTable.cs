@@ -19,7 +19,7 @@ namespace UnityPlayer
             { "Title", new[] { "Title", "Selrifen.SelrifenSDK.SelrifenSDKCallBack", "MessageBox", "MessageTipControl" } },
             { "CreatePlayer", new[] { "CreatePlayer", "MessageBox", "MessageTipControl" } },
             { "GameMain", new[] { "GameMain", "ShopControl", "CardsShop", "CardsOtherShop", "PayShop", "CardDetailShow",
-                "ReplayControl", "SceneTournament", "PveTournament", "BoxTour", "ScenePVE", "BroadcastSys", "UIGM", "playerProperty",
+                "ReplayControl", "SceneTournament", "PveTournament", "BoxTour", "ScenePVE", "BroadcastSys", "UIGM", "playerProperty", "UINewPlayerBuffForm",
                 "Selrifen.SelrifenSDK.SelrifenSDKCallBack", "MessageBox", "MessageTipControl" } },
         };
 
@@ -87,7 +87,7 @@ namespace UnityPlayer
             "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
             "PvpControl.Info", "PvpControl.PvpResult", "PvpControl.lvUpWindow", "PvpControl.卡牌介绍窗口", "PvpControl.goBonus", "PvpControl.funLvUpBonus", "PvpControl.goBonusDouble",
             "weekTour.奖励窗口", "weekTour.匹配中信息窗口", "WarMap.goBuyWinPanel", "WarMap.energyPanel", "TaskBoxItem.Tipsbox", "DeckDetail.RaceRemoveObj",
-            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone" };
+            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone", "GameMain.m_rongyuPanel" };
 
         // Serialized GameObjects that hold a prefab (only instantiated, never in the scene themselves) ("Type.field").
         public static readonly string[] Prefabs = { "GameMain.BattleScene", "GameMain.prefabDeckSelect", "DeckSelect.prefabBattleDeck" };
@@ -125,6 +125,7 @@ namespace UnityPlayer
         public static readonly Dictionary<string, string> Components = new Dictionary<string, string>
         {
             { "GameMain.m_setPanel", "GameSetting" },
+            { "GameMain.m_rongyuPanel", "rongyu" },
             { "ShopControl.AreaLength0", "PackShop" },
             { "GameMain.BattleScene", "BattleUI_Sys" },
             { "BattleUI_Sys.PcDamprefab", "UnityEngine.UI.Text" },

@@ -51,6 +51,7 @@ namespace Selrifen.NetWorker
 			Register(110102, "ResGetMailItemsMessage", "ResGetMailItemsHandler");
 			Register(112101, "ResBuyCardPackageMessage", "ResBuyCardPackageHandler");
 			Register(112102, "ResCardPackageInfoMessage", "ResCardPackageInfoHandler");
+			Register(112103, "ResCardPointRewardMessage", "ResCardPointRewardHandler");
 			Register(113101, "ResGoodsMessage", "ResGoodsHandler");
 			Register(113102, "ResShopRefreshTimesMessage", "ResShopRefreshTimesHandler");
 			Register(113103, "ResShopRefreshResultMessage", "ResShopRefreshResultHandler");
