@@ -54,8 +54,8 @@ public class MetaJobTests : GameTest
 		Assert.Equal(2, Count(claimed, "TaskPrefab(Clone)/FinishObj"));
 		Assert.DoesNotContain("TaskPrefab(Clone)/GetBtn button", claimed);
 		Assert.Contains("m_taskcontrol/mDailyValue text=\"20\"", claimed);
-		// 登录游戏 pays 10 diamonds and 100 gold, 开启2个卡包 50 dust (the second pack cost 100 gold)
-		Assert.Contains("playerNameForm/goldText text=\"1000\"", claimed);
+		// the day's sign pays 100 gold, 登录游戏 10 diamonds and 100 gold, 开启2个卡包 50 dust (the second pack cost 100 gold)
+		Assert.Contains("playerNameForm/goldText text=\"1100\"", claimed);
 		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
 		Assert.Contains("playerNameForm/fenchenText text=\"" + a.Dust + "\"", claimed);
 		Assert.Equal(1, a.Tasks[102].Reward);
@@ -89,10 +89,10 @@ public class MetaJobTests : GameTest
 		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就1""", list);
 		Assert.Matches(@"ItemTemplate\(Clone\)/GetText text=""""\n.*/FinishText\n.*/progressText text=""1/1""\n.*/taskDesc text=""成就2""", list);
 		Assert.Equal(1, a.Tasks[2].Rate);
-		// 成就1's three tiers pay 100 gold, 50 dust, then 10 diamonds and 100 gold (the won barrier 50 gold)
+		// 成就1's three tiers pay 100 gold, 50 dust, then 10 diamonds and 100 gold (the won barrier 50 gold, the day's sign 100)
 		Assert.Equal(3, a.Tasks[1].Reward);
 		Assert.Contains("playerNameForm/diamondText text=\"110\"", claimed);
-		Assert.Equal(1000 + 50 + 100 + 100, a.Gold);
+		Assert.Equal(1000 + 100 + 50 + 100 + 100, a.Gold);
 		Assert.Equal(500 + 50, a.Dust);
 		Assert.Contains("m_achievementControl/InfoPanel\n", info);
 		Assert.DoesNotContain("m_achievementControl/AchievementCanvas", jumped);
@@ -117,12 +117,12 @@ public class MetaJobTests : GameTest
 		Assert.Contains("mEmail_Title text=\"欢迎来到游戏\"", list);
 		Assert.Contains("mEmail_Addresser text=\"发件人:系统\"", list);
 		Assert.Contains("mItem_Nums0 text=\"X200\"", list);
-		Assert.Contains("playerNameForm/goldText text=\"1200\"", claimed);
+		Assert.Contains("playerNameForm/goldText text=\"1300\"", claimed);
 		Assert.Contains("playerNameForm/diamondText text=\"120\"", all);
 		Assert.DoesNotContain("mEmailItem(Clone)", deleted);
 		Assert.DoesNotContain("GameMain/EmailTipScale", closed);
 		Assert.Empty(a.Mails);
-		Assert.Equal(1200, a.Gold);
+		Assert.Equal(1300, a.Gold);
 		Assert.Equal(120, a.Diamond);
 	}
 
@@ -251,59 +251,118 @@ public class MetaJobTests : GameTest
 		}
 	}
 
+	const string Rank = "GameMain/m_rankListControl/Canvas/Bg/RankDetail/Mask/Viewport/Content/RankInfo(Clone)/";
+
+	// two ranked players with their grades and flags (the first chose the second flag, then the second head); the day's
+	// sign pops up at login and on each new day (crossday), day 6 paying a card of the rare rarity; the header's level and
+	// the honour panel with the server's counts
 	[Fact]
-	public void M12_M13_M15_RankListSignInHeadIconAndHonour()
+	public void M12_M13_M15_RankListSignInToDaySixHeadFlagLevelAndHonour()
 	{
-		Account a = Role("mprof01", "资料甲");
-		a.Head = 2;
-		string output = Play.Run(Main("mprof01") + "until \"playerIcon sprite=1101_r\" 10; call GameMain.EnterRankList; until RankInfo(Clone)/NameText 10; wait 1; screen; "
-			+ "call GameMain.OpenUIBoonForm; wait 1; screen; call UISignInOfBoonForm.SendSignMsg; wait 3; screen; "
-			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=1001_r\" 10; "
-			+ "call GameMain.ShowRongYu true; wait 2; screen");
+		Role("mprof02", "资料乙");
+		string close = "call UISignControlForm.OnClose; click MessageAwardPrefab(Clone)/OkBtn1; wait 2; ";
+		string pop = "until SignCanvas(Clone) 60; wait 3; ";
+		Task<string> run = Task.Run(() => Play.Run(NewRole("mprof01", "资料甲") + pop + "screen; " + close
+			+ "call UIPlayerNameForm.OnOpenNationalFlag; wait 1; click GameMain/国旗区域/国旗item(Clone)#2/bu; call GameMain.确定切换国家; "
+			+ "call GameMain.EnterRankList; until RankInfo(Clone)/NameText 10; wait 1; screen; call GameMain.ShowRongYu true; until 娱乐胜场 10; wait 1; screen; "
+			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem#2.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=1101_r\" 10; "
+			+ pop + close + pop + close + pop + close + pop + close + pop + "screen", null, 300));
+		Account a = WaitFor("mprof01", x => x.Head == 2);
+		for (int day = 2; day <= 6; day++)
+		{
+			Thread.Sleep(8000);
+			server.CrossDay();
+		}
+		string output = run.Result;
 		Passed(output);
-		string rank = Screen(output, 0), boon = Screen(output, 1), signed = Screen(output, 2), profile = Screen(output, 3);
-		Assert.Contains("Content/RankInfo(Clone)/NameText text=\"", rank);
-		Assert.Contains("Content/RankInfo(Clone)/Icon sprite=rank_first", rank);
-		Assert.Equal(7, Count(boon, "GroupTran/UISignItemForm(Clone)/NumText"));
-		Assert.Equal(1, a.SignTimes);
-		Assert.Equal(1, a.SignDeal);
-		Assert.Contains("playerNameForm/goldText text=\"1100\"", signed);
-		Assert.Equal(1, a.Head);
-		Assert.Contains("playerNameForm/playerIcon sprite=1001_r", profile);
-		Assert.Contains("接收消息 ： 102103", output);
+		Assert.DoesNotContain("[Exception]", output);
+		string login = Screen(output, 0), rank = Screen(output, 1), honour = Screen(output, 2), six = Screen(output, 3);
+		Assert.Equal(7, Count(login, "UISignItemForm(Clone)/DayText text=\"第"));
+		Assert.Equal(1, Count(login, "UISignItemForm(Clone)/SignedObj"));
+		Assert.Contains("MessageAwardPrefab(Clone)/message1 text=\"恭喜你获得签到奖励\"", login);
+		Assert.Contains("MessageAwardPrefab(Clone)/AwardNumText1 text=\"X100\"", login);
+		Assert.Contains("playerNameForm/goldText text=\"1100\"", login);
+		Assert.Contains("playerNameForm/plyaerLv text=\"LV " + a.Level + "\"", login);
+		foreach (string row in new[] { "资料甲\"\n.*/段位 text=\"1\"\n(?:.*\n){0,12}?.*RankInfo\\(Clone\\)/Flag sprite=us_1", "资料乙\"\n.*/段位 text=\"1\"\n(?:.*\n){0,12}?.*RankInfo\\(Clone\\)/Flag sprite=cn_1" })
+		{
+			Assert.Matches(Regex.Escape(Rank) + "NameText text=\"" + row, rank);
+		}
+		Assert.Equal(1, a.Country);
+		Assert.Contains("GameMain/m_rongyuPanel/娱乐胜场 text=\"" + a.YuleWinTimes + "场\"", honour);
+		Assert.Contains("GameMain/m_rongyuPanel/名称 text=\"资料甲\"", honour);
+		// six signs: the sixth (随机稀有卡牌) a rare card the server drew, shown by the pop-up
+		Assert.Equal(6, a.SignTimes);
+		int rare = a.Cards.Keys.Single(id => DBtools.GetCardMod(id).稀有度 == 卡牌稀有度.稀有);
+		Assert.Contains("MessageAwardPrefab(Clone)/CardTran/UICardCommonForm(Clone)/Icon sprite=" + rare + "\n", six);
+		Assert.Equal(6, Count(output, "获得奖励 【类型】"));
 	}
 
+	// two announcements: both in the list, and both run on the marquee, one after the other (15 s each)
 	[Fact]
-	public void M16_AnnouncementShowsOnTheMarqueeAndPaysItsReward()
+	public void M16_TwoAnnouncementsRunOnTheMarqueeAndOnePaysItsReward()
 	{
 		Task<string> run = Task.Run(() => Play.Run(NewRole("mnote01", "公告甲")
-			+ "until 停服维护 60; wait 1; screen; call BroadcastSys.打开公告; wait 1; call NoticeItem.OnClick; wait 1; screen; call BroadcastSys.领取公告奖励; wait 2; screen"));
+			+ "until 停服维护 60; wait 1; screen; wait 16; screen; call BroadcastSys.打开公告; wait 1; call NoticeItem.OnClick; wait 1; screen; "
+			+ "call BroadcastSys.领取公告奖励; wait 2; screen"));
 		WaitFor("mnote01", x => x.Name == "公告甲" && x.GsLink != null && x.Session != null);
 		Thread.Sleep(4000);
 		server.AddNotice("停服维护", "今晚十点停服维护");
+		server.AddNotice("版本更新", "新版本上线");
 		string output = run.Result;
 		Passed(output);
-		string marquee = Screen(output, 0), notice = Screen(output, 1), read = Screen(output, 2);
+		Assert.DoesNotContain("[Exception]", output);
+		string marquee = Screen(output, 0), second = Screen(output, 1), notice = Screen(output, 2), read = Screen(output, 3);
 		Assert.Contains("BroadcastSys/broadObj", marquee);
-		Assert.Contains("text=\"停服维护\"", marquee);
+		Assert.Contains("BroadcastSys/走马灯内容 text=\"停服维护\"", marquee);
+		Assert.Contains("BroadcastSys/broadObj", second);
+		Assert.Contains("BroadcastSys/走马灯内容 text=\"版本更新\"", second);
 		Assert.Contains("BroadcastSys/公告Obj\n", notice);
 		Assert.Contains("BroadcastSys/content/PrefabNoticeItem(Clone)/公告标题 text=\"停服维护\"", notice);
+		Assert.Contains("BroadcastSys/content/PrefabNoticeItem(Clone)/公告标题 text=\"版本更新\"", notice);
 		Assert.Contains("BroadcastSys/公告详细\n", notice);
-		Assert.Contains("text=\"今晚十点停服维护\"", notice);
 		Assert.DoesNotContain("BroadcastSys/公告详细\n", read);
-		Assert.Contains(server.Notices.Last().ID, server.Find("mnote01").NoticesRead);
+		Assert.Single(server.Find("mnote01").NoticesRead);
 	}
 
+	const string Boon = "GameMain/GameMainCanvasObj/UIBoonForm(Clone)/";
+
+	// the GM panel's results reach the header at once (gold, dust, the points that open a points reward, claimed); the
+	// month card's gift is refused until the GM panel gives a month card; the newbie banner; the test panel's pack unlock
+	// (a locked pack bought), typed money and all cards
 	[Fact]
-	public void M17_GmCommandsAndTheTestPanelChangeTheAccount()
+	public void M14_M17_GmResultsPointsRewardMonthCardNewbieBannerAndTestPanel()
 	{
-		string output = Play.Run(NewRole("mgm01", "管理甲")
-			+ "call UIGM.OnClick 1; type UIGM/mChatInput \"&addfenchen 300\"; call UIGM.SendMsg; click playerProperty/AddAllBtn; wait 2");
+		string output = Play.Run(NewRole("mgm01", "管理甲") + "until SignCanvas(Clone) 30; wait 3; call UISignControlForm.OnClose; click MessageAwardPrefab(Clone)/OkBtn1; "
+			+ "call UIGM.OnClick 1; until 11099 10; type UIGM/mChatInput \"&addfenchen 300\"; call UIGM.SendMsg; until 800 10; screen; "
+			+ "call UIGM.OnClick 18; wait 2; call GameMain.OpenUIBoonForm; until 积分达到100可领取 10; wait 1; screen; call UIIntegrationForm.领取积分; until 已领取 10; wait 1; screen; "
+			+ "call UIMonthCardOfBoonForm.GetMonthCard; wait 2; call UIGM.OnClick 23; wait 1; call UIMonthCardOfBoonForm.GetMonthCard; until 11199 10; "
+			+ "click GameMain/BuffBtn; wait 1; screen; "
+			+ "call GameMain.EnterShop; wait 2; screen; click playerProperty/UnlockBtn; call ShopControl.BackOnClick; call GameMain.EnterShop; wait 2; screen; "
+			+ "click " + Tile + "2/BuyPackBtn; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; click " + Anim + "button_panel/closeBtn; call ShopControl.BackOnClick; "
+			+ "type playerProperty/TempAddCoinInput 50; type playerProperty/TempAddDiamondInput 5; type playerProperty/TempAddCrystalInput 7; call playerProperty.AddMoney; wait 2; screen; "
+			+ "click playerProperty/AddAllBtn; wait 2");
 		Passed(output);
-		Assert.Equal(2, Count(output, "发送消息ID：302201"));
+		Assert.DoesNotContain("[Exception]", output);
 		Account a = server.Find("mgm01");
-		Assert.Equal(1000 + 9999, a.Gold);
-		Assert.Equal(500 + 300, a.Dust);
+		string gm = Screen(output, 0), points = Screen(output, 1), claimed = Screen(output, 2), banner = Screen(output, 3), locked = Screen(output, 4), open = Screen(output, 5), money = Screen(output, 6);
+		Assert.Contains("playerNameForm/goldText text=\"11099\"", gm);
+		Assert.Contains("playerNameForm/fenchenText text=\"800\"", gm);
+		Assert.Contains(Boon + "_BoonFace3/mPlayer当前积分 text=\"拥有积分：5000\"", points);
+		Assert.Contains(Boon + "_BoonFace3/领取按钮 button\n", points);
+		Assert.Contains(Boon + "_BoonFace3/已领取", claimed);
+		Assert.DoesNotContain(Boon + "_BoonFace3/领取按钮", claimed);
+		Assert.Equal(0, a.PointRewards[1]);
+		// the month card's gift: refused (2) without a month card, then 100 gold and 10 vitality
+		Assert.Equal(1, a.GiftDraws[1]);
+		Assert.True(a.MonthCard > GameServer.Now);
+		Assert.Contains("UINewPlayerBuffForm/新手公告Title text=\"新手世界\"", banner);
+		Assert.Contains("UINewPlayerBuffForm/新手公告文本 text=\"新手加成剩余29天23小时\"", banner);
+		Assert.Contains(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", locked);
+		Assert.DoesNotContain(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", open);
+		Assert.Equal(1, a.Packs[3].TotalTimes);
+		Assert.Contains("playerNameForm/goldText text=\"" + a.Gold + "\"", money);
+		Assert.Contains("playerNameForm/diamondText text=\"" + a.Diamond + "\"", money);
+		Assert.Contains("playerNameForm/fenchenText text=\"" + a.Dust + "\"", money);
 		Assert.Equal(GameDatas.Cards_Dic.Count, a.Cards.Count(c => c.Value > 0));
 	}
 }

@@ -122,8 +122,8 @@ public class ModeJobTests : GameTest
 		Assert.Contains("exit=0", output);
 		Assert.Contains("剩余包数 text=\"1/3\"", Screen(output, 0));
 		Account a = server.Find("mdbox01");
-		// joined for 500 gold and 10 vitality; two draws filled the box, the third was saved without a change
-		Assert.Equal(500, a.Gold);
+		// joined for 500 gold (of 1000 and the day's sign 100) and 10 vitality; two draws filled the box, the third was saved without a change
+		Assert.Equal(600, a.Gold);
 		Assert.Equal(20, a.MoheCards.Count);
 		Assert.Equal(3, a.MoheDraws);
 		Assert.Empty(a.MoheSelect);

@@ -102,21 +102,23 @@ public class SessionJobTests : GameTest
 		Assert.DoesNotContain("发送消息ID：100201", output.Substring(output.LastIndexOf("[Scene] Title")));
 	}
 
+	// a new day brings the day's sign (the pop-up of its reward, 50 dust on day 2) and the gifts again
 	[Fact]
-	public void NewDayOffersTheSignInAndTheGiftsAgain()
+	public void NewDayBringsTheSignInAndTheGiftsAgain()
 	{
-		Task<string> run = Task.Run(() => Play.Run(NewRole("sbday01", "新日甲") + "screen; until GameMain/BoonTipScale 60; screen"));
-		Account a = WaitFor("sbday01", x => true);
-		a.SignDeal = 1;
-		WaitFor("sbday01", x => x.Name == "新日甲");
+		Task<string> run = Task.Run(() => Play.Run(NewRole("sbday01", "新日甲") + "until SignCanvas(Clone) 30; wait 3; call UISignControlForm.OnClose; "
+			+ "click MessageAwardPrefab(Clone)/OkBtn1; wait 2; screen; until SignCanvas(Clone) 60; wait 3; screen"));
+		Account a = WaitFor("sbday01", x => x.Name == "新日甲" && x.SignTimes == 1);
 		Thread.Sleep(10000);
 		server.CrossDay();
 		string output = run.Result;
 		Assert.Contains("exit=0", output);
-		Assert.DoesNotContain("GameMain/BoonTipScale", Screen(output, 0));
-		Assert.Contains("GameMain/BoonTipScale", Screen(output, 1));
+		Assert.DoesNotContain("[Exception]", output);
+		Assert.DoesNotContain("SignCanvas(Clone)", Screen(output, 0));
+		Assert.Contains("MessageAwardPrefab(Clone)/Icon1 sprite=dust_big", Screen(output, 1));
 		Assert.Equal(2, Count(output, "发送消息ID：114202"));
-		Assert.Equal(0, a.SignDeal);
+		Assert.Equal(2, a.SignTimes);
+		Assert.Equal(1, a.SignDeal);
 	}
 
 	[Fact]

@@ -45,19 +45,19 @@ public class ShopJobTests : GameTest
 		Account a = server.Find("shpack01");
 		Assert.Contains(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", Screen(output, 0));
 		string opened = Screen(output, 1);
-		Assert.Contains("ShopControl/金币Text text=\"1000\"", opened);
+		Assert.Contains("ShopControl/金币Text text=\"1100\"", opened);
 		Assert.Contains("ShopControl/mPackShow/TitleText text=\"新手包\"", opened);
 		Assert.Contains("ShopControl/mPackShow/GoldNumText text=\"100\"", opened);
 		Assert.Contains(Anim + "button_panel/goldBtn/price text=\"100\"", opened);
 		Assert.Equal(5, Regex.Matches(opened, Regex.Escape(Anim) + @"card_\d/card01 \(2\)/card/cardNode/card/NameText text=""[^""]+""").Count);
 		string shop = Screen(output, 2);
-		Assert.Contains("ShopControl/金币Text text=\"900\"", shop);
+		Assert.Contains("ShopControl/金币Text text=\"1000\"", shop);
 		Assert.Contains("ShopControl/钻石Text text=\"80\"", shop);
 		Assert.Contains("ShopControl/粉尘Text text=\"" + a.Dust + "\"", shop);
 		Assert.DoesNotContain(Tile + "0/RemainCountText text=\"免费次数", shop);
 		Assert.DoesNotContain(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", shop);
 		Assert.Contains("text=\"四芒包已解锁\"", shop);
-		Assert.Equal(900, a.Gold);
+		Assert.Equal(1000, a.Gold);
 		Assert.Equal(80, a.Diamond);
 		Assert.Equal(2, a.Packs[1].TotalTimes);
 		Assert.Equal(1, a.Packs[2].PayTimes);
@@ -71,8 +71,8 @@ public class ShopJobTests : GameTest
 		shop = Screen(output, 0);
 		Assert.DoesNotContain(Tile + "0/RemainCountText text=\"免费次数", shop);
 		Assert.DoesNotContain(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", shop);
-		Assert.Contains("ShopControl/金币Text text=\"800\"", Screen(output, 1));
-		Assert.Equal(800, a.Gold);
+		Assert.Contains("ShopControl/金币Text text=\"900\"", Screen(output, 1));
+		Assert.Equal(900, a.Gold);
 		Assert.Equal(3, a.Packs[1].PayTimes);
 	}
 	// 启程包 sells Num (5) times: after that its tile leaves the grid, the animation offers no repeat and the server
@@ -89,11 +89,11 @@ public class ShopJobTests : GameTest
 		string shop = Screen(output, 1);
 		Assert.DoesNotMatch(Regex.Escape(Tile) + @"\d/PackText text=""启程包""", shop);
 		Assert.Matches(Regex.Escape(Tile) + @"\d/PackText text=""新手包""", shop);
-		Assert.Contains("ShopControl/金币Text text=\"0\"", shop);
+		Assert.Contains("ShopControl/金币Text text=\"100\"", shop);
 		Assert.Contains("ShopControl/钻石Text text=\"100\"", shop);
 		Account a = server.Find("shlimit01");
 		Assert.Equal(5, a.Packs[2].TotalTimes);
-		Assert.Equal(0, a.Gold);
+		Assert.Equal(100, a.Gold);
 		Assert.Equal(100, a.Diamond);
 	}
 
