@@ -1,6 +1,6 @@
-// Stand-in for the game server: the feature requests of the main screen (player, heads, tasks, liveness, sign-in,
-// shops, gifts, vitality, friends, chat, ranks, points), each computed from the account and the data tables, and the
-// tasks' and achievements' progress as the player plays.
+// Stand-in for the game server: the feature requests of the main screen (player, heads, honour, tasks, liveness,
+// sign-in, shops, gifts, vitality, friends, chat, ranks, points rewards, the GM panel), each computed from the account
+// and the data tables, and the tasks' and achievements' progress as the player plays.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -125,13 +125,13 @@ namespace LocalServer
             s.Send(new ResChatsMessage() { Chats = a.Chats.Skip(Math.Max(0, a.Chats.Count - SocialSystem.m_friendMaxMsgCount)).ToList() });
         }
 
-        // what a new day changes: tasks, liveness, sign-in (and the day's sign), shops, gifts, vitality
+        // what a new day changes: tasks, liveness, sign-in, shops, gifts, vitality
         void SendDaily(Session s, Account a)
         {
             s.Send(new ResTaskInfoMessage() { Tasks = a.Tasks.Values.ToList(), TaskRace = 0 });
             s.Send(Liveness(a));
             s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal });
-            // the day's sign comes by itself (the main screen's pop-up shows it), save a card to choose, which the player signs for
+            // the day's sign by itself, which GameMain's pop-up shows; a card to choose waits for the player's sign
             List<Reward> days = Tables.Rewards(SrcFactory.t_signinContainer.GetBean(a.SignRound)?.Reward);
             if (a.SignDeal == 0 && a.SignTimes < days.Count && days[a.SignTimes].RewardType != (int)奖励类型.FIX_CHOOSE_CARD)
             {

@@ -67,8 +67,9 @@ namespace LocalServer
         }
 
         // Currency 0 = gold, 13 = diamonds; the price is t_lotter's for today's paid times (CurrencyUtil), the first
-        // Free opens cost nothing; each open earns the pack's Mark points (t_integral). Results as ShopControl.BuyPackCallback reads them: 1 sold out, 2 locked,
-        // 3 gold short, 4 data error, 6 diamonds short.
+        // Free opens cost nothing; each open earns the pack's Mark points. Results as ShopControl.BuyPackCallback reads
+        // them: 1 sold out, 2 locked (unless the test panel or the GM panel opened it), 3 gold short, 4 data error,
+        // 6 diamonds short.
         void BuyPack(Session s, Account a, int id, int payTimes, int currency)
         {
             T_cardshopBean bean = SrcFactory.t_cardshopContainer.GetBean(id);
