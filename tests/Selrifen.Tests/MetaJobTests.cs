@@ -274,9 +274,10 @@ public class MetaJobTests : GameTest
 			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem#2.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=1101_r\" 10; "
 			+ pop + close + pop + close + pop + close + pop + close + pop + "screen", null, 300));
 		Account a = WaitFor("mprof01", x => x.Head == 2);
+		// a new day once the player has closed the last pop-up
 		for (int day = 2; day <= 6; day++)
 		{
-			Thread.Sleep(8000);
+			Thread.Sleep(10000);
 			server.CrossDay();
 		}
 		string output = run.Result;
