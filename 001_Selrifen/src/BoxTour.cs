@@ -194,6 +194,14 @@ public class BoxTour : MonoBehaviour
 
     private void JoinMagicBoxAniamtion()
     {
+        if (GameCenter.magicBoxSystem.FreeTimes <= 0)
+        {
+            SimpleJSON.JSONNode cost = SimpleJSON.JSON.Parse(SrcFactory.t_boxcostContainer.GetBean(m_diamondTog.isOn ? 1 : 2).Cost);
+            for (int i = 0; i < cost.Count; i++)
+            {
+                CurrencyUtil.UsePlayerCurrent(cost[i][0].AsInt, cost[i][1].AsInt);
+            }
+        }
         StartCoroutine(等待报名反馈());
     }
 

@@ -190,6 +190,7 @@ public class MagicBoxPVPSystem
         if (msg.Win == 1)
         {
             WinReward = msg.Rewards;
+            Player.AddRewards(msg.Rewards);
         }
         else
         {
@@ -202,6 +203,7 @@ public class MagicBoxPVPSystem
 
     public void onResMoheCompleteVictoryRewardHandler(ResMoheCompleteVictoryRewardMessage msg)
     {
+        Player.AddRewards(msg.Rewards);
         if (msg.Rewards.Count > 0)
         {
             Singleton<EventManager>.Instance.Broadcast<int, int, int>(UIEventDefine.UIMagicBoxVictory, msg.Rewards[0].RewardType, msg.Rewards[0].RewardId, msg.Rewards[0].RewardNumber);

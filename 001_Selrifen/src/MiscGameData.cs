@@ -155,6 +155,8 @@ public class MiscGameData
 	public double 金库匹配最长间隔;
 	[ProtoMember(73)]
 	public int 金库胜利奖励金币数量;
+	[ProtoMember(139)]
+	public string 金库全胜奖励; // [[奖励类型,数量]]
 	[ProtoMember(74)]
 	public int[] 第一场PVE抓牌顺序;
 	[ProtoMember(75)]

@@ -63,6 +63,7 @@ public class OceanStarSystem
         {
             GameMainSystem.战斗前页面 = 战斗前页面类型.星海;
             WinReward = msg.Rewards;
+            Player.AddRewards(msg.Rewards);
         }
         else
         {

@@ -193,6 +193,7 @@ public class PVPSystem
     {
         Player.PlayerData.PVP_DanBest = msg.MaxGrade;
         Player.PlayerData.PVP_DanIntegral += (int)msg.ChangeScore;
+        Player.AddRewards(msg.Rewards);
         GameMainSystem.战斗前页面 = 战斗前页面类型.积分赛;
 
         if (msg.Win == 1)
@@ -226,6 +227,7 @@ public class PVPSystem
     public void OnScoreRewardInfoMessage(ResJifenScoreRewardInfoMessage msg)
     {
         Player.PlayerData.HistoryRank = Player.获取玩家段位(msg.HistoryScore);
+        PVPOldRank = msg.HistoryScore > 0 ? Player.PlayerData.HistoryRank : 0;
     }
 
     //取消匹配
@@ -266,6 +268,7 @@ public class PVPSystem
     //娱乐赛 返回Type为2
     public void onResYuleLevelRewardHandler(ResYuleLevelRewardMessage msg)
     {
+        Player.AddRewards(msg.Rewards);
         Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UIPVPYuLeRefresh);
         Singleton<EventManager>.Instance.Broadcast(UIEventDefine.UIPVPYuLeUp, msg.YuleLevel, msg.Rewards);
     }
@@ -274,6 +277,7 @@ public class PVPSystem
     public void onResYuleRewardHandler(ResYuleRewardMessage msg)
     {
         Player.PlayerData.YuLeWinTime = msg.WinTimes;
+        Player.AddRewards(msg.Rewards);
         GameMainSystem.战斗前页面 = 战斗前页面类型.娱乐赛;
         if (msg.Win == 1)
         {

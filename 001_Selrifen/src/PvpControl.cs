@@ -264,6 +264,7 @@ public class PvpControl : MonoBehaviour
         matching.onClick.AddListener(开始匹配_OnClick);
         cancelMatching.onClick.AddListener(放弃PVP_OnClick);
         BackBtn.onClick.AddListener(OnBackClicked);
+        m_getAwardBtn.onClick.AddListener(getRankAward);
         NameTxt.text = Player.名称;
 
         if (UIGuideManagerForm.Instance != null && UIGuideManagerForm.Instance.isGuide)
@@ -956,14 +957,16 @@ public class PvpControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the panel first and sends the claim request only when canGetAward allows it.
+    /// Closes the panel first and sends the claim request (121203) only while the server reports a
+    /// last season's rank to claim (PVPSystem.isCanGetRankAward).
     /// </summary>
     void getRankAward()
     {
         showAwardPanel(false);
-        if (canGetAward())
+        if (GameCenter.pvpSystem.isCanGetRankAward())
         {
-            Network.Instance.GSLink.SendMsg<int>(MsgType.C2S_领取积分赛礼包, 0);
+            ReqJifenScoreRewardMessage msg = new ReqJifenScoreRewardMessage();
+            Selrifen.NetWorker.Networker.Instance.SendMessage(msg, msg.GetId());
         }
     }
 

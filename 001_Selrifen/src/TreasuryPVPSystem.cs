@@ -37,6 +37,7 @@ public class TreasuryPVPSystem
 	public void onResJinkuCompleteVictoryRewardHandler(ResJinkuCompleteVictoryRewardMessage msg)
 	{
 		this.IsCompleteVictory = true;
+		Player.AddRewards(msg.Rewards);
 		int i = 0;
 		int count = msg.Rewards.Count;
 		while (i < count)
@@ -58,6 +59,7 @@ public class TreasuryPVPSystem
 	{
 		this.WinCount = msg.WinTimes;
 		this.FailCount = msg.FailTimes;
+		Player.AddRewards(msg.Rewards);
 		if (msg.Win == 1)
 		{
 			GameMainSystem.战斗前页面 = 战斗前页面类型.金库;

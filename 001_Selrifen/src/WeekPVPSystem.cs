@@ -66,6 +66,7 @@ public class WeekPVPSystem
 	public void onResZhousaiRewardHandler(ResZhousaiRewardMessage msg)
 	{
 		this.IsWin = (msg.Win == 1);
+		Player.AddRewards(msg.Rewards);
 		this.NewForbidden.Clear();
 		if (!this.IsWin)
 		{

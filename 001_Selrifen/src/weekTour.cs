@@ -42,6 +42,7 @@ public class weekTour : MonoBehaviour
     {
         me = this;
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIWeekPVPRefresh, 刷新界面);
+        Network.注册消息(MsgType.S2C_周赛排名奖励, 消息处理_周赛排名奖励);
         挑战按钮.onClick.AddListener(挑战);
         if (m_closeBtn != null)
         {
@@ -93,6 +94,7 @@ public class weekTour : MonoBehaviour
     void OnDestroy()
     {
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIWeekPVPRefresh, 刷新界面);
+        Network.注销消息(MsgType.S2C_周赛排名奖励);
     }
     void Start()
     {
@@ -286,7 +288,7 @@ public class weekTour : MonoBehaviour
                 break;
         }
 
-        if (GameMainSystem.战斗前页面 != 战斗前页面类型.社区)
+        if (GameMainSystem.战斗前页面 != 战斗前页面类型.None)
         {
             是否领取周赛奖励 = false;
         }

@@ -217,6 +217,7 @@ namespace LocalServer
         void EndFight(Fight f, int winner, BattleState.游戏结束原因 reason)
         {
             f.Ended = true;
+            f.State.结束原因 = reason;
             Account a = f.Player;
             f.Send(new ResFightResultMessage()
             {

@@ -163,12 +163,12 @@ namespace LocalServer
             Log("link from " + s.Peer + " closed");
         }
 
-        // once a second: a new day at local midnight, vitality recovery
+        // once a second: a new day at local midnight (unless the console has already started it), vitality recovery
         void Tick()
         {
             lock (stateLock)
             {
-                if (DateTime.Now.Date != day)
+                if (DateTime.Now.Date > day)
                 {
                     CrossDay();
                 }
@@ -182,13 +182,17 @@ namespace LocalServer
         DateTime day = DateTime.Now.Date;
 
         /// <summary>
-        /// Starts a new day for every account and tells the online clients (100103 and the reset state).
+        /// Starts the server's next day for every account and tells the online clients (100103 and the reset state).
         /// </summary>
         public void CrossDay()
         {
             lock (stateLock)
             {
-                day = DateTime.Now.Date;
+                day = day.AddDays(1);
+                if (day.DayOfWeek == DayOfWeek.Monday)
+                {
+                    ZhousaiRanking();
+                }
                 foreach (Account a in accounts.Values)
                 {
                     NewDay(a);

@@ -119,6 +119,7 @@ namespace LocalServer
             SendDaily(s, a);
             s.Send(new ResRechargesMessage() { Recharges = a.Recharges.Select(p => new RechargeInfo() { GoodsId = p.Key, BuyedTimes = p.Value }).ToList() });
             s.Send(JifenScore(a));
+            s.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes });
             s.Send(Battles(a));
             s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
             s.Send(Mails(a));
@@ -168,14 +169,15 @@ namespace LocalServer
 
         ResJifenScoreMessage JifenScore(Account a)
         {
-            DateTime month = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, 1, 0, 0, 0, DateTimeKind.Utc).AddMonths(1);
+            // the season ends with the month of the server's day
+            DateTime month = day.AddDays(1 - day.Day).AddMonths(1);
             return new ResJifenScoreMessage()
             {
                 Score = a.Score,
                 MaxGrade = a.MaxGrade,
                 RewardTimes = a.ScoreRewardTimes,
                 ContinuousWinTimes = a.WinStreak,
-                SeasonTime = (int)new DateTimeOffset(month).ToUnixTimeSeconds()
+                SeasonTime = Now + (int)(month - day - DateTime.Now.TimeOfDay).TotalSeconds
             };
         }
 

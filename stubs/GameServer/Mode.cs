@@ -12,6 +12,7 @@ namespace LocalServer
     {
         public DateTime ModeDay;
         public int Season, ZhousaiWeek;
+        public long SeasonScore;
         public int YuleRewardTimes, ZhousaiWin, ZhousaiFail, ZhousaiRelive = -1;
         public List<int> ZhousaiForbidden = new List<int>();
         public int XinghaiDate, XinghaiLevel = 1, XinghaiWins;
@@ -42,6 +43,7 @@ namespace LocalServer
                 case ReqMatchPvpMessage r: MatchPvp(s, a, r.FightType, r.CardGroupId); break;
                 case ReqCancelMatchPvpMessage _: s.Send(new ResCancelMatchPvpMessage() { FightType = 0 }); break;
                 case ReqZhousaiWinTimesMessage _: s.Send(new ResZhousaiWinTimesMessage() { WinTimes = a.ZhousaiWin, FailTimes = a.ZhousaiFail, Forbidden = new List<int>(a.ZhousaiForbidden) }); break;
+                case ReqJifenScoreRewardMessage _: ScoreReward(s, a); break;
                 case ReqEnterXinghaiMessage _: s.Send(Xinghai(a)); break;
                 case ReqChallengeXinghaiBarrierMessage r: ChallengeXinghai(s, a, r); break;
                 case ReqMoheWinTimesMessage _: s.Send(Mohe(a)); break;
@@ -58,7 +60,6 @@ namespace LocalServer
                     break;
                 case ReqDeployMessage r: RecordDeploy(a, r.Deploys); break;
                 case ReqPlayFinishMessage _: NextRound(a); break;
-                case ReqSurrenderMessage _: Operate(a, 玩家操作记录类型.投降, 0, new Deploy()); break;
                 case ReqFightRecordListMessage _: s.Send(new ResFightRecordListMessage() { RecordList = new List<FightRecordInfo>(a.Records) }); break;
                 case ReqFightRecordMessage r:
                     RecordingInfo record;
@@ -101,22 +102,26 @@ namespace LocalServer
             a.XinghaiDate = date;
             a.XinghaiWins = 0;
             a.XinghaiForbidden.Clear();
-            // a new ranked season (a month): the grade reached pays its t_arenaRank reward and the score starts again
-            int season = DateTime.UtcNow.Year * 12 + DateTime.UtcNow.Month;
+            // a new ranked season (a month of the server's days): the score starts again, the grade reached is claimed with 121203
+            int season = day.Year * 12 + day.Month;
             if (a.Season != 0 && a.Season != season)
             {
-                long history = a.Score;
-                List<Reward> rewards = history > 0 ? Tables.Rewards(SrcFactory.t_arenaRankContainer.GetBean(Player.获取玩家段位(history)).Reward) : new List<Reward>();
-                rewards.ForEach(r => Add(a, r));
+                a.SeasonScore = a.Score;
                 a.Score = 0;
                 a.WinStreak = 0;
-                a.Session?.Send(new ResJifenScoreResetMessage() { Score = a.Score, HistoryScore = history, RewardTimes = a.ScoreRewardTimes, MaxGrade = a.MaxGrade });
-                if (rewards.Count > 0)
-                {
-                    a.Session?.Send(new ResJifenScoreRewardMessage() { Result = 0, Rewards = rewards });
-                }
+                a.Session?.Send(new ResJifenScoreResetMessage() { Score = a.Score, HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes, MaxGrade = a.MaxGrade });
+                a.Session?.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes });
             }
             a.Season = season;
+        }
+
+        // the last season's grade pays its t_arenaRank reward once
+        void ScoreReward(Session s, Account a)
+        {
+            List<Reward> rewards = a.SeasonScore > 0 ? Tables.Rewards(SrcFactory.t_arenaRankContainer.GetBean(Player.获取玩家段位(a.SeasonScore)).Reward) : new List<Reward>();
+            rewards.ForEach(r => Add(a, r));
+            s.Send(new ResJifenScoreRewardMessage() { Result = a.SeasonScore > 0 ? 0 : 1, Rewards = rewards });
+            a.SeasonScore = 0;
         }
 
         // ---- open windows and unlocks ----
@@ -294,6 +299,12 @@ namespace LocalServer
                     }
                     rewards.ForEach(r => Add(a, r));
                     s?.Send(new ResJinkuRewardMessage() { WinTimes = a.JinkuWin, FailTimes = a.JinkuFail, Win = won ? 1 : 0, Rewards = rewards });
+                    if (won && a.JinkuWin == d.金库胜利次数上限)
+                    {
+                        List<Reward> all = Tables.Rewards(d.金库全胜奖励);
+                        all.ForEach(r => Add(a, r));
+                        s?.Send(new ResJinkuCompleteVictoryRewardMessage() { Rewards = all });
+                    }
                     break;
                 case FightType.PVP周赛:
                     if (won)
@@ -334,8 +345,42 @@ namespace LocalServer
                     if (a.MoheWin >= d.流星拳赛相关.最大胜利次数 || a.MoheFail >= d.流星拳赛相关.允许失败次数)
                     {
                         a.MoheOpening = 0;
+                        MoheBox(a);
                     }
                     break;
+            }
+        }
+
+        // the server's new week: last week's weekly players by wins pay the 周赛排名奖励配置 row of their place (gold, dust,
+        // legendary and epic cards), told on the second link
+        void ZhousaiRanking()
+        {
+            int week = System.Globalization.ISOWeek.GetYear(day.AddDays(-1)) * 100 + System.Globalization.ISOWeek.GetWeekOfYear(day.AddDays(-1));
+            List<Account> ranked = accounts.Values.Where(x => x.ZhousaiWeek == week && x.ZhousaiWin > 0).OrderByDescending(x => x.ZhousaiWin).ToList();
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                周赛排名奖励 row = GameDatas.clientGameData.周赛排名奖励配置.FirstOrDefault(r => i + 1 <= r.最低名次);
+                if (row == null)
+                {
+                    break;
+                }
+                Account a = ranked[i];
+                消息_周赛排名奖励 msg = new 消息_周赛排名奖励() { 名次 = i + 1, 金币 = row.金币, 粉尘 = row.粉尘, 卡 = new List<int>() };
+                foreach (卡牌稀有度 rarity in Enumerable.Repeat(卡牌稀有度.传说, row.橙卡).Concat(Enumerable.Repeat(卡牌稀有度.史诗, row.紫卡)))
+                {
+                    List<dCard> pool = GameDatas.Cards_Dic.Values.Where(c => c.稀有度 == rarity).ToList();
+                    if (pool.Count > 0)
+                    {
+                        msg.卡.Add(pool[Rand.Next(pool.Count)].ID);
+                    }
+                }
+                Add(a, new Reward() { RewardType = (int)奖励类型.金币, RewardNumber = msg.金币 });
+                Add(a, new Reward() { RewardType = (int)奖励类型.粉尘, RewardNumber = msg.粉尘 });
+                msg.卡.ForEach(id => Add(a, new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = 1, RewardId = id }));
+                if (a.GsLink != null)
+                {
+                    GsSend(a.GsLink, RalsaRa.MsgType.S2C_周赛排名奖励, msg);
+                }
             }
         }
 
@@ -442,14 +487,7 @@ namespace LocalServer
                 s.Send(new ResOpenMoheFailMessage() { OpenType = openType, Reason = reason });
                 return;
             }
-            foreach (Reward c in cost)
-            {
-                Pay(a, c.RewardType, c.RewardNumber);
-                if (c.RewardType == (int)奖励类型.体力)
-                {
-                    s.Send(new ResVitalityChangeMessage() { Vitality = a.Vitality, RecoverVitalityTime = a.VitalityTime, ChangeNumber = -c.RewardNumber, Reason = 0 });
-                }
-            }
+            cost.ForEach(c => Pay(a, c.RewardType, c.RewardNumber));
             List<int> races = MoheRaces();
             a.MoheOpenTimes++;
             a.MoheOpening = 1;
@@ -460,6 +498,23 @@ namespace LocalServer
             a.MoheSelect.Clear();
             a.MoheNextRace = races.Count > 0 ? races[Rand.Next(races.Count)] : -1;
             s.Send(Mohe(a));
+        }
+
+        // the end of a run opens the box of the wins reached (one, three, six, nine, twelve): one prize of it, by weight
+        void MoheBox(Account a)
+        {
+            MiscGameData.流行拳赛相关配置 box = GameDatas.clientGameData.流星拳赛相关;
+            限制赛宝箱奖励设置[] prizes = a.MoheWin >= 12 ? box.十二胜宝箱奖励 : a.MoheWin >= 9 ? box.九胜宝箱奖励 : a.MoheWin >= 6 ? box.六胜宝箱奖励
+                : a.MoheWin >= 3 ? box.三胜宝箱奖励 : a.MoheWin >= 1 ? box.一胜宝箱奖励 : null;
+            if (prizes == null || prizes.Length == 0)
+            {
+                return;
+            }
+            int roll = Rand.Next(prizes.Sum(p => p.权重));
+            限制赛宝箱奖励设置 prize = prizes.First(p => (roll -= p.权重) < 0);
+            Reward reward = new Reward() { RewardType = (int)prize.类型, RewardNumber = Rand.Next(prize.数量下限, prize.数量上限 + 1) };
+            Add(a, reward);
+            a.Session?.Send(new ResMoheCompleteVictoryRewardMessage() { Rewards = new List<Reward>() { reward } });
         }
 
         // a draw: cards of the announced race, by the box's rarity weights; the box fills to 20 from the first draws
@@ -591,14 +646,46 @@ namespace LocalServer
             return (a.Fight != null ? a.Fight.FightId == a.RecordingId : a.RecordingOpen) && a.Recordings.TryGetValue(a.RecordingId, out rec);
         }
 
+        // a round of the battle being played has started: its snapshot, which the replay's step controls set
         void NextRound(Account a)
         {
             RecordingInfo rec;
-            if (Recorded(a, out rec))
+            if (a.Fight != null && Recorded(a, out rec))
             {
-                rec.RoundInfos.Add(new ResRoundInfoMessage() { Round = rec.RoundInfos.Count, Seed = a.Fight != null ? a.Fight.RoundSeed : 0 });
+                rec.RoundInfos.Add(RoundSnapshot(a.Fight));
                 a.RoundStart = DateTime.Now;
             }
+        }
+
+        // the state at a round's start as BattleSystem.InitDeployInfo sets it: hands, decks, lives, mana, units and frozen cells
+        static ResRoundInfoMessage RoundSnapshot(Fight f)
+        {
+            RefereeState st = f.State;
+            BoxerRoundInfo[] boxers = st.玩家状态.Select(p => new BoxerRoundInfo()
+            {
+                CardsInHand = p.CardInHand.Values.Select(c => new Card() { Id = c.ID, Guid = c.GUID, Visible = c.暴露 ? 1 : 0, ReviseCost = c.费用修正, ReviseCostForever = c.永久费用修正 }).ToList(),
+                Cards = new List<int>(p.Deck),
+                CardsInLib = new List<int>(p.CardInLib),
+                Hp = p.生命,
+                Mana = p.剩余法力
+            }).ToArray();
+            ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = f.RoundSeed, Round = st.回合数, Index = 0, FightStep = (int)游戏阶段.部署阶段, Boxer1 = boxers[0], Boxer2 = boxers[1], Fighters = new List<BaseFighter>(), Areas = new List<int>() };
+            for (int x = 0; x < 6; x++)
+            {
+                for (int y = 0; y < 3; y++)
+                {
+                    if (st.当前部署[x, y] != null)
+                    {
+                        战场单位原数据 u = st.当前部署[x, y].get();
+                        round.Fighters.Add(new BaseFighter() { Id = u.ID, X = x, Y = y, Hp = u.生命, Buffs = u.Buff.Select(b => new HashMapBean() { Key = b.Key, Value = b.Value }).ToList(), Tes = new List<int>() });
+                    }
+                    if (st.格子状态[x, y] == 格子状态枚举.冰封)
+                    {
+                        round.Areas.Add(x * 3 + y);
+                    }
+                }
+            }
+            return round;
         }
 
         // the player's deploy list as sent, the AI's plays of the round, then the end of the deploy phase with the round's seed
@@ -626,14 +713,18 @@ namespace LocalServer
             Operate(a, 玩家操作记录类型.部署阶段结束, 0, new Deploy(), f != null ? f.RoundSeed : 0);
         }
 
-        // the list row of a finished battle: the winner as Boxer1
+        // the list row of a finished battle: the winner as Boxer1; the replay's end: the winner's side, and a surrender as its operation
         void Record(Account a, Fight f, bool won)
         {
             RecordingInfo rec;
             if (a.Recordings.TryGetValue(f.FightId, out rec))
             {
-                rec.ResultInfo.Vectory = (int)f.Boxers[won ? 0 : 1].BoxerId;
+                rec.ResultInfo.Vectory = won ? 0 : 1;
                 rec.ResultInfo.Reason = (int)f.State.结束原因;
+                if (f.State.结束原因 == BattleState.游戏结束原因.玩家投降)
+                {
+                    Operate(a, 玩家操作记录类型.投降, won ? 1 : 0, new Deploy());
+                }
             }
             a.Records.Insert(0, new FightRecordInfo() { FightId = f.FightId, FightType = f.FightType, Boxer1 = f.Boxers[won ? 0 : 1], Boxer2 = f.Boxers[won ? 1 : 0], FightTime = Now });
             while (a.Records.Count > MaxRecords)

@@ -72,6 +72,8 @@ namespace UnityPlayer
             { "TaskControl.mItems1.mItemindex", "2" },
             { "TaskControl.mItems2.mItemindex", "3" },
             { "TaskControl.mItems3.mItemindex", "4" },
+            { "SceneTournament.金库活动.类型", "金库争夺" },
+            { "PveTournament.battleDeck.当前类型", "界面显示" },
         };
 
         // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field").
@@ -87,7 +89,7 @@ namespace UnityPlayer
             "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
             "PvpControl.Info", "PvpControl.PvpResult", "PvpControl.lvUpWindow", "PvpControl.卡牌介绍窗口", "PvpControl.goBonus", "PvpControl.funLvUpBonus", "PvpControl.goBonusDouble",
             "weekTour.奖励窗口", "weekTour.匹配中信息窗口", "WarMap.goBuyWinPanel", "WarMap.energyPanel", "TaskBoxItem.Tipsbox", "DeckDetail.RaceRemoveObj",
-            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone" };
+            "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone", "PveTournament.PveTourCanvas" };
 
         // Serialized GameObjects that hold a prefab (only instantiated, never in the scene themselves) ("Type.field").
         public static readonly string[] Prefabs = { "GameMain.BattleScene", "GameMain.prefabDeckSelect", "DeckSelect.prefabBattleDeck" };
@@ -105,6 +107,10 @@ namespace UnityPlayer
             { "TaskControl.mItems1", "TaskCanvas" },
             { "TaskControl.mItems2", "TaskCanvas" },
             { "TaskControl.mItems3", "TaskCanvas" },
+            { "PveTournament.battleDeck", "PveTourCanvas" },
+            { "weekTour.粉尘奖励ICON", "奖励窗口/粉尘奖励" },
+            { "weekTour.金币奖励ICON", "奖励窗口/金币奖励" },
+            { "BattleUI_Sys.EnManaNum", "enManaPanel/enManaBg" },
         };
 
         // Serialized objects that hold only what the code puts in them (a list's content), so Find makes no missing child there ("Type.field").

@@ -45,6 +45,7 @@ namespace RalsaRa
         S2C_刷新卡包次数,
         S2C_删除任务,
         S2C_经验结算,
+        S2C_周赛排名奖励,
         C2S_结束部署 = 10001,   //BattleUI_Sys adds 10001 as a plain int when the turn is ended
     }
 }
