@@ -15,6 +15,7 @@ namespace LocalServer
         public long SeasonScore;
         public int YuleRewardTimes, ZhousaiWin, ZhousaiFail, ZhousaiRelive = -1;
         public List<int> ZhousaiForbidden = new List<int>();
+        public 消息_周赛排名奖励 ZhousaiRanking;
         public int XinghaiDate, XinghaiLevel = 1, XinghaiWins;
         public List<int> XinghaiForbidden = new List<int>();
         public int MoheOpenTimes, MoheOpening, MoheWin, MoheFail, MoheDraws, MoheNextRace = -1;
@@ -42,7 +43,10 @@ namespace LocalServer
                     break;
                 case ReqMatchPvpMessage r: MatchPvp(s, a, r.FightType, r.CardGroupId); break;
                 case ReqCancelMatchPvpMessage _: s.Send(new ResCancelMatchPvpMessage() { FightType = 0 }); break;
-                case ReqZhousaiWinTimesMessage _: s.Send(new ResZhousaiWinTimesMessage() { WinTimes = a.ZhousaiWin, FailTimes = a.ZhousaiFail, Forbidden = new List<int>(a.ZhousaiForbidden) }); break;
+                case ReqZhousaiWinTimesMessage _:
+                    s.Send(new ResZhousaiWinTimesMessage() { WinTimes = a.ZhousaiWin, FailTimes = a.ZhousaiFail, Forbidden = new List<int>(a.ZhousaiForbidden) });
+                    ZhousaiRankingReward(a);
+                    break;
                 case ReqJifenScoreRewardMessage _: ScoreReward(s, a); break;
                 case ReqEnterXinghaiMessage _: s.Send(Xinghai(a)); break;
                 case ReqChallengeXinghaiBarrierMessage r: ChallengeXinghai(s, a, r); break;
@@ -351,8 +355,8 @@ namespace LocalServer
             }
         }
 
-        // the server's new week: last week's weekly players by wins pay the 周赛排名奖励配置 row of their place (gold, dust,
-        // legendary and epic cards), told on the second link
+        // the server's new week: last week's weekly players by wins get the 周赛排名奖励配置 row of their place (gold, dust,
+        // legendary and epic cards), paid when the player next opens the weekly cup (its form handles the second link's message)
         void ZhousaiRanking()
         {
             int week = System.Globalization.ISOWeek.GetYear(day.AddDays(-1)) * 100 + System.Globalization.ISOWeek.GetWeekOfYear(day.AddDays(-1));
@@ -364,7 +368,6 @@ namespace LocalServer
                 {
                     break;
                 }
-                Account a = ranked[i];
                 消息_周赛排名奖励 msg = new 消息_周赛排名奖励() { 名次 = i + 1, 金币 = row.金币, 粉尘 = row.粉尘, 卡 = new List<int>() };
                 foreach (卡牌稀有度 rarity in Enumerable.Repeat(卡牌稀有度.传说, row.橙卡).Concat(Enumerable.Repeat(卡牌稀有度.史诗, row.紫卡)))
                 {
@@ -374,14 +377,22 @@ namespace LocalServer
                         msg.卡.Add(pool[Rand.Next(pool.Count)].ID);
                     }
                 }
-                Add(a, new Reward() { RewardType = (int)奖励类型.金币, RewardNumber = msg.金币 });
-                Add(a, new Reward() { RewardType = (int)奖励类型.粉尘, RewardNumber = msg.粉尘 });
-                msg.卡.ForEach(id => Add(a, new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = 1, RewardId = id }));
-                if (a.GsLink != null)
-                {
-                    GsSend(a.GsLink, RalsaRa.MsgType.S2C_周赛排名奖励, msg);
-                }
+                ranked[i].ZhousaiRanking = msg;
             }
+        }
+
+        void ZhousaiRankingReward(Account a)
+        {
+            消息_周赛排名奖励 msg = a.ZhousaiRanking;
+            if (msg == null || a.GsLink == null)
+            {
+                return;
+            }
+            Add(a, new Reward() { RewardType = (int)奖励类型.金币, RewardNumber = msg.金币 });
+            Add(a, new Reward() { RewardType = (int)奖励类型.粉尘, RewardNumber = msg.粉尘 });
+            msg.卡.ForEach(id => Add(a, new Reward() { RewardType = (int)奖励类型.卡牌, RewardNumber = 1, RewardId = id }));
+            GsSend(a.GsLink, RalsaRa.MsgType.S2C_周赛排名奖励, msg);
+            a.ZhousaiRanking = null;
         }
 
         // ---- star ocean ----

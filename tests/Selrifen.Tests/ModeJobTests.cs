@@ -1,15 +1,25 @@
 using System;
 using System.Linq;
-using System.Threading;
+using System.Text.RegularExpressions;
 using LocalServer;
 using Xunit;
 
-// The PVP modes and replays (B5-B11), each driven through the player as a user would, against the in-process server.
-// A first run makes the role; the account's standing (fun-match wins, level) is then set on the server as earlier
-// play would have left it, and a second run logs in and plays the job.
+// The PVP modes and replays (B5-B11), each driven through the player from the main screen as a user would, against the
+// in-process server. One role is made once for the class and reaches every mode by playing: four won campaign battles
+// (level 5), three won fun matches (fun level 4) and three won ranked matches (grade 3); a month of the server's days
+// (the console's crossday) then ends the ranked season. Each test plays its mode with that role.
 [Collection("Game")]
 public class ModeJobTests : GameTest
 {
+	const string Role = "mdrole01";
+	const string Pvp = "GameMain/GameMainCanvasObj/UIPVPForm(Clone)/";
+
+	// a battle won by the GM panel's 对手投降 after the mulligan, back to the screen it started from
+	const string Won = "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; "
+		+ "call BattleUI_Sys.返回菜单; wait 2; ";
+
+	static string[] leveled;
+
 	public ModeJobTests(ServerFixture fixture) : base(fixture)
 	{
 	}
@@ -19,124 +29,219 @@ public class ModeJobTests : GameTest
 		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
 	}
 
-	Account NewRole(string account, string name, Action<Account> standing)
-	{
-		string output = Play.Run(Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 1; quit");
-		Assert.Contains("exit=0", output);
-		Account a = server.Find(account);
-		standing(a);
-		return a;
-	}
-
 	static string Main(string account)
 	{
 		return Login(account) + "until GameMain/ 60; wait 2; ";
 	}
 
-	[Fact]
-	public void RankedHubScoreMatchAndResult()
+	static void Passed(string output)
 	{
-		NewRole("mdrank01", "排位甲", a => a.YuleWinTimes = 8);
-		string output = Play.Run(Main("mdrank01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; until \"0/ 100\" 20; wait 1; screen; "
-			+ "click GameMain/GameMainCanvasObj/UIPVPWorldForm(Clone)/m_matchBtn; until BattleScene(Clone) 30; wait 3; call BattleUI_Sys.发起投降; wait 5; screen");
 		Assert.Contains("exit=0", output);
-		string hub = Screen(output, 0);
-		Assert.Contains("UIPVPWorldForm(Clone)/TextRankScore text=\"0/ 100\"", hub);
-		Assert.Contains("UIPVPWorldForm(Clone)/TextPlayerRank text=\"段位1\"", hub);
-		Assert.Contains("接收消息 ： 121102", output);
-		Account a = server.Find("mdrank01");
-		Assert.Equal(0, a.Score);
-		Assert.Equal(0, a.WinStreak);
-		Assert.Single(a.Records);
+		Assert.DoesNotContain("[Exception]", Regex.Replace(output, WarMapThrow, ""));
 	}
 
-	[Fact]
-	public void FunMatchResultAndItsReplay()
+	static int Header(string screen, string text)
 	{
-		NewRole("mdfun01", "历练甲", a => { a.Level = 2; a.YuleWinTimes = 3; });
-		string output = Play.Run(Main("mdfun01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; until \"Lv2 - 娱乐学徒\" 20; "
-			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; until BattleScene(Clone) 30; wait 3; call BattleUI_Sys.发起投降; wait 5; "
-			+ "call BattleUI_Sys.返回菜单; wait 2; call GameMain.EnterReplay; until 历练甲 20; wait 1; screen; "
-			+ "click ReplayControl/content/prefabVideo(Clone)/playBtn; wait 3; call BattleUI_Sys.RepPlay; call BattleUI_Sys.RepFast; wait 8; screen");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("接收消息 ： 125102", output);
-		Account a = server.Find("mdfun01");
+		return int.Parse(Regex.Match(screen, "GameMain/playerNameForm/" + text + " text=\"(\\d+)\"").Groups[1].Value);
+	}
+
+	// the role of the class: [0] the run that levels it, [1] the run after a month of server days that claims the season's reward
+	string[] Leveled()
+	{
+		lock (typeof(ModeJobTests))
+		{
+			if (leveled == null)
+			{
+				string campaign = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; " + Won;
+				string fun = "click " + Pvp + "matching; until BattleScene(Clone) 30; " + Won + "screen; ";
+				string ranked = "click GameMain/GameMainCanvasObj/UIPVPWorldForm(Clone)/m_matchBtn; until BattleScene(Clone) 30; " + Won + "screen; ";
+				string play = Play.Run(Login(Role) + "until CreatePlayer 30; type CreatePlayer/inputName 模式甲; call CreatePlayer.点击创建角色按钮; until GameMain/playerNameForm/playerName 60; wait 2; "
+					+ "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + campaign + campaign + campaign + campaign + "until \"LV 5\" 10; "
+					+ "call ScenePVE.BackHome; call ScenePVE.BackHome; call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 2; screen; "
+					+ fun + fun + fun
+					+ "call PvpControl.OnBackClicked; call PvpControl.OnBackClicked; call GameMain.EnterPvp; wait 2; call PvpControl.OnClick 世界联赛; wait 2; screen; "
+					+ ranked + ranked + ranked + "quit", seconds: 300);
+				for (int i = 0; i < 31; i++)
+				{
+					server.CrossDay();
+				}
+				string season = Play.Run(Main(Role) + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 2; screen; click " + Pvp + "m_getAwardBtn; until X300 20; wait 1; screen; quit");
+				leveled = new[] { play, season };
+			}
+			return leveled;
+		}
+	}
+
+	// each won fun match pays its gold, and each level reached pays t_funMatch's reward of the level left (100 gold; 200 gold
+	// and 50 dust; 200 gold and the card 1002)
+	[Fact]
+	public void FunMatchWinsPayAndRaiseTheFunLevel()
+	{
+		string output = Leveled()[0];
+		Passed(output);
+		string[] s = Enumerable.Range(0, 4).Select(i => Screen(output, i)).ToArray();
+		Assert.Equal(30 + 100, Header(s[1], "goldText") - Header(s[0], "goldText"));
+		Assert.Equal(30 + 200, Header(s[2], "goldText") - Header(s[1], "goldText"));
+		Assert.Equal(50, Header(s[2], "fenchenText") - Header(s[1], "fenchenText"));
+		Assert.Equal(30 + 200, Header(s[3], "goldText") - Header(s[2], "goldText"));
+		Assert.Contains(Pvp + "LLLvTxt text=\"Lv4 - 娱乐高手\"", s[3]);
+		Account a = server.Find(Role);
 		Assert.Equal(3, a.YuleWinTimes);
-		Assert.Single(a.Records);
-		string list = Screen(output, 0);
-		Assert.Contains("loserName text=\"历练甲\"", list);
+		Assert.True(a.Cards.ContainsKey(1002));
+	}
+
+	// each won ranked match adds its grade's score and pays its gold; at the season's end the grade reached (3) is claimed
+	// from the hub (121203) and pays t_arenaRank's reward, 300 gold
+	[Fact]
+	public void RankedWinsRaiseTheGradeAndTheSeasonRewardIsClaimed()
+	{
+		string[] runs = Leveled();
+		Passed(runs[0]);
+		for (int i = 5; i <= 7; i++)
+		{
+			Assert.Equal(50, Header(Screen(runs[0], i), "goldText") - Header(Screen(runs[0], i - 1), "goldText"));
+		}
+		Assert.Contains("UIPVPWorldForm(Clone)/TextPlayerRank text=\"段位3\"", Screen(runs[0], 7));
+		Passed(runs[1]);
+		Assert.Contains("发送消息ID：121203", runs[1]);
+		Assert.Equal(300, Header(Screen(runs[1], 1), "goldText") - Header(Screen(runs[1], 0), "goldText"));
+		Account a = server.Find(Role);
+		Assert.Equal(3, a.MaxGrade);
+		Assert.Equal(0, a.SeasonScore);
+	}
+
+	// the treasury's entry opens its tournament; three wins (金库胜利次数上限) pay 100 gold each and the third the complete
+	// victory's 金库全胜奖励 (300 gold, 100 dust)
+	[Fact]
+	public void TreasuryWinsAndItsCompleteVictoryPay()
+	{
+		Leveled();
+		Account a = server.Find(Role);
+		int gold = a.Gold, dust = a.Dust;
+		string match = "call SceneTournament.StartTournamentOnClick; until BattleScene(Clone) 30; " + Won;
+		string output = Play.Run(Main(Role) + "call GameMain.EnterTourments; wait 1; call Tournament.OnClick; wait 2; click MessageBoxPrefab(Clone)/okBtn2; screen; "
+			+ match + match + match + "screen; quit");
+		Passed(output);
+		Assert.Contains("SceneTournament/textName text=\"金库争夺\"", Screen(output, 0));
+		Assert.Contains("接收消息 ： 126103", output);
+		Assert.Equal(gold + 3 * 100 + 300, a.Gold);
+		Assert.Equal(dust + 100, a.Dust);
+		string done = Screen(output, 1);
+		Assert.Contains("SceneTournament/textWin text=\"3\"", done);
+		Assert.Equal(a.Gold, Header(done, "goldText"));
+		Assert.Equal(a.Dust, Header(done, "fenchenText"));
+	}
+
+	// both of today's barriers of the first difficulty are won (200 gold, 100 dust); the server's next day opens the next
+	// difficulty
+	[Fact]
+	public void StarOceanBarriersPayAndTheNextDifficultyOpensOnANewDay()
+	{
+		Leveled();
+		Account a = server.Find(Role);
+		int level = a.XinghaiLevel, gold = a.Gold, dust = a.Dust;
+		string barrier = "wait 1; call PveTournament.请求进入战斗; until BattleScene(Clone) 30; " + Won + "click MessageAwardPrefab(Clone)/OkBtn1; wait 1; ";
+		string output = Play.Run(Main(Role) + "call GameMain.EnterTourments; wait 1; call SceneTournament.ShowTournament 远征星海; wait 3; "
+			+ "call PveTourItem#1.OnClick; " + barrier + "call PveTourItem#2.OnClick; " + barrier + "screen; quit");
+		Passed(output);
+		string done = Screen(output, 0);
+		Assert.Contains("message text=\"前往噩梦星海的大门将于明日开启\"", done);
+		Assert.Equal(gold + 200, a.Gold);
+		Assert.Equal(dust + 100, a.Dust);
+		Assert.Equal(a.Gold, Header(done, "goldText"));
+		Assert.Equal(a.Dust, Header(done, "fenchenText"));
+		Assert.Equal(level, a.XinghaiLevel);
+		server.CrossDay();
+		output = Play.Run(Main(Role) + "call GameMain.EnterTourments; wait 1; call SceneTournament.ShowTournament 远征星海; wait 3; call PveTourItem#1.OnClick; wait 1; screen; quit");
+		Passed(output);
+		Assert.Equal(level + 1, a.XinghaiLevel);
+		Assert.Contains("PveTournament/星海难度名称 text=\"噩 梦 星 海\"", Screen(output, 0));
+		Assert.Contains("PveTournament/battleNameText text=\"星海噩梦\"", Screen(output, 0));
+	}
+
+	// the weekly cup (grade 3) is open all week; a win pays 周赛每次胜利奖励金钱 (50 gold); after the server's next Monday the
+	// week's first place (周赛排名奖励配置: 1000 gold, 200 dust) is paid when the cup is next opened
+	[Fact]
+	public void WeeklyWinAndTheWeeksFirstPlacePay()
+	{
+		Leveled();
+		Account a = server.Find(Role);
+		int gold = a.Gold;
+		string week = "call GameMain.EnterPvp; until PVPWorldSG 20; wait 2; call PvpControl.OnClick 冠军周赛; wait 2; ";
+		string output = Play.Run(Main(Role) + week + "click GameMain/GameMainCanvasObj/UIPVPWeekForm(Clone)/挑战按钮; until BattleScene(Clone) 30; " + Won + "screen; quit");
+		Passed(output);
+		string won = Screen(output, 0);
+		Assert.Contains("UIPVPWeekForm(Clone)/胜利增加金币 text=\"+50\"", won);
+		Assert.Equal(gold + 50, a.Gold);
+		Assert.Equal(a.Gold, Header(won, "goldText"));
+		for (int i = 0; i < 7; i++)
+		{
+			server.CrossDay();
+		}
+		gold = a.Gold;
+		int dust = a.Dust;
+		output = Play.Run(Main(Role) + "screen; " + week + "until +1000 30; wait 1; screen; quit");
+		Passed(output);
+		Assert.Equal(gold + 1000, a.Gold);
+		Assert.Equal(dust + 200, a.Dust);
+		Assert.Equal(1000, Header(Screen(output, 1), "goldText") - Header(Screen(output, 0), "goldText"));
+		Assert.Null(a.ZhousaiRanking);
+	}
+
+	// joining costs t_boxcost's gold way (500 gold, 10 vitality); three draws fill the box; three wins (最大胜利次数) pay 50
+	// gold each, and the complete victory opens the three-win box (128103)
+	[Fact]
+	public void MagicBoxJoinCostsAndItsCompleteVictoryPays()
+	{
+		Leveled();
+		Account a = server.Find(Role);
+		int gold = a.Gold, dust = a.Dust, vitality = a.Vitality;
+		string match = "call BoxTour.匹配按钮click; until BattleScene(Clone) 30; " + Won;
+		string output = Play.Run(Main(Role) + "call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; call BoxTour.报名限制赛; wait 1; "
+			+ "click BoxTour/m_inputPowerBtn; wait 5; screen; click MessageBoxPrefab(Clone)/okBtn2; wait 1; call BoxDeckbd.开启Click; wait 3; call BoxDeckbd.自动放入Click; wait 2; "
+			+ "call BoxDeckbd.开启Click; wait 3; call BoxDeckbd.自动放入Click; wait 2; call BoxDeckbd.开启Click; wait 3; click MessageBoxPrefab(Clone)/okBtn2; wait 1; "
+			+ "call BoxDeckbd.确定Click; wait 1; click MessageBoxPrefab(Clone)/okBtn; wait 2; " + match + match + match + "until BoxTour/总奖励界面 10; screen; quit");
+		Passed(output);
+		Assert.Equal(gold - 500, Header(Screen(output, 0), "goldText"));
+		Assert.Equal(vitality - 10, a.Vitality);
+		Assert.Contains("接收消息 ： 128103", output);
+		Assert.Equal(3, a.MoheWin);
+		Assert.Equal(0, a.MoheOpening);
+		string done = Screen(output, 1);
+		Assert.Matches("BoxTour/奖品数量 text=\"x\\d+\"", done);
+		Assert.Equal(a.Gold, Header(done, "goldText"));
+		Assert.Equal(a.Dust, Header(done, "fenchenText"));
+		// the three-win box: 200-300 gold or 100-150 dust
+		Assert.InRange(a.Gold - (gold - 500 + 3 * 50) + a.Dust - dust, 100, 300);
+	}
+
+	// a fun match of two rounds, then its replay from the list: the step controls set the recorded round snapshots (on to
+	// round 2, back to round 1), and playing on runs to the opponent's surrender
+	[Fact]
+	public void ReplayOfAPlayedBattleStepsThroughItsRoundsToItsEnd()
+	{
+		Leveled();
+		string data = Play.NewDataPath();
+		string output = Play.Run(Main(Role) + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 2; "
+			+ "click " + Pvp + "matching; until BattleScene(Clone) 30; until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; "
+			+ "call BattleUI_Sys.EndTrun; wait 1; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; call BattleUI_Sys.返回菜单; wait 2; "
+			+ "call GameMain.EnterReplay; until 模式甲 20; wait 1; click ReplayControl/content/prefabVideo(Clone)/playBtn; until BattleScene(Clone) 30; wait 4; "
+			+ "call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepBack; wait 1; call BattleUI_Sys.RepPlay; until 玩家投降 60; wait 1; "
+			+ "call BattleUI_Sys.RepStop; wait 2; screen; quit", data);
+		Passed(output);
 		Assert.Contains("接收消息 ： 119101", output);
-		Assert.Contains("BattleScene(Clone)", Screen(output, 1));
-	}
-
-	[Fact]
-	public void TreasuryShowsTodaysWinsAndLossesLeft()
-	{
-		NewRole("mdvault01", "金库甲", a => { a.YuleWinTimes = 13; a.JinkuWin = 2; a.JinkuFail = 1; a.ModeDay = DateTime.Now.Date; });
-		string output = Play.Run(Main("mdvault01") + "call GameMain.EnterTourments; wait 1; call SceneTournament.ShowTournament 金库争夺; wait 3; screen");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("接收消息 ： 126101", output);
-		string screen = Screen(output, 0);
-		Assert.Contains("SceneTournament/imageTournament", screen);
-		// open: today's wins and the losses left; closed: dashes
-		Assert.Contains(IsTreasuryOpen() ? "SceneTournament/textLose text=\"2\"" : "SceneTournament/textLose text=\"<color=#ffffff>-</color>\"", screen);
-	}
-
-	static bool IsTreasuryOpen()
-	{
-		return (DateTime.UtcNow - DateTime.UnixEpoch).TotalMinutes % 120 < 60;
-	}
-
-	[Fact]
-	public void StarOceanShowsTodaysBarriers()
-	{
-		NewRole("mdocean01", "星海甲", a => a.YuleWinTimes = 3);
-		string output = Play.Run(Main("mdocean01") + "call GameMain.EnterTourments; wait 1; call SceneTournament.ShowTournament 远征星海; wait 3; "
-			+ "call PveTournament.显示关卡信息 2 1; wait 1; screen");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("接收消息 ： 129103", output);
-		string screen = Screen(output, 0);
-		Assert.Contains("PveTournament/PveTourCanvas", screen);
-		Assert.Contains("battleNameText text=\"星海前哨\"", screen);
-	}
-
-	[Fact]
-	public void WeeklyOpensWithItsRecord()
-	{
-		NewRole("mdweek01", "周赛甲", a => { a.MaxGrade = 3; a.ZhousaiWin = 2; });
-		string output = Play.Run(Main("mdweek01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 冠军周赛; wait 3; screen");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("接收消息 ： 127101", output);
-		Assert.Contains("UIPVPWeekForm(Clone)", Screen(output, 0));
-	}
-
-	[Fact]
-	public void MagicBoxJoinDrawSaveAndMatch()
-	{
-		NewRole("mdbox01", "魔盒甲", a => a.Level = 5);
-		string output = Play.Run(Main("mdbox01") + "call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; call BoxTour.报名限制赛; wait 1; "
-			+ "click BoxTour/m_inputPowerBtn; wait 5; click MessageBoxPrefab(Clone)/okBtn2; wait 1; call BoxDeckbd.开启Click; wait 3; call BoxDeckbd.自动放入Click; wait 2; "
-			+ "call BoxDeckbd.开启Click; wait 3; call BoxDeckbd.自动放入Click; wait 2; screen; "
-			+ "call BoxDeckbd.开启Click; wait 3; click MessageBoxPrefab(Clone)/okBtn2; wait 1; call BoxDeckbd.确定Click; wait 1; click MessageBoxPrefab(Clone)/okBtn; wait 2; "
-			+ "call BoxTour.匹配按钮click; until BattleScene(Clone) 30; wait 3; call BattleUI_Sys.发起投降; wait 5");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("剩余包数 text=\"1/3\"", Screen(output, 0));
-		Account a = server.Find("mdbox01");
-		// joined for 500 gold and 10 vitality; two draws filled the box, the third was saved without a change
-		Assert.Equal(500, a.Gold);
-		Assert.Equal(20, a.MoheCards.Count);
-		Assert.Equal(3, a.MoheDraws);
-		Assert.Empty(a.MoheSelect);
-		Assert.Contains("接收消息 ： 128102", output);
-		Assert.Equal(1, a.MoheFail);
-		Assert.Equal(1, a.MoheOpening);
+		string log = BattleLog(data);
+		Assert.Contains("战场信息  回合数 == 2 阶段 == 部署阶段", log);
+		Assert.Contains("战场信息  回合数 == 1 阶段 == 部署阶段", log);
+		Assert.Contains("玩家操作记录类型.投降  玩家投降", log);
+		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 0));
 	}
 
 	[Fact]
 	public void LockedModesAreRefusedByClientAndServer()
 	{
-		NewRole("mdlock01", "未解锁甲", a => { });
-		string output = Play.Run(Main("mdlock01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; wait 1; "
+		string output = Play.Run(Login("mdlock01") + "until CreatePlayer 30; type CreatePlayer/inputName 未解锁甲; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; "
+			+ "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; wait 1; "
 			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; wait 3; call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; screen");
 		Assert.Contains("exit=0", output);
 		string screen = Screen(output, 0);
@@ -146,22 +251,5 @@ public class ModeJobTests : GameTest
 		Assert.Contains("message text=\"魔盒解锁卡牌数量达到5\"", screen);
 		Assert.DoesNotContain("接收消息 ： 105101", output);
 		Assert.DoesNotContain("发送消息ID：128202", output);
-	}
-
-	[Fact]
-	public void RankedSeasonEndPaysTheGradeRewardAndResetsTheScore()
-	{
-		int season = DateTime.UtcNow.Year * 12 + DateTime.UtcNow.Month;
-		Account a = NewRole("mdseason01", "赛季甲", x => { x.Score = 250; x.MaxGrade = 2; x.Season = season - 1; x.ModeDay = DateTime.Now.Date.AddDays(-1); });
-		int gold = a.Gold;
-		string output = Play.Run(Main("mdseason01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 3; screen");
-		Assert.Contains("exit=0", output);
-		Assert.Contains("接收消息 ： 121103", output);
-		Assert.Contains("接收消息 ： 121105", output);
-		// grade 2 (t_arenaRank: 100 + 200 wide) pays [[0,200]]
-		Assert.Equal(0, a.Score);
-		Assert.Equal(gold + 200, a.Gold);
-		Assert.Equal(season, a.Season);
-		Assert.Contains("MessageAwardPrefab", Screen(output, 0));
 	}
 }

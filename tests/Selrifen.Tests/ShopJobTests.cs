@@ -119,10 +119,10 @@ public class ShopJobTests : GameTest
 		Assert.Contains("ShopControl/粉尘Text text=\"" + (a.Dust + 40) + "\"", bought);
 		Assert.Equal(3, a.Shops[1].RefreshTimes);
 
-		// three won campaign battles (100 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
+		// two won campaign battles (300 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
 		a.Dust += 1000;
 		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
-			+ WonBattle + WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
+			+ WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
 			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until text=\"10\" 30; "
 			+ "call CardsOtherShop.RefreshCardsShop; click ShopControl/RefreshConfirmBtn; until text=\"20\" 30; "
 			+ "click CardsOtherShop/Layout/" + Slot + "; call CardDetailShow.BuyProduct; until \"售 罄\" 30; screen");
