@@ -372,15 +372,13 @@ namespace LocalServer
                 foreach (卡牌稀有度 rarity in Enumerable.Repeat(卡牌稀有度.传说, row.橙卡).Concat(Enumerable.Repeat(卡牌稀有度.史诗, row.紫卡)))
                 {
                     List<dCard> pool = GameDatas.Cards_Dic.Values.Where(c => c.稀有度 == rarity).ToList();
-                    if (pool.Count > 0)
-                    {
-                        msg.卡.Add(pool[Rand.Next(pool.Count)].ID);
-                    }
+                    msg.卡.Add(pool[Rand.Next(pool.Count)].ID);
                 }
                 ranked[i].ZhousaiRanking = msg;
             }
         }
 
+        // a place of last week, paid and told on the second link
         void ZhousaiRankingReward(Account a)
         {
             消息_周赛排名奖励 msg = a.ZhousaiRanking;
@@ -517,7 +515,7 @@ namespace LocalServer
             MiscGameData.流行拳赛相关配置 box = GameDatas.clientGameData.流星拳赛相关;
             限制赛宝箱奖励设置[] prizes = a.MoheWin >= 12 ? box.十二胜宝箱奖励 : a.MoheWin >= 9 ? box.九胜宝箱奖励 : a.MoheWin >= 6 ? box.六胜宝箱奖励
                 : a.MoheWin >= 3 ? box.三胜宝箱奖励 : a.MoheWin >= 1 ? box.一胜宝箱奖励 : null;
-            if (prizes == null || prizes.Length == 0)
+            if (prizes == null)
             {
                 return;
             }
