@@ -76,7 +76,7 @@ namespace LocalServer
                 case ReqYuleWinTimesMessage _: s.Send(new ResYuleWinTimesMessage() { WinTimes = a.YuleWinTimes }); break;
                 case ReqJinkuWinTimesMessage _: s.Send(new ResJinkuWinTimesMessage() { WinTimes = a.JinkuWin, FailTimes = a.JinkuFail }); break;
                 case ReqJifenScoreMessage _: s.Send(JifenScore(a)); break;
-                case ReqJifenScoreRewardInfoMessage _: s.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes }); break;
+                case ReqJifenScoreRewardInfoMessage _: s.Send(ScoreRewardInfo(a)); break;
                 case ReqRanksMessage r: Ranks(s, a, r.RankType, r.RankStart, r.RankEnd); break;
                 case ReqAddFriendMessage r: AddFriend(s, a, accounts.Values.FirstOrDefault(x => x.PlayerId == r.FriendId)); break;
                 case ReqAddFriendByNameMessage r: AddFriend(s, a, accounts.Values.FirstOrDefault(x => x.Name == r.FriendName && x.Name != "")); break;

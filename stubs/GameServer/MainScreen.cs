@@ -119,7 +119,7 @@ namespace LocalServer
             SendDaily(s, a);
             s.Send(new ResRechargesMessage() { Recharges = a.Recharges.Select(p => new RechargeInfo() { GoodsId = p.Key, BuyedTimes = p.Value }).ToList() });
             s.Send(JifenScore(a));
-            s.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes });
+            s.Send(ScoreRewardInfo(a));
             s.Send(Battles(a));
             s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
             s.Send(Mails(a));

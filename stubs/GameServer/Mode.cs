@@ -114,9 +114,15 @@ namespace LocalServer
                 a.Score = 0;
                 a.WinStreak = 0;
                 a.Session?.Send(new ResJifenScoreResetMessage() { Score = a.Score, HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes, MaxGrade = a.MaxGrade });
-                a.Session?.Send(new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes });
+                a.Session?.Send(ScoreRewardInfo(a));
             }
             a.Season = season;
+        }
+
+        // the last season's score, while its reward is still to claim
+        static ResJifenScoreRewardInfoMessage ScoreRewardInfo(Account a)
+        {
+            return new ResJifenScoreRewardInfoMessage() { HistoryScore = a.SeasonScore, RewardTimes = a.ScoreRewardTimes };
         }
 
         // the last season's grade pays its t_arenaRank reward once
@@ -667,6 +673,7 @@ namespace LocalServer
         }
 
         // the state at a round's start as BattleSystem.InitDeployInfo sets it: hands, decks, lives, mana, units and frozen cells
+        // (a unit's triggered effects go by name, which the message's int list cannot carry)
         static ResRoundInfoMessage RoundSnapshot(Fight f)
         {
             RefereeState st = f.State;
