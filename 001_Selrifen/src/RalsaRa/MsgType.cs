@@ -46,6 +46,7 @@ namespace RalsaRa
         S2C_删除任务,
         S2C_经验结算,
         S2C_GM命令执行结果,
+        S2C_周赛排名奖励,
         C2S_结束部署 = 10001,   //BattleUI_Sys adds 10001 as a plain int when the turn is ended
     }
 }
