@@ -135,6 +135,7 @@ namespace LocalServer
             SendDaily(s, a);
             s.Send(new ResRechargesMessage() { Recharges = a.Recharges.Select(p => new RechargeInfo() { GoodsId = p.Key, BuyedTimes = p.Value }).ToList() });
             s.Send(JifenScore(a));
+            s.Send(ScoreRewardInfo(a));
             s.Send(Battles(a));
             s.Send(new ResFriendsMessage() { Friends = a.Friends.Select(FriendOf).Where(f => f != null).ToList() });
             s.Send(Mails(a));
@@ -151,6 +152,12 @@ namespace LocalServer
             s.Send(new ResTaskInfoMessage() { Tasks = a.Tasks.Values.ToList(), TaskRace = 0 });
             s.Send(Liveness(a));
             s.Send(new ResSigninInfoMessage() { SiginTimes = a.SignTimes, SigninRound = a.SignRound, SigninDeal = a.SignDeal });
+            // the day's sign by itself, which GameMain's pop-up shows; a card to choose waits for the player's sign
+            List<Reward> days = Tables.Rewards(SrcFactory.t_signinContainer.GetBean(a.SignRound)?.Reward);
+            if (a.SignDeal == 0 && a.SignTimes < days.Count && days[a.SignTimes].RewardType != (int)奖励类型.FIX_CHOOSE_CARD)
+            {
+                Sign(s, a, null);
+            }
             foreach (ResGoodsMessage shop in a.Shops.Values)
             {
                 s.Send(shop);
@@ -188,14 +195,15 @@ namespace LocalServer
 
         ResJifenScoreMessage JifenScore(Account a)
         {
-            DateTime month = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, 1, 0, 0, 0, DateTimeKind.Utc).AddMonths(1);
+            // the season ends with the month of the server's day
+            DateTime month = day.AddDays(1 - day.Day).AddMonths(1);
             return new ResJifenScoreMessage()
             {
                 Score = a.Score,
                 MaxGrade = a.MaxGrade,
                 RewardTimes = a.ScoreRewardTimes,
                 ContinuousWinTimes = a.WinStreak,
-                SeasonTime = (int)new DateTimeOffset(month).ToUnixTimeSeconds()
+                SeasonTime = Now + (int)(month - day - DateTime.Now.TimeOfDay).TotalSeconds
             };
         }
 
