@@ -241,8 +241,8 @@ public class ModeJobTests : GameTest
 	[Fact]
 	public void LockedModesAreRefusedByClientAndServer()
 	{
-		string output = Play.Run(Login("mdlock01") + "until CreatePlayer 30; type CreatePlayer/inputName 未解锁甲; call CreatePlayer.点击创建角色按钮; until GameMain/ 60; wait 2; "
-			+ "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; wait 1; "
+		MakeRole("mdlock01", "未解锁甲");
+		string output = Play.Run(Main("mdlock01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; wait 1; "
 			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; wait 3; call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; screen");
 		Assert.Contains("exit=0", output);
 		string screen = Screen(output, 0);
