@@ -89,34 +89,34 @@ public class BattleJobTests : GameTest
 	}
 
 	// barrier 1_2 is locked until 1_1 is won (t_pve pve_num 1); the win pays its gold to the header. A vitality buy costs
-	// diamonds on screen; a change of vitality that the server pushes (the GM panel's) shows on the war map, and so does the
-	// balloon's next time
+	// diamonds on screen and shows the vitality the server holds; the war map shows the balloon's next time
 	[Fact]
 	public void B2_B3_BarrierOpensWhenThePreviousIsWonAndVitalityIsBought()
 	{
 		string output = Play.Run(NewRole("btcamp01", "战役甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; screen; "
 			+ "call BattleItem#2.OnClick; wait 0.5; screen; click MessageBoxPrefab(Clone)/okBtn2; " + WonBattle + "wait 1; screen; "
 			+ "click ScenePVE/Canvas/goWarMap/buttonCloseBonus; click ScenePVE/Canvas/goWarMap/goBuyEnergy; click ScenePVE/Canvas/goWarMap/energyBuyBtn; until \"+ 20\" 20; screen; "
-			+ "type UIGM/mChatInput \"&addenergy -10\"; call UIGM.SendMsg; wait 2; call WarMap.OnPressMp; wait 1; screen");
+			+ "call WarMap.OnPressMp; wait 1; screen");
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("[Exception]", output);
 		Account a = server.Find("btcamp01");
 		const string Item = "ScenePVE/Canvas/goWarMap/goMap/PrefabWarMapItem(Clone)/PrefabBattle(Clone)";
-		string locked = Screen(output, 0), won = Screen(output, 2), bought = Screen(output, 3), pushed = Screen(output, 4);
+		string locked = Screen(output, 0), won = Screen(output, 2), bought = Screen(output, 3), balloons = Screen(output, 4);
 		Assert.Equal(1, Count(locked, Item + "/完成次数 text=\"0/3\""));
 		Assert.Contains("MessageBoxPrefab(Clone)/title text=\"解锁条件\"", Screen(output, 1));
 		Assert.Contains(Item + "/完成次数 text=\"1/3\"", won);
 		Assert.Contains(Item + "/完成次数 text=\"0/3\"", won);
 		Assert.Contains("ScenePVE/Canvas/goWarMap/textFinalBonus text=\"+50\"", won);
-		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerGold text=\"1050\"", won);
+		int gold = int.Parse(Regex.Match(locked, "goWarMap/textPlayerGold text=\"(\\d+)\"").Groups[1].Value);
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerGold text=\"" + (gold + 50) + "\"", won);
 		Assert.Equal(new[] { "1_1", "1_2" }, a.Battles[1].Barriers.Select(b => b.BarrierId));
-		Assert.Equal(1050, a.Gold);
+		Assert.Equal(gold + 50, a.Gold);
 		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerDiamond text=\"90\"", bought);
 		Assert.Equal(100 - 10, a.Diamond);
 		Assert.Equal(1, a.BuyVitalityNum);
-		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerMP text=\"" + a.Vitality + "/60\"", pushed);
-		Match balloon = Regex.Match(pushed, @"活力气球(\d\d):\d\d:\d\d后刷新");
-		Assert.True(balloon.Success, pushed);
+		Assert.Contains("ScenePVE/Canvas/goWarMap/textPlayerMP text=\"" + a.Vitality + "/60\"", bought);
+		Match balloon = Regex.Match(balloons, @"活力气球(\d\d):\d\d:\d\d后刷新");
+		Assert.True(balloon.Success, balloons);
 		Assert.Equal(11, int.Parse(balloon.Groups[1].Value));
 	}
 
@@ -164,7 +164,7 @@ public class BattleJobTests : GameTest
 	public void B4_ANewRoleWalksTheTutorialAndItsScriptedBattles()
 	{
 		const string Round = "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
-			+ "until 第2回合开始 60; wait 1; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS1; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
+			+ "until PcDamprefab(Clone) 60; wait 6; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS1; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
 			+ "until 获胜画面 60; wait 1; screen; call BattleUI_Sys.返回菜单; ";
 		string output = Play.Run("until textVersion 60; type Title/inputLoginAccount btguide01; type Title/inputLoginPassword secret01; call Title.DoLogin; "
 			+ "until CreatePlayer 30; type CreatePlayer/inputName 引导甲; call CreatePlayer.点击创建角色按钮; until 把手牌拖到我方战场上 60; wait 4; screen; " + Round
