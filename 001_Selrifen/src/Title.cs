@@ -337,7 +337,7 @@ public class Title : MonoBehaviour
         textPrompt.text = LanguageTool.GetTextByKey("正在连接...");// "正在连接...";
         HideLogin();
         //直接连登陆
-        GameCenter.loginSystem.DoLogion(inputLoginAccount.text, inputLoginAccount.text);
+        GameCenter.loginSystem.DoLogion(inputLoginAccount.text, inputLoginPassword.text);
     }
 
     private static void 获取服务器IP(AreaServerlist serverArea)

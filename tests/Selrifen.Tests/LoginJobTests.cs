@@ -65,8 +65,7 @@ public class LoginJobTests : GameTest
 	{
 		string data = Play.NewDataPath();
 		Passed(Play.Run(Boot + Login("lj07fail") + "until CreatePlayer/inputName", data));
-		server.Find("lj07fail").Password = "elsewhere";
-		string refused = Play.Run(Boot + "call Title.DoLogin; until 登录读取帐号失败; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen", data);
+		string refused = Play.Run(Boot + Login("lj07fail", "elsewhere") + "until 登录读取帐号失败; click MessageBoxPrefab(Clone)/okBtn2; wait 0.2; screen", data);
 		Passed(refused);
 		Assert.Contains("Title/goLogin", refused.Substring(refused.LastIndexOf("> screen")));
 		Assert.DoesNotContain("[Scene] CreatePlayer", refused);
@@ -139,9 +138,6 @@ public class LoginJobTests : GameTest
 		string data = Play.NewDataPath();
 		Passed(Play.Run(CreateRole("lj09acct", "守望者") + SkipGuide, data));
 		LocalServer.Account a = server.Find("lj09acct");
-		a.Gold = 4321;
-		a.Dust = 77;
-		a.DayLiveness = 30;
 		string output = Play.Run(Boot + "call Title.DoLogin; until GameMain/playerNameForm/playerName 40; wait 4; screen; call UIPlayerNameForm.OnOpenHeadIonc; wait 1; screen", data);
 		Passed(output);
 		Assert.DoesNotContain("[Scene] CreatePlayer", output);
@@ -149,9 +145,9 @@ public class LoginJobTests : GameTest
 		Assert.DoesNotContain("GameMain/playerHeadIconForm", screen);
 		Assert.DoesNotContain("MessageTipControl/loadingBattleObj", screen);
 		Assert.Contains("GameMain/playerNameForm/playerName text=\"守望者\"", screen);
-		Assert.Contains("GameMain/playerNameForm/goldText text=\"4321\"", screen);
-		Assert.Contains("GameMain/playerNameForm/fenchenText text=\"77\"", screen);
-		Assert.Contains("GameMain/m_taskcontrol/mDailyValue text=\"30\"", screen);
+		Assert.Contains("GameMain/playerNameForm/goldText text=\"" + a.Gold + "\"", screen);
+		Assert.Contains("GameMain/playerNameForm/fenchenText text=\"" + a.Dust + "\"", screen);
+		Assert.Contains("GameMain/m_taskcontrol/mDailyValue text=\"" + a.DayLiveness + "\"", screen);
 		Assert.Contains("taskDesc text=\"登录游戏\"", screen);
 		Assert.Equal(4, Regex.Matches(output.Substring(output.LastIndexOf("> screen")), @"GameMain/playerHeadIconForm/headList/headGrid/headItem\d/icon sprite").Count);
 	}

@@ -121,8 +121,8 @@ public class ShopJobTests : GameTest
 		Assert.Equal(3, a.Shops[1].RefreshTimes);
 
 		// two won campaign battles (300 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
-		a.Dust += 1000;
-		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
+		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; wait 3; type UIGM/mChatInput \"&addfenchen 1000\"; call UIGM.SendMsg; "
+			+ "until " + (a.Dust + 1000) + " 10; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
 			+ WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
 			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until text=\"10\" 30; "
 			+ "call CardsOtherShop.RefreshCardsShop; click ShopControl/RefreshConfirmBtn; until text=\"20\" 30; "
