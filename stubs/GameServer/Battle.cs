@@ -65,6 +65,17 @@ namespace LocalServer
             int side = f.Side(a);
             游戏阶段 step = f.Mulligan ? 游戏阶段.换牌阶段 : f.WaitFinish ? 游戏阶段.对垒动画阶段 : 游戏阶段.部署阶段;
             bool done = f.Mulligan ? f.Changes[side] != null : f.WaitFinish ? f.Finished[side] : f.Deploys[side] != null;
+            s.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = f.FightType, ChangeCard = 0 });
+            s.Send(new ResBoxerInfoMessage() { Boxer1 = f.Boxers[0], Boxer2 = f.Boxers[1] });
+            s.Send(RoundSnapshot(f, side, step));
+            s.Send(new ResFightStepMessage() { FightStep = (int)step, DurationTime = (long)(DateTime.Now - f.StepStart).TotalMilliseconds, StepFinished = done ? 1 : 0 });
+        }
+
+        // the round as the server's state holds it, seen from a side (Index) at a step, as BattleSystem.InitDeployInfo sets it:
+        // both sides, the units with their life and buffs (a unit's triggered effects go by name, which the message's int list
+        // cannot carry), and the frozen cells
+        static ResRoundInfoMessage RoundSnapshot(Fight f, int side, 游戏阶段 step)
+        {
             ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = f.RoundSeed, Round = f.State.回合数, Index = side, FightStep = (int)step, Fighters = new List<BaseFighter>(), Areas = new List<int>() };
             round.Boxer1 = RoundOf(f.State.玩家状态[0]);
             round.Boxer2 = RoundOf(f.State.玩家状态[1]);
@@ -83,10 +94,7 @@ namespace LocalServer
                     }
                 }
             }
-            s.Send(new ResEnterFightMessage() { FightId = f.FightId, FightType = f.FightType, ChangeCard = 0 });
-            s.Send(new ResBoxerInfoMessage() { Boxer1 = f.Boxers[0], Boxer2 = f.Boxers[1] });
-            s.Send(round);
-            s.Send(new ResFightStepMessage() { FightStep = (int)step, DurationTime = (long)(DateTime.Now - f.StepStart).TotalMilliseconds, StepFinished = done ? 1 : 0 });
+            return round;
         }
 
         // one side in a round snapshot: its hand, its deck and the library still to draw (in a fixed draw order, the deck past

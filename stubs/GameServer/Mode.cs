@@ -667,41 +667,9 @@ namespace LocalServer
             RecordingInfo rec;
             if (a.Fight != null && Recorded(a, out rec))
             {
-                rec.RoundInfos.Add(RoundSnapshot(a.Fight));
+                rec.RoundInfos.Add(RoundSnapshot(a.Fight, 0, 游戏阶段.部署阶段));
                 a.RoundStart = DateTime.Now;
             }
-        }
-
-        // the state at a round's start as BattleSystem.InitDeployInfo sets it: hands, decks, lives, mana, units and frozen cells
-        // (a unit's triggered effects go by name, which the message's int list cannot carry)
-        static ResRoundInfoMessage RoundSnapshot(Fight f)
-        {
-            RefereeState st = f.State;
-            BoxerRoundInfo[] boxers = st.玩家状态.Select(p => new BoxerRoundInfo()
-            {
-                CardsInHand = p.CardInHand.Values.Select(c => new Card() { Id = c.ID, Guid = c.GUID, Visible = c.暴露 ? 1 : 0, ReviseCost = c.费用修正, ReviseCostForever = c.永久费用修正 }).ToList(),
-                Cards = new List<int>(p.Deck),
-                CardsInLib = new List<int>(p.CardInLib),
-                Hp = p.生命,
-                Mana = p.剩余法力
-            }).ToArray();
-            ResRoundInfoMessage round = new ResRoundInfoMessage() { Seed = f.RoundSeed, Round = st.回合数, Index = 0, FightStep = (int)游戏阶段.部署阶段, Boxer1 = boxers[0], Boxer2 = boxers[1], Fighters = new List<BaseFighter>(), Areas = new List<int>() };
-            for (int x = 0; x < 6; x++)
-            {
-                for (int y = 0; y < 3; y++)
-                {
-                    if (st.当前部署[x, y] != null)
-                    {
-                        战场单位原数据 u = st.当前部署[x, y].get();
-                        round.Fighters.Add(new BaseFighter() { Id = u.ID, X = x, Y = y, Hp = u.生命, Buffs = u.Buff.Select(b => new HashMapBean() { Key = b.Key, Value = b.Value }).ToList(), Tes = new List<int>() });
-                    }
-                    if (st.格子状态[x, y] == 格子状态枚举.冰封)
-                    {
-                        round.Areas.Add(x * 3 + y);
-                    }
-                }
-            }
-            return round;
         }
 
         // the player's deploy list as sent, the AI's plays of the round, then the end of the deploy phase with the round's seed
