@@ -17,17 +17,11 @@ public class BattleJobTests : GameTest
 	{
 	}
 
-	static string Login(string account)
-	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until GameMain/playerNameForm/playerName 60; wait 2; ";
-	}
-
 	// a role past the tutorial, logged in again
 	static string NewRole(string account, string name)
 	{
 		MakeRole(account, name);
-		return Login(account);
+		return Main(account);
 	}
 
 	const string Manager = "GameMain/GameMainCanvasObj/UICardManagerForm(Clone)";
@@ -137,11 +131,11 @@ public class BattleJobTests : GameTest
 		const string DeckOk = "click \"GameMain/GameMainCanvasObj/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; ";
 		const string Mulligan = "until BattleScene(Clone) 90; until changeBtn 60; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 60; wait 1; ";
 		// the receiver opens the challenger's chat, which the challenge comes to, then says so in the world chat
-		Task<string> b = Task.Run(() => Play.Run(Login("btchat02") + befriend("聊天甲") + "click " + Social + "m_worldBtn; type " + Social + "m_inputText 准备好了; click "
+		Task<string> b = Task.Run(() => Play.Run(Main("btchat02") + befriend("聊天甲") + "click " + Social + "m_worldBtn; type " + Social + "m_inputText 准备好了; click "
 			+ Social + "m_sendBtn; click " + Social + "m_friendBtn; until " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn 90; "
 			+ "click " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn; wait 1; " + DeckOk + Mulligan
 			+ "until 你好！ 60; screen; until targetChatMsg/expressionMsg 30; screen; until 获胜画面 60"));
-		string a = Play.Run(Login("btchat01") + befriend("聊天乙") + "click " + Social + "m_worldBtn; until 准备好了 90; click " + Social + "m_friendBtn; wait 1; "
+		string a = Play.Run(Main("btchat01") + befriend("聊天乙") + "click " + Social + "m_worldBtn; until 准备好了 90; click " + Social + "m_friendBtn; wait 1; "
 			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + Mulligan
 			+ "call BattleUI_Sys.ShowChatUI; wait 0.5; click " + ChatForm + "m_textScrollView/快捷聊天1; wait 0.5; screen; wait 2; "
 			+ "call BattleUI_Sys.ShowChatUI; wait 0.5; click " + ChatForm + "m_expressionScrollView/&01; wait 0.5; screen; wait 5; "

@@ -18,11 +18,6 @@ public class DeckJobTests : GameTest
 	{
 	}
 
-	static string Login(string account)
-	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
-	}
-
 	// a new role is made in a first run, which gets past the tutorial (which keeps the card detail shut); the account then
 	// gets whatever setup asks, and the commands run in a second run from the main screen
 	string Ready(string account, string name, string commands, Action<Account> setup = null)

@@ -189,11 +189,6 @@ public class MetaJobTests : GameTest
 		return server.Find(account);
 	}
 
-	static string Main(string account)
-	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; until GameMain/playerNameForm/playerName 60; wait 2; ";
-	}
-
 	// both make friends by name; a challenge cancelled by its sender, one refused by its receiver, then one accepted and
 	// played by both with the starter deck: each side's first card entering the board on both screens, then a surrender
 	// and the result on both

@@ -14,24 +14,10 @@ public class ModeJobTests : GameTest
 	const string Role = "mdrole01";
 	const string Pvp = "GameMain/GameMainCanvasObj/UIPVPForm(Clone)/";
 
-	// a battle won by the GM panel's 对手投降 after the mulligan, back to the screen it started from
-	const string Won = "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; "
-		+ "call BattleUI_Sys.返回菜单; wait 2; ";
-
 	static string[] leveled;
 
 	public ModeJobTests(ServerFixture fixture) : base(fixture)
 	{
-	}
-
-	static string Login(string account)
-	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
-	}
-
-	static string Main(string account)
-	{
-		return Login(account) + "until GameMain/ 60; wait 2; ";
 	}
 
 	static void Passed(string output)
@@ -52,7 +38,7 @@ public class ModeJobTests : GameTest
 		{
 			if (leveled == null)
 			{
-				string campaign = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; " + Won;
+				string campaign = WonBattle;
 				string fun = "click " + Pvp + "matching; until BattleScene(Clone) 30; " + Won + "screen; ";
 				string ranked = "click GameMain/GameMainCanvasObj/UIPVPWorldForm(Clone)/m_matchBtn; until BattleScene(Clone) 30; " + Won + "screen; ";
 				MakeRole(Role, "模式甲");

@@ -93,17 +93,31 @@ public abstract class GameTest
 		server = fixture.Server;
 	}
 
-	// a campaign battle from the war map, won by the GM panel's 对手投降; the wait lets the experience show (BattleUI_Sys.ShowExp)
-	protected const string WonBattle = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; until changeBtn 30; call BattleUI_Sys.onChangeCard; "
-		+ "until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; call BattleUI_Sys.返回菜单; wait 1; ";
+	// a battle won by the GM panel's 对手投降 after the mulligan, back to the screen it started from; the wait lets the experience
+	// show (BattleUI_Sys.ShowExp)
+	protected const string Won = "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; "
+		+ "call BattleUI_Sys.返回菜单; wait 2; ";
+
+	// a campaign battle from the war map, won
+	protected const string WonBattle = "call WarMap.ShowBattleDesc 1_1; wait 1; call WarMap.ChallengeBattle; " + Won;
 
 	// a new role meets the tutorial at once: its first scripted battle starts on the main screen. A role for another job is
 	// made in a run of its own that skips the tutorial with the GM panel's 跳过新手 (&skipnewbie), which the game leaves
 	// behind at its next start; the test's own run then logs the role in again.
 	protected static void MakeRole(string account, string name, string dataPath = null)
 	{
-		Play.Run("until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; "
-			+ "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; " + SkipGuide + "quit", dataPath);
+		Play.Run(Login(account) + "until CreatePlayer 30; type CreatePlayer/inputName " + name + "; call CreatePlayer.点击创建角色按钮; " + SkipGuide + "quit", dataPath);
+	}
+
+	// the Title's login of a role made by MakeRole, and the same on to its main screen
+	protected static string Login(string account)
+	{
+		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
+	}
+
+	protected static string Main(string account)
+	{
+		return Login(account) + "until GameMain/playerNameForm/playerName 60; wait 2; ";
 	}
 
 	protected const string SkipGuide = "until UIGuideManagerForm(Clone) 60; call UIGM.OnClick 201; wait 1; ";

@@ -14,11 +14,6 @@ public class SessionJobTests : GameTest
 	{
 	}
 
-	static string Login(string account)
-	{
-		return "until textVersion 60; type Title/inputLoginAccount " + account + "; type Title/inputLoginPassword secret01; call Title.DoLogin; ";
-	}
-
 	// a role past the tutorial, logged in again
 	static string NewRole(string account, string name)
 	{
