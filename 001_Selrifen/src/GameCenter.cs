@@ -84,7 +84,7 @@ public static class GameCenter {
     }
 
     /// <summary>
-    /// Uninitializes the networker and a subset of systems without recreating anything; login,
+    /// Uninitializes the networker, closes the second link and a subset of systems without recreating anything; login,
     /// email, head, social and the other unlisted systems keep running.
     /// </summary>
     public static void ResetSystem() {
@@ -92,6 +92,7 @@ public static class GameCenter {
         gameMainSystem.UnInitialization();
         heartSystem.Uninitialize();
         networker.Uninitialize();
+        Network.Instance.断开连接();
         shopSystem.UnInitialization();
         cardSystem.UnInitialization();
         cardPackageSystem.UnInitialization();

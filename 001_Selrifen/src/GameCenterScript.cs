@@ -25,7 +25,7 @@ public class GameCenterScript : MonoBehaviour
         GameCenter.FixedUpdate(Time.fixedDeltaTime);
     }
 
-    void OnApplicationQuit()
+    void OnDestroy()
     {
         GameCenter.Uninitialize();
     }

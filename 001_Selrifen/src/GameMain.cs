@@ -1285,6 +1285,7 @@ public class GameMain : MonoBehaviour {
     {
         ReqStopOnlineMessage reqStopOnlineMessage = new ReqStopOnlineMessage();
         Networker.Instance.SendMessage(reqStopOnlineMessage, reqStopOnlineMessage.GetId());
+        Networker.Instance.ReflushSendQueue();
     }
 
     public void OepnQQGroup()

@@ -56,12 +56,15 @@ public class SessionJobTests : GameTest
 		Assert.DoesNotContain("reconnectObj", screen);
 	}
 
+	// the next login, as another account, links its own account on the second link (the GM result, the test panel's money)
 	[Fact]
 	public void BackKeyClosesTheFormThenRunsTheBackActionThenLogsOut()
 	{
+		MakeRole("sbback02", "返回乙");
 		string output = Play.Run(NewRole("sbback01", "返回甲")
 			+ "call GameMain.ShowSetUI true; key Escape; screen; call SceneTournament.ShowTournamentList; screen; key Escape; screen; key Escape; until 即将退出游戏返回登录页面 5; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30; wait 1; "
-			+ "type Title/inputLoginAccount sbback01; type Title/inputLoginPassword secret01; call Title.DoLogin; until GameMain/ 60; wait 2; "
+			+ Login("sbback02") + "until GameMain/ 60; wait 2; call UIGM.OnClick 1; until 11099 10; call GameMain.EnterShop; wait 2; "
+			+ "type playerProperty/TempAddCoinInput 50; type playerProperty/TempAddDiamondInput 0; type playerProperty/TempAddCrystalInput 0; call playerProperty.AddMoney; wait 2; call ShopControl.BackOnClick; "
 			+ "call GameMain.ShowSetUI true; call GameSetting.QuitLoginOnClick; until 即将退出游戏返回登录页面 5; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30; wait 1");
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("GameMain/m_setPanel", Screen(output, 0));
@@ -72,6 +75,7 @@ public class SessionJobTests : GameTest
 		Account a = server.Find("sbback01");
 		Assert.Null(a.Session);
 		Assert.False(a.Dropped);
+		Assert.Equal(11149, server.Find("sbback02").Gold);
 	}
 
 	[Fact]
@@ -125,11 +129,13 @@ public class SessionJobTests : GameTest
 	public void PauseAndFocusSwitchTheOnlineState()
 	{
 		string login = NewRole("sbpause01", "暂停甲");
-		Task<string> run = Task.Run(() => Play.Run(login + "wait 2; pause on; focus off; wait 3; pause off; focus on; wait 2"));
+		Task<string> run = Task.Run(() => Play.Run(login + "wait 2; pause on; focus off; wait 3; pause off; focus on; wait 2; quit"));
 		WaitFor("sbpause01", x => x.Name == "暂停甲" && x.Show().Online == 1);
 		WaitFor("sbpause01", x => x.Show().Online == 0, 30);
-		WaitFor("sbpause01", x => x.Session != null && x.Show().Online == 1, 10);
+		Session s = WaitFor("sbpause01", x => x.Session != null && x.Show().Online == 1, 10).Session;
 		Assert.Contains("exit=0", run.Result);
+		// the quit from the main screen reaches the server (100203) before the link closes
+		Assert.True(s.Away);
 	}
 
 	[Fact]
@@ -139,8 +145,9 @@ public class SessionJobTests : GameTest
 		string dataPath = Play.NewDataPath();
 		MakeRole("sbset01", "设置甲", dataPath);
 		string output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; toggle GameMain/m_setPanel/BgmToggle off; call GameSetting.BgmToggleChange; slide GameMain/m_setPanel/soundSlider 0.25; call GameSetting.SoundSliderChange; "
-			+ "pick GameMain/LanguagePanel/LanguageDropDown 1; call GameMain.切换语言; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
+			+ "pick GameMain/LanguagePanel/LanguageDropDown 1; call GameMain.切换语言; screen; click MessageBoxPrefab(Clone)/okBtn; until Title/inputLoginAccount 30", dataPath);
 		Assert.Contains("exit=0", output);
+		Assert.Contains("MessageBoxPrefab(Clone)/message text=\"The new language takes effect after a restart\"", Screen(output, 0));
 		output = Play.Run(Login("sbset01") + "until GameMain/ 60; wait 2; call GameMain.ShowSetUI true; screen", dataPath);
 		Assert.Contains("exit=0", output);
 		string screen = Screen(output, 0);
