@@ -136,7 +136,7 @@ namespace LocalServer
 
         // ---- open windows and unlocks ----
 
-        // whether a mode is open now, and the time (server seconds) its state next changes, as ResEnterPvp.EnterTime
+        // whether a mode is open now (or opened by the GM panel), and the time (server seconds) its window next changes, as ResEnterPvp.EnterTime
         bool IsOpen(Account a, int fightType, out int change)
         {
             MiscGameData d = GameDatas.clientGameData;
@@ -150,9 +150,9 @@ namespace LocalServer
                 case FightType.PVP流星拳赛: openAt = d.流星拳赛相关 == null ? (Func<DateTime, bool>)null : t => d.流星拳赛相关.开启UTC时段.Contains(t.Hour); break;
                 default: openAt = null; break;
             }
-            if (openAt == null || a.GmOpened.Contains(fightType))
+            if (openAt == null)
             {
-                // open all the time (or opened by the GM panel): the countdown runs to the season's end
+                // open all the time: the countdown runs to the season's end
                 change = JifenScore(a).SeasonTime;
                 return true;
             }
@@ -164,11 +164,11 @@ namespace LocalServer
                 if (openAt(t0.AddMinutes(i)) != open)
                 {
                     change = Now + (int)(t0.AddMinutes(i) - now).TotalSeconds;
-                    return open;
+                    return open || a.GmOpened.Contains(fightType);
                 }
             }
             change = Now;
-            return open;
+            return open || a.GmOpened.Contains(fightType);
         }
 
         static bool InWindow(开放时间设定 w, DateTime t)
@@ -187,9 +187,11 @@ namespace LocalServer
             }
             switch (f.Type)
             {
+                case 4: return f.Value <= a.Cards.Values.Sum();
                 case 5: return f.Value <= a.Level;
                 case 24: return f.Value <= new PlayerDataInfo() { YuLeWinTime = a.YuleWinTimes }.YuLeLevel;
                 case 25: return f.Value <= a.MaxGrade;
+                case 26: return f.Value <= a.Battles[1].Barriers.Sum(b => Math.Min(b.Success, SrcFactory.t_pveContainer.GetBean(b.BarrierId).Clearance));
                 default: return true;
             }
         }
@@ -222,6 +224,12 @@ namespace LocalServer
             if (result == 0 && fightType == (int)FightType.PVP金库)
             {
                 result = a.JinkuWin >= d.金库胜利次数上限 ? 15 : a.JinkuFail >= d.金库失败次数每日上限 ? 16 : 0;
+            }
+            if (result == 0 && fightType == (int)FightType.PVP周赛)
+            {
+                BoxerInfo me = new BoxerInfo();
+                SetRaces(me, deck);
+                result = me.Race2 < 0 ? 21 : a.ZhousaiForbidden.Contains(me.Race1) || a.ZhousaiForbidden.Contains(me.Race2) ? 22 : 0;
             }
             if (result == 0 && box)
             {

@@ -75,6 +75,7 @@ namespace UnityPlayer
             { "TaskControl.mItems3.mItemindex", "4" },
             { "SceneTournament.金库活动.类型", "金库争夺" },
             { "PveTournament.battleDeck.当前类型", "界面显示" },
+            { "PveTournament.mapList1.挑战需完成的关卡数", "1" },
         };
 
         // Serialized objects that the missing prefabs keep hidden until their screen is shown ("Type.field"; a child of each of
@@ -88,7 +89,7 @@ namespace UnityPlayer
             "ShopControl.DescObj", "ShopControl.RefreshBoxObj", "ShopControl.OpenPackCanvasObj", "ShopControl.CameraObj",
             "SceneTournament.imageRule", "SceneTournament.canvasTournamentBonus", "SceneTournament.gobonus", "SceneTournament.goMatch",
             "PveTournament.RuleObj", "PveTournament.goBattleDesc", "PveTournament.TipObj", "PveTournament.goBonus", "PveTournament.失败后界面",
-            "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
+            "BoxTour.魔盒界面整体", "BoxTour.每场奖励界面", "BoxTour.总奖励界面", "BoxTour.失败提示", "BoxTour.匹配中信息窗口", "BoxTour.m_inputPowerPanel",
             "PvpControl.Info", "PvpControl.PvpResult", "PvpControl.lvUpWindow", "PvpControl.卡牌介绍窗口", "PvpControl.goBonus", "PvpControl.funLvUpBonus", "PvpControl.goBonusDouble",
             "weekTour.奖励窗口", "weekTour.匹配中信息窗口", "WarMap.goBuyWinPanel", "WarMap.energyPanel", "TaskBoxItem.Tipsbox", "DeckDetail.RaceRemoveObj",
             "BattleUI_Sys.设置界面", "BattleUI_Sys.RepZone", "GameMain.m_rongyuPanel", "PveTournament.PveTourCanvas", "BattleUI_Sys.m_ChangeCardPanel/cardPanel/card/selectImage" };
@@ -136,6 +137,7 @@ namespace UnityPlayer
         public static readonly Dictionary<string, int> Children = new Dictionary<string, int>
         {
             { "BattleUI_Sys.m_ChangeCardPanel/cardPanel/card", 4 },
+            { "SceneTournament.imageTournamentList/远征星海活动", 1 },
         };
 
         // Serialized objects whose EventTrigger the missing prefab wires to methods of the script ("Type.field" -> "Event:Method,...").
@@ -169,6 +171,7 @@ namespace UnityPlayer
             { "UIBoonForm._BoonFace1", "UISignInOfBoonForm" },
             { "UIBoonForm._BoonFace3", "UIIntegrationForm" },
             { "Prefabs/UI/Guide/UIGuideManagerForm", "UIGuideManagerForm" },
+            { "SceneTournament.imageTournamentList/远征星海活动", "Tournament" },
         };
     }
 }

@@ -22,6 +22,7 @@
 //   Engine.PlaceholderPaths["Type.field"] = "path/name"  the blank object of that component field sits at that path under its owner, so named
 //   Engine.PlaceholderChildren["Type.field/path/name"] = n  the blank object of that field holds n children of that name at that path
 //                                                   (PlaceholderHidden "Type.field/path/name/child": each one's child of that name starts inactive)
+//                                                   (PlaceholderComponents "Type.field/path/name": each one carries that script)
 //   Engine.PlaceholderTriggers["Type.field"] = "Event:Method,..."  the blank object of that field carries an EventTrigger whose entries
 //                                                   call those methods of the field's owner, as the prefab wires them
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)

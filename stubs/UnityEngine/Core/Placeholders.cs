@@ -103,7 +103,7 @@ namespace UnityEngine
                 var g = lenKey != null && Engine.PlaceholderPrefabs.Contains(lenKey)
                     ? new GameObject(name, false) { m_IsPrefabAsset = true, m_IsPlaceholder = true } : MakeChild(owner, name, lenKey);
                 if (lenKey != null && Engine.PlaceholderComponents.TryGetValue(lenKey, out var script)) Engine.AddComponent(g, script, true);
-                if (lenKey != null) MakeChildren(g, lenKey);
+                if (lenKey != null) MakeChildren(g, lenKey, depth);
                 return g;
             }
             if (typeof(Component).IsAssignableFrom(ft))
@@ -118,6 +118,7 @@ namespace UnityEngine
                 }
                 else if (lenKey != null) Engine.PlaceholderParents.TryGetValue(lenKey, out parent);
                 var child = MakeChild(parent != null ? MakeChildPath(owner.transform, parent).gameObject : owner, name, lenKey);
+                if (lenKey != null) MakeChildren(child, lenKey, depth);
                 if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
                 var c = (Component)Activator.CreateInstance(ft, true);
                 c.m_GameObject = child;
@@ -140,7 +141,7 @@ namespace UnityEngine
         }
 
         // the children that the code reaches under the blank object of a field only by their index (Engine.PlaceholderChildren)
-        static void MakeChildren(GameObject g, string key)
+        static void MakeChildren(GameObject g, string key, int depth)
         {
             foreach (var c in Engine.PlaceholderChildren)
             {
@@ -150,7 +151,8 @@ namespace UnityEngine
                 var at = i < 0 ? g : MakeChildPath(g.transform, path.Substring(0, i)).gameObject;
                 for (int n = 0; n < c.Value; n++)
                 {
-                    var ch = MakeChild(at, path.Substring(i + 1));
+                    var ch = Engine.PlaceholderComponents.TryGetValue(c.Key, out var script)
+                        ? ((Component)Blank(script, path.Substring(i + 1), at, depth, c.Key)).gameObject : MakeChild(at, path.Substring(i + 1));
                     foreach (var h in Engine.PlaceholderHidden)
                         if (h.StartsWith(c.Key + "/")) MakeChildPath(ch.transform, h.Substring(c.Key.Length + 1)).gameObject.m_ActiveSelf = false;
                 }
