@@ -347,7 +347,7 @@ public class CardControl : MonoBehaviour
             return;
         }
 
-        MessageBox.ShowMessage("提示", LanguageTool.GetTextByKey("删除卡组提示", UITool.添加颜色("#A00000", PlayerDeckList[index].名称)),
+        MessageBox.ShowMessage("提示", LanguageTool.GetTextByKey("删除卡组提示", UITool.添加颜色("A00000", PlayerDeckList[index].名称)),
         MessageBoxButtonChoice.OkAndCancel, GameCenter.cardSystem.OnReqRemoveDeckConfirm);
         currentDeckIndex = index;
     }

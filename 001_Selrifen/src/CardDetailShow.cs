@@ -93,7 +93,7 @@ public class CardDetailShow : MonoBehaviour
         }
         else
         {
-            BuyCardPriceText.text = UITool.添加颜色("white", price.ToString());
+            BuyCardPriceText.text = UITool.添加颜色("FFFFFF", price.ToString());
             BuyBtn.image.material = null;
             BuyBtn.enabled = true;
             BuyBtnText.color = Color.white;

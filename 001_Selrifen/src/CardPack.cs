@@ -217,7 +217,7 @@ public class CardPack : MonoBehaviour
 
             if (!解锁)
             {
-                DiamondText.text = UITool.添加颜色("#FF0000", CurrentPackDiamond.ToString());
+                DiamondText.text = UITool.添加颜色("FF0000", CurrentPackDiamond.ToString());
             }
 
             DiamondObj.gameObject.SetActive(true);
@@ -240,7 +240,7 @@ public class CardPack : MonoBehaviour
 
             if (!解锁)
             {
-                CurrentPackCoinText.text = UITool.添加颜色("#FF0000", CurrentPackCoin.ToString());
+                CurrentPackCoinText.text = UITool.添加颜色("FF0000", CurrentPackCoin.ToString());
             }
 
             GoldObj.gameObject.SetActive(true);

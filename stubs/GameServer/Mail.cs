@@ -1,7 +1,7 @@
 // Stand-in for the game server: mail. Each account keeps its mails (MailInfo as it goes on the wire); a new account gets
 // the welcome mail whose title, text and sender are keys of t_emailUI, the console's "mail" command any other. List 110101
 // at the main screen and when the list changes on the server's side; reading marks a mail read, claiming pays the
-// attachments (110102), each followed by the list.
+// attachments (110102); neither sends the list again, as the client updates its own.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,7 @@ namespace LocalServer
     public partial class GameServer
     {
         const int MailDays = 30;
-        const string WelcomeGift = "[[0,200],[2,1,1001]]";
+        const string WelcomeGift = "[[0,200],[2,1,1302]]";
         long nextMailId = 1;
 
         void HandleMail(Session s, Account a, Message m)
@@ -29,7 +29,6 @@ namespace LocalServer
                     if (read != null && read.MailRead == 0)
                     {
                         read.MailRead = 1;
-                        s.Send(Mails(a));
                     }
                     break;
                 case ReqGetMailItemsMessage r: GetMailItems(s, a, a.Mails.FindAll(x => x.MailId == r.MailId)); break;
@@ -95,7 +94,6 @@ namespace LocalServer
             {
                 rewards.ForEach(r => Add(a, r));
                 s.Send(new ResGetMailItemsMessage() { Rewards = rewards });
-                s.Send(Mails(a));
             }
         }
     }

@@ -64,6 +64,7 @@ namespace UnityPlayer
             { "TaskBoxDes.IconImage", 2 },
             { "TaskBoxDes.IconText", 2 },
             { "UIGuideManagerForm.AnimPicList", 2 },
+            { "UISignSelectForm.Cards", 1 },
         };
 
         // Value-type and enum fields that the missing prefab sets on one element or object ("Type.fieldN.field" -> value).
@@ -114,6 +115,8 @@ namespace UnityPlayer
             { "weekTour.粉尘奖励ICON", "奖励窗口/粉尘奖励" },
             { "weekTour.金币奖励ICON", "奖励窗口/金币奖励" },
             { "BattleUI_Sys.EnManaNum", "enManaPanel/enManaBg" },
+            { "CardInShop.StateText", "SellOutMask" },
+            { "ShopControl.RefreshConfirmBtn", "RefreshBoxObj" },
         };
 
         // Serialized objects that hold only what the code puts in them (a list's content), so Find makes no missing child there ("Type.field").
@@ -138,10 +141,12 @@ namespace UnityPlayer
             { "BattleUI_Sys.m_ChangeCardPanel/cardPanel/card", 4 },
         };
 
-        // Serialized objects whose EventTrigger the missing prefab wires to methods of the script ("Type.field" -> "Event:Method,...").
+        // Serialized objects whose EventTrigger the missing prefab wires to methods of the script ("Type.field" -> "Event:Method,..."),
+        // and buttons whose click hides an object of the script ("Type.field" -> "Click:field").
         public static readonly Dictionary<string, string> Triggers = new Dictionary<string, string>
         {
             { "BattleUI_Sys.BurnZone", "PointerEnter:Enter燃烧卡牌区域,PointerExit:Exit燃烧卡牌区域,Drop:Dorp燃烧卡牌区域" },
+            { "ShopControl.RefreshConfirmBtn", "Click:RefreshBoxObj" },
         };
 
         // Scripts whose [HideInInspector] fields the missing prefab sets as well (Unity serializes them) ("Type"; "Type.field" for one).

@@ -81,9 +81,9 @@ public class DeckJobTests : GameTest
 			+ "call CardControl.ShowCurrentDeck 1; click " + Manager + "/DeckDetail/RenameBtn; type " + Manager + "/DeckDetail/ChangeNameInput 烈焰; "
 			+ "click " + Manager + "/DeckDetail/ChangeConfirmBtn; wait 0.5; screen; "
 			+ "click " + Manager + "/DeckDetail/CopyBtn; wait 0.5; screen; "
-			+ "click " + Manager + "/DeckDetail/DeleteDeckBtn; wait 0.2; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen; "
+			+ "click " + Manager + "/DeckDetail/DeleteDeckBtn; wait 0.2; screen; click MessageBoxPrefab(Clone)/okBtn; wait 0.5; screen; "
 			+ "call SceneTournament.ShowDeckList; wait 0.3; screen; click " + Rows + "#2/buttonDeck; click \"" + Select + "/ImageMask/ImageWindow/Button (1)\"; wait 0.2; screen");
-		string built = Screen(output, 0), removed = Screen(output, 1), added = Screen(output, 2), renamed = Screen(output, 3), copied = Screen(output, 4), deleted = Screen(output, 5);
+		string built = Screen(output, 0), removed = Screen(output, 1), added = Screen(output, 2), renamed = Screen(output, 3), copied = Screen(output, 4), deleted = Screen(output, 6);
 		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"30\"", built);
 		Assert.Equal(10, Count(built, "/CardNumText text=\"3\""));
 		Assert.Contains(Manager + "/DeckDetail/CardNowNum text=\"<Color=#B42626>29</Color>\"", removed);
@@ -92,11 +92,12 @@ public class DeckJobTests : GameTest
 		Assert.Equal(2, Count(copied, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(1, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText text=\"烈焰\""));
 		Assert.Equal(2, Count(deleted, Manager + "/DeckGroupTrans/Deck(Clone)/DeckNameText"));
-		string rows = Screen(output, 6);
+		Assert.Contains("text=\"确定删除卡组<Color=#A00000>烈焰</Color>吗？\"", Screen(output, 5));
+		string rows = Screen(output, 7);
 		Assert.Equal(2, Count(rows, "/prefabBattleDeck(Clone)/textName text="));
 		Assert.Contains("/prefabBattleDeck(Clone)/textName text=\"烈焰\"", rows);
-		Assert.DoesNotContain(Select, Screen(output, 7));
-		Assert.DoesNotContain("套牌不合法", Screen(output, 7));
+		Assert.DoesNotContain(Select, Screen(output, 8));
+		Assert.DoesNotContain("套牌不合法", Screen(output, 8));
 		List<CardGroupInfo> decks = server.Find("dkdeck01").Decks;
 		Assert.Equal(new[] { "lQW6W8bLwjFNLng", "烈焰" }, decks.Select(d => d.Name));
 		Assert.Equal(new[] { 1001, 1003, 1004, 1005, 1006, 1101, 1103, 1104, 1105, 1106 }.SelectMany(id => new[] { id, id, id }), decks[1].Cards.OrderBy(id => id));

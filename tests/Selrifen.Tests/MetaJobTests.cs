@@ -99,12 +99,15 @@ public class MetaJobTests : GameTest
 		Assert.DoesNotContain("m_achievementControl/AchievementCanvas", jumped);
 	}
 
+	const string Mail = "GameMain/GameMainCanvasObj/UiMailForm(Clone)/scrollTrans/mEmailItem(Clone)";
+
 	[Fact]
 	public void M8_MailListReadClaimAndDeleteClearTheRedDot()
 	{
 		Task<string> run = Task.Run(() => Play.Run(NewRole("mmail01", "邮件甲")
-			+ "until GameMain/EmailTipScale 30; call BroadcastSys.打开邮件; wait 1; screen; call UIEmailForm.Rec_Email; until MailGift1 10; wait 1; screen; "
-			+ "call UIEmailForm.RecAll; wait 1; screen; call UIEmailForm.Delect_Email; wait 1; call UIEmailForm.DelectAll; until UnEmailTitle 10; wait 1; screen; "
+			+ "until GameMain/EmailTipScale 30; call BroadcastSys.打开邮件; wait 1; screen; click " + Mail + "#2/MailBtn; wait 1; screen; "
+			+ "call UIEmailForm.Rec_Email; until MailGift1 10; wait 1; screen; "
+			+ "call UIEmailForm.RecAll; until 1300 10; wait 1; screen; call UIEmailForm.Delect_Email; wait 1; call UIEmailForm.DelectAll; until UnEmailTitle 10; wait 1; screen; "
 			+ "call UIEmailForm.CloseEmail; wait 1; screen"));
 		// two mails from the server's console ("mail LOGIN|TITLE|TEXT|ITEMS")
 		Account a = WaitFor("mmail01", x => true);
@@ -113,18 +116,28 @@ public class MetaJobTests : GameTest
 		string output = run.Result;
 		Passed(output);
 		Assert.DoesNotContain("[Exception]", output);
-		string list = Screen(output, 0), claimed = Screen(output, 1), all = Screen(output, 2), deleted = Screen(output, 3), closed = Screen(output, 4);
+		string list = Screen(output, 0), second = Screen(output, 1), claimed = Screen(output, 2), all = Screen(output, 3), deleted = Screen(output, 4), closed = Screen(output, 5);
 		Assert.Equal(3, Count(list, "scrollTrans/mEmailItem(Clone)/ItemTitle"));
 		Assert.Contains("mEmail_Title text=\"欢迎来到游戏\"", list);
 		Assert.Contains("mEmail_Addresser text=\"发件人:系统\"", list);
 		Assert.Contains("mItem_Nums0 text=\"X200\"", list);
-		Assert.Contains("playerNameForm/goldText text=\"1300\"", claimed);
-		Assert.Contains("playerNameForm/diamondText text=\"120\"", all);
+		// the welcome mail's card (a rare one) shows the card icon
+		Assert.Contains("mItem_Icons1 sprite=lk\n", list);
+		// the second mail, clicked, is shown and paid (20 diamonds), and stays shown after its claim
+		foreach (string shown in new[] { second, claimed })
+		{
+			Assert.Contains("mEmail_Title text=\"维护补偿\"", shown);
+			Assert.Contains("mItem_Nums0 text=\"X20\"", shown);
+		}
+		Assert.Contains("playerNameForm/diamondText text=\"120\"", claimed);
+		Assert.Contains("playerNameForm/goldText text=\"1100\"", claimed);
+		Assert.Contains("playerNameForm/goldText text=\"1300\"", all);
 		Assert.DoesNotContain("mEmailItem(Clone)", deleted);
 		Assert.DoesNotContain("GameMain/EmailTipScale", closed);
 		Assert.Empty(a.Mails);
 		Assert.Equal(1300, a.Gold);
 		Assert.Equal(120, a.Diamond);
+		Assert.Equal(1, a.Cards[1302]);
 	}
 
 	const string Social = "GameMain/GameMainCanvasObj/UISocialForm(Clone)/";
@@ -257,9 +270,9 @@ public class MetaJobTests : GameTest
 
 	// two ranked players with their grades and flags (the first chose the second flag, then the second head); the day's
 	// sign pops up on each new day (crossday; the first is signed when the role is made), day 6 paying a card of the rare
-	// rarity; the header's level and the honour panel with the server's counts
+	// rarity, day 7 the card picked in the welfare panel; the header's level and the honour panel with the server's counts
 	[Fact]
-	public void M12_M13_M15_RankListSignInToDaySixHeadFlagLevelAndHonour()
+	public void M12_M13_M15_RankListSignInToDaySevenHeadFlagLevelAndHonour()
 	{
 		Role("mprof02", "资料乙");
 		string close = "call UISignControlForm.OnClose; click MessageAwardPrefab(Clone)/OkBtn1; wait 2; ";
@@ -270,10 +283,12 @@ public class MetaJobTests : GameTest
 			+ "call UIPlayerNameForm.OnOpenNationalFlag; wait 1; click GameMain/国旗区域/国旗item(Clone)#2/bu; call GameMain.确定切换国家; "
 			+ "call GameMain.EnterRankList; until RankInfo(Clone)/NameText 10; wait 1; screen; call GameMain.ShowRongYu true; until 娱乐胜场 10; wait 1; screen; "
 			+ "call UIPlayerNameForm.OnOpenHeadIonc; wait 1; call UIHeadItem#2.OnClick; wait 1; call UIHeadPreview.OnUseHead; until \"playerIcon sprite=1101_r\" 10; "
-			+ pop + "screen; " + close + pop + close + pop + close + pop + close + pop + "screen", null, 300));
+			+ pop + "screen; " + close + pop + "screen; " + close + pop + close + pop + "screen; " + close + pop + "screen; " + close
+			+ "wait 10; call GameMain.OpenUIBoonForm; wait 1; call UISignInOfBoonForm.SendSignMsg; wait 1; screen; "
+			+ "call UISignSelectForm.SelectCard 0; call UISignSelectForm.OkOnClick; until MessageAwardPrefab(Clone)/CardTran 10; wait 1; screen", null, 400));
 		Account a = WaitFor("mprof01", x => x.Head == 2);
 		// a new day once the player has closed the last pop-up
-		for (int day = 2; day <= 6; day++)
+		for (int day = 2; day <= 7; day++)
 		{
 			Thread.Sleep(10000);
 			server.CrossDay();
@@ -281,7 +296,7 @@ public class MetaJobTests : GameTest
 		string output = run.Result;
 		Passed(output);
 		Assert.DoesNotContain("[Exception]", output);
-		string main = Screen(output, 0), rank = Screen(output, 1), honour = Screen(output, 2), two = Screen(output, 3), six = Screen(output, 4);
+		string main = Screen(output, 0), rank = Screen(output, 1), honour = Screen(output, 2), two = Screen(output, 3), six = Screen(output, 6);
 		Assert.Equal(7, Count(two, "UISignItemForm(Clone)/DayText text=\"第"));
 		Assert.Equal(2, Count(two, "UISignItemForm(Clone)/SignedObj"));
 		Assert.Contains("MessageAwardPrefab(Clone)/message1 text=\"恭喜你获得签到奖励\"", two);
@@ -295,11 +310,18 @@ public class MetaJobTests : GameTest
 		Assert.Equal(1, a.Country);
 		Assert.Contains("GameMain/m_rongyuPanel/娱乐胜场 text=\"" + a.YuleWinTimes + "场\"", honour);
 		Assert.Contains("GameMain/m_rongyuPanel/名称 text=\"资料甲\"", honour);
-		// six signs: the sixth (随机稀有卡牌) a rare card the server drew, shown by the pop-up
-		Assert.Equal(6, a.SignTimes);
-		int rare = a.Cards.Keys.Single(id => DBtools.GetCardMod(id).稀有度 == 卡牌稀有度.稀有);
-		Assert.Contains("MessageAwardPrefab(Clone)/CardTran/UICardCommonForm(Clone)/Icon sprite=" + rare + "\n", six);
-		Assert.Equal(5, Count(output, "获得奖励 【类型】"));
+		// each day's pop-up shows its own reward: day 3 150 gold, day 5 100 dust
+		Assert.Contains("MessageAwardPrefab(Clone)/Icon1 sprite=gold_biggest\nMessageAwardPrefab(Clone)/AwardNumText1 text=\"X150\"", Screen(output, 4));
+		Assert.Contains("MessageAwardPrefab(Clone)/Icon1 sprite=dust_big\nMessageAwardPrefab(Clone)/AwardNumText1 text=\"X100\"", Screen(output, 5));
+		// the sixth (随机稀有卡牌) a rare card the server drew, shown by the pop-up
+		int rare = int.Parse(Regex.Match(six, @"MessageAwardPrefab\(Clone\)/CardTran/UICardCommonForm\(Clone\)/Icon sprite=(\d+)\n").Groups[1].Value);
+		Assert.Equal(卡牌稀有度.稀有, DBtools.GetCardMod(rare).稀有度);
+		Assert.True(a.Cards.ContainsKey(rare));
+		// day 7: the picker shows the day's card (1002), whose pick is signed and shown
+		Assert.Contains("UIBoonForm(Clone)/_BoonFace1/selectForm/Cards0/Icon sprite=1002\n", Screen(output, 7));
+		Assert.Contains("MessageAwardPrefab(Clone)/CardTran/UICardCommonForm(Clone)/Icon sprite=1002\n", Screen(output, 8));
+		Assert.Equal(7, a.SignTimes);
+		Assert.Equal(6, Count(output, "获得奖励 【类型】"));
 	}
 
 	// two announcements: both in the list, and both run on the marquee, one after the other (15 s each)

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using LocalServer;
+using SimpleJSON;
 using Xunit;
 
 // M1-M3: card packs, the dust and secret shops and the paid store, played through the player stand-in.
@@ -40,6 +42,7 @@ public class ShopJobTests : GameTest
 		Passed(output);
 		Account a = server.Find("shpack01");
 		Assert.Contains(Tile + "2/RemainCountText text=\"累计抽包3次解锁\"", Screen(output, 0));
+		Assert.Contains(Tile + "2/CurrentPackCoinText text=\"<Color=#FF0000>300</Color>\"", Screen(output, 0));
 		string opened = Screen(output, 1);
 		Assert.Contains("ShopControl/金币Text text=\"1100\"", opened);
 		Assert.Contains("ShopControl/mPackShow/TitleText text=\"新手包\"", opened);
@@ -99,13 +102,14 @@ public class ShopJobTests : GameTest
 		string output = Play.Run(NewRole("shdust01", "粉尘甲") + "call GameMain.EnterShop; call ShopControl.区域显示 3; until 神秘商店尚未解锁 30; "
 			+ "call ShopControl.区域显示 2; call CardsShop.Show; until 今日免费刷新次数：1 30; "
 			+ "call CardsShop.RefreshCardsShop; until text=\"20\" 30; call CardsShop.RefreshCardsShop; until 进行刷新 30; screen; "
-			+ "click ShopControl/RefreshConfirmBtn; until text=\"40\" 30; screen; "
+			+ "click ShopControl/RefreshBoxObj/RefreshConfirmBtn; until text=\"40\" 30; screen; "
 			+ "click CardsShop/Layout/" + Slot + "; call CardDetailShow.BuyProduct; until \"售 罄\" 30; screen; "
-			+ "call CardsShop.RefreshCardsShop; click ShopControl/RefreshConfirmBtn; until 刷新已达上限 30; screen");
+			+ "call CardsShop.RefreshCardsShop; click ShopControl/RefreshBoxObj/RefreshConfirmBtn; until 刷新已达上限 30; screen");
 		Passed(output);
 		Account a = server.Find("shdust01");
 		Assert.Contains("ShopControl/RefreshBoxText text=\"是否花费粉尘x20进行刷新\"", Screen(output, 0));
 		string before = Screen(output, 1);
+		Assert.DoesNotContain("ShopControl/RefreshBoxObj", before);
 		int price = int.Parse(Regex.Match(before, @"CardsShop/Layout/PrefabCardInShop\(Clone\)/CrystalText text=""<Color=#\w+>(\d+)</Color>""").Groups[1].Value);
 		Assert.Contains("ShopControl/粉尘Text text=\"480\"", before);
 		string bought = Screen(output, 2);
@@ -114,13 +118,19 @@ public class ShopJobTests : GameTest
 		Assert.True(a.Dust >= 480 - price - 40, "dust " + a.Dust + " after a card at " + price);
 		Assert.Contains("ShopControl/粉尘Text text=\"" + (a.Dust + 40) + "\"", bought);
 		Assert.Equal(3, a.Shops[1].RefreshTimes);
+		Assert.Matches(@"CardDetailShow/BuyCardPriceText text=""<Color=#FFFFFF>\d+</Color>""", bought);
+		// the refreshed slots show their own state: no sold-out label, 已集齐 only on the cards at their limit
+		string refreshed = Screen(output, 3);
+		Assert.DoesNotContain("售 罄", refreshed);
+		int full = a.Shops[1].Goods.Count(g => a.Cards.GetValueOrDefault(JSONNode.Parse(SrcFactory.t_libraryContainer.GetBean(g.GoodsId).First_random)[2].AsInt) >= 3);
+		Assert.Equal(full, Regex.Matches(refreshed, @"^CardsShop/Layout/.*/StateText text=""已集齐""$", RegexOptions.Multiline).Count);
 
 		// two won campaign battles (300 experience each, t_exp 100 then 200) raise the level to 3, where the secret shop opens
 		output = Play.Run(Login("shdust01") + "until GameMain/playerNameForm/playerName 40; wait 3; type UIGM/mChatInput \"&addfenchen 1000\"; call UIGM.SendMsg; "
 			+ "until " + (a.Dust + 1000) + " 10; call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; "
 			+ WonBattle + WonBattle + "until \"LV 3\" 10; screen; call GameMain.EnterShop; call ShopControl.区域显示 3; call CardsOtherShop.Show; "
-			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until text=\"10\" 30; "
-			+ "call CardsOtherShop.RefreshCardsShop; click ShopControl/RefreshConfirmBtn; until text=\"20\" 30; "
+			+ "until 免费次数：1 30; call CardsOtherShop.RefreshCardsShop; until CardsOtherShop/RefreshIcon 30; "
+			+ "call CardsOtherShop.RefreshCardsShop; click ShopControl/RefreshBoxObj/RefreshConfirmBtn; until text=\"20\" 30; "
 			+ "click CardsOtherShop/Layout/" + Slot + "; call CardDetailShow.BuyProduct; until \"售 罄\" 30; screen");
 		Passed(output);
 		Assert.Contains("playerNameForm/plyaerLv text=\"LV 3\"", Screen(output, 0));

@@ -24,6 +24,7 @@
 //                                                   (PlaceholderHidden "Type.field/path/name/child": each one's child of that name starts inactive)
 //   Engine.PlaceholderTriggers["Type.field"] = "Event:Method,..."  the blank object of that field carries an EventTrigger whose entries
 //                                                   call those methods of the field's owner, as the prefab wires them
+//                                                   (a Button field's "Click:field": a click hides the owner's object in that field)
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
 // Frame order: scene load, input, Start, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.

@@ -15,6 +15,7 @@ namespace UnityEngine.Events
         {
             public Object target;
             public string method;
+            public object[] args;
         }
 
         protected readonly List<Delegate> m_Calls = new List<Delegate>();
@@ -22,15 +23,15 @@ namespace UnityEngine.Events
         protected void Add(Delegate call) { if (call != null) m_Calls.Add(call); }
         protected void Remove(Delegate call) { m_Calls.RemoveAll(d => d.Equals(call)); }
         public void RemoveAllListeners() { m_Calls.Clear(); }
-        internal void AddPersistentListener(Object target, string method) { m_PersistentCalls.Add(new PersistentCall { target = target, method = method }); }
+        internal void AddPersistentListener(Object target, string method, params object[] args) { m_PersistentCalls.Add(new PersistentCall { target = target, method = method, args = args }); }
 
-        // a persistent call takes no argument, or the event's own
+        // a persistent call takes no argument, its own, or the event's
         protected void InvokePersistent(params object[] args)
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
             {
                 var m = call.target.GetType().GetMethod(call.method);
-                m.Invoke(call.target, m.GetParameters().Length == 0 ? null : args);
+                m.Invoke(call.target, m.GetParameters().Length == 0 ? null : call.args.Length > 0 ? call.args : args);
             }
         }
     }
