@@ -462,6 +462,7 @@ public partial class UIGuideManagerForm : MonoBehaviour
                     break;
                 case GuideHandleType.ExitGuide:
                     FinishGuide();
+                    GameMain.Instance.goLoading.SetActive(false);
                     break;
             }
         }

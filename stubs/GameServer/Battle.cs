@@ -40,7 +40,8 @@ namespace LocalServer
             {
                 case ReqChallengeBattleMessage r: ChallengeBattle(s, a, r); break;
                 case ReqChangeCardMessage r: ChangeCard(s, a, r.Changes); break;
-                case ReqDeployMessage r: Deploy(s, a, r.Deploys); break;
+                // answered on the server's next tick, as a server loop answers it, never within the client's frame that sent it
+                case ReqDeployMessage r: System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (stateLock) { Deploy(s, a, r.Deploys); } }); break;
                 case ReqPlayFinishMessage _: PlayFinish(s, a); break;
                 case ReqSurrenderMessage _:
                     if (a.Fight != null && !a.Fight.Ended)

@@ -33,9 +33,10 @@ public class BattleJobTests : GameTest
 	// the war map takes for a campaign fight: its four first cards are the three and the first again, so with the first one
 	// swapped in the mulligan the first three in hand are the three (in the server's order). One card is burned, the three
 	// are played onto the front row, the third is taken back and played again; the fight's round 2 goes on after the
-	// server drops the links, and a card is played in it before the player surrenders.
+	// server drops the links, and a card is played in it; from round 3 on the fist alone is pressed each round (the empty
+	// round's confirmation, EndTrun) to the fight's end, with the life on screen the referee's every round.
 	[Fact]
-	public void B1_CardsAreSwappedPlayedTakenBackAndBurnedAndTheFightGoesOnAfterADroppedLink()
+	public void B1_CardsAreSwappedPlayedTakenBackAndBurnedAndTheFightGoesOnAfterADroppedLinkToItsEnd()
 	{
 		string login = NewRole("btcard01", "出牌甲");
 		server.SendMail("btcard01", "补给", "冥想", "[[2,1,2401]]");
@@ -56,14 +57,26 @@ public class BattleJobTests : GameTest
 			+ "drag " + Hand + "#3/et BattleScene(Clone)/P1Arm/CELLS2; drag " + Hand + "#3/部署标记et BattleScene(Clone)/HandCardsZone; drag " + Hand + "#3/et BattleScene(Clone)/P1Arm/CELLS2; "
 			+ "click BattleScene(Clone)/EndTurnButton; until Damprefab(Clone) 30; wait 1; screen; "
 			+ "until MessageTipControl/reconnectObj 60; wait 6; until \"EndTurnButton button\" 60; wait 1; screen; "
-			+ "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS3; click BattleScene(Clone)/EndTurnButton; wait 1; until \"EndTurnButton button\" 60; "
-			+ "slide BattleScene(Clone)/SurButton 1; call BattleUI_Sys.hoverSurr false; until 失败画面 30; call BattleUI_Sys.返回菜单; wait 1; screen", data));
+			+ "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS3; click BattleScene(Clone)/EndTurnButton; wait 15; "
+			+ string.Concat(Enumerable.Repeat("call BattleUI_Sys.EndTrun; screen; wait 14; ", 8))
+			+ "until 画面/ 30; wait 1; screen; call BattleUI_Sys.返回菜单; wait 1; screen", data, 360));
 		// the plays as the server took them (its state once round 1 is played out), then a dropped link in round 2
 		Fight f = WaitFor("btcard01", x => x.Fight != null && x.Fight.WaitFinish).Fight;
 		int mana = f.State.玩家状态[0].剩余法力, burned = f.State.玩家状态[0].本轮烧卡.ID;
 		List<int> units = new[] { 2, 1, 0 }.Select(x => f.State.当前部署[x, 0]).Where(u => u != null).Select(u => u.ID).OrderBy(id => id).ToList();
 		WaitFor("btcard01", x => x.Fight != null && x.Fight.State.回合数 == 2);
 		server.Drop();
+		// the referee's life of both sides at each round's deploy, then at the end
+		Dictionary<int, string> lives = new Dictionary<int, string>();
+		while (!f.Ended && !run.IsCompleted)
+		{
+			string life = "P1BloodBar text=\"" + f.State.玩家状态[0].生命 + "\"\nBattleScene(Clone)/P2BloodBar text=\"" + f.State.玩家状态[1].生命 + "\"";
+			if (f.State.当前阶段 == 游戏阶段.部署阶段)
+			{
+				lives[f.State.回合数] = life;
+			}
+			Thread.Sleep(50);
+		}
 		string output = run.Result;
 		Assert.True(output.Contains("exit=0"), output.Substring(Math.Max(0, output.Length - 4000)));
 		Assert.DoesNotContain("[Exception]", output);
@@ -74,11 +87,20 @@ public class BattleJobTests : GameTest
 		string log = BattleLog(data);
 		Assert.Matches(@"冥想\(x[012]y0\)，触发异能：法术抓1张牌", log);
 		Assert.Matches(@"Damprefab\(Clone\) text=""-\d""", Screen(output, 2));
-		// round 2 came back with round 1's units, and its play reached the server, which started round 3
+		// round 2 came back with round 1's units, and its play reached the server, which started round 3; each round on screen
+		// has the referee's life where the bars show one (they are drawn at the first hit after the rejoin): round 3 on is
+		// screen 4 on, then the end; each unit entered the field once in its round
 		Assert.Equal(2, Regex.Matches(Screen(output, 3), @"P1Arm/CELLS[012]/HPtext text=""\d""").Count);
-		Assert.Equal(3, f.State.回合数);
-		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 4));
-		Assert.Contains("ScenePVE/Canvas/goWarMap", Screen(output, 4));
+		Assert.True(lives.ContainsKey(3));
+		string end = "P1BloodBar text=\"" + f.State.玩家状态[0].生命 + "\"\nBattleScene(Clone)/P2BloodBar text=\"" + f.State.玩家状态[1].生命 + "\"";
+		for (int i = 4; i <= 12; i++)
+		{
+			Assert.True(Screen(output, i).Contains("P1BloodBar text=\"\"") || Screen(output, i).Contains(lives.ContainsKey(i - 1) ? lives[i - 1] : end), Screen(output, i));
+		}
+		Assert.Matches("获胜画面/Image/battle_win|失败画面/GameObject/battle_lose", Screen(output, 12));
+		Assert.All(log.Split("收到部署记录"), round => Assert.Equal(Regex.Matches(round, @"\(x\dy\d\) 进场").Select(m => m.Value).Distinct().Count(), Regex.Matches(round, @"\(x\dy\d\) 进场").Count));
+		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 13));
+		Assert.Contains("ScenePVE/Canvas/goWarMap", Screen(output, 13));
 		Assert.Null(server.Find("btcard01").Fight);
 	}
 
@@ -134,7 +156,7 @@ public class BattleJobTests : GameTest
 		Task<string> b = Task.Run(() => Play.Run(Main("btchat02") + befriend("聊天甲") + "click " + Social + "m_worldBtn; type " + Social + "m_inputText 准备好了; click "
 			+ Social + "m_sendBtn; click " + Social + "m_friendBtn; until " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn 90; "
 			+ "click " + Social + "m_friendChatPanel/UIFriendForm(Clone)/m_chatScrollView/" + challenge + "/m_acceptBtn; wait 1; " + DeckOk + Mulligan
-			+ "until 你好！ 60; screen; until targetChatMsg/expressionMsg 30; screen; until 获胜画面 60"));
+			+ "until 你好！ 60; screen; until targetChatMsg/expressionMsg 30; screen; until battle_win 60"));
 		string a = Play.Run(Main("btchat01") + befriend("聊天乙") + "click " + Social + "m_worldBtn; until 准备好了 90; click " + Social + "m_friendBtn; wait 1; "
 			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + Mulligan
 			+ "call BattleUI_Sys.ShowChatUI; wait 0.5; click " + ChatForm + "m_textScrollView/快捷聊天1; wait 0.5; screen; wait 2; "
@@ -153,27 +175,31 @@ public class BattleJobTests : GameTest
 	}
 
 	// a new role meets the tutorial on the main screen: its two scripted battles (the cards and the enemy's plays of
-	// t_guideStage, the steps of t_guide) and the closing step; each step's id reaches the server (102204)
+	// t_guideStage, the steps of t_guide) and the closing step; each step's id reaches the server (102204). The main screen
+	// it ends on handles the second link as after a login: a campaign win then raises the level in the header
 	[Fact]
-	public void B4_ANewRoleWalksTheTutorialAndItsScriptedBattles()
+	public void B4_ANewRoleWalksTheTutorialAndItsScriptedBattlesThenACampaignWinRaisesItsLevel()
 	{
 		const string Round = "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
 			+ "until PcDamprefab(Clone) 60; wait 6; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS1; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
-			+ "until 获胜画面 60; wait 1; screen; call BattleUI_Sys.返回菜单; ";
+			+ "until battle_win 60; wait 1; screen; call BattleUI_Sys.返回菜单; ";
 		string output = Play.Run("until textVersion 60; type Title/inputLoginAccount btguide01; type Title/inputLoginPassword secret01; call Title.DoLogin; "
 			+ "until CreatePlayer 30; type CreatePlayer/inputName 引导甲; call CreatePlayer.点击创建角色按钮; until 把手牌拖到我方战场上 60; wait 4; screen; " + Round
 			+ "until 再打一场 20; call UIGuideManagerForm.LoadNext; until 把手牌拖到我方战场上 60; wait 4; screen; " + Round
-			+ "until 现在去主城看看吧 20; call UIGuideManagerForm.LoadNext; until 训练完成 20; wait 1.5; click UIGuideManagerForm(Clone)/MaskBtn; wait 1; screen");
+			+ "until 现在去主城看看吧 20; call UIGuideManagerForm.LoadNext; until 训练完成 20; wait 1.5; click UIGuideManagerForm(Clone)/MaskBtn; wait 1; screen; "
+			+ "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle + "screen");
 		Assert.Contains("exit=0", output);
 		Assert.DoesNotContain("[Exception]", output);
 		string first = Screen(output, 0), second = Screen(output, 2), done = Screen(output, 4);
 		Assert.Contains("BattleScene(Clone)/P2Name text=\"教官\"", first);
 		Assert.Contains(Hand + "/CardName text=\"烈焰冲击\"", first);
 		Assert.Contains(Hand + "/CardName text=\"战吼\"", second);
-		Assert.Contains("BattleScene(Clone)/获胜画面", Screen(output, 1));
-		Assert.Contains("BattleScene(Clone)/获胜画面", Screen(output, 3));
+		Assert.Contains("BattleScene(Clone)/获胜画面/Image/battle_win", Screen(output, 1));
+		Assert.Contains("BattleScene(Clone)/获胜画面/Image/battle_win", Screen(output, 3));
 		Assert.DoesNotContain("BattleScene(Clone)", done);
 		Assert.DoesNotContain("UIGuideManagerForm(Clone)/NPCDialogObj", done);
+		Assert.Contains("GameMain/playerNameForm/plyaerLv text=\"LV 1\"", done);
+		Assert.Contains("GameMain/playerNameForm/plyaerLv text=\"LV 2\"", Screen(output, 5));
 		Assert.Equal(SrcFactory.t_guideContainer.GetList.Select(g => g.Id), server.Find("btguide01").Rates);
 	}
 

@@ -217,7 +217,7 @@ public class MetaJobTests : GameTest
 			+ Social + "m_sendBtn; click " + Social + "m_friendBtn; until " + chat + first + "/m_acceptBtn 90; screen; until 对方取消了挑战 30; wait 1; screen; "
 			+ "click " + Social + "m_challengeBtn; wait 1; " + DeckOk + "until 对方拒绝了挑战 60; wait 1; screen; "
 			+ "until " + chat + (first + 2) + "/m_acceptBtn 90; click " + chat + (first + 2) + "/m_acceptBtn; wait 1; " + DeckOk + "until BattleScene(Clone) 60; " + fight(3)
-			+ "until 获胜画面 60; wait 1; screen; " + back, dataA, 400);
+			+ "until battle_win 60; wait 1; screen; " + back, dataA, 400);
 		string output = b.Result;
 		Passed(a);
 		Passed(output);
@@ -239,7 +239,7 @@ public class MetaJobTests : GameTest
 		Assert.DoesNotContain(chat + (first + 1) + "/", refused);
 		Assert.DoesNotContain(chat + (first + 1) + "/", turnedDown);
 		Assert.Contains(Social + "m_challengeBtn button", turnedDown);
-		Assert.Contains("BattleScene(Clone)/获胜画面", won);
+		Assert.Contains("BattleScene(Clone)/获胜画面/Image/battle_win", won);
 		Assert.Contains("BattleScene(Clone)/失败画面", lost);
 		foreach (string log in new[] { BattleLog(dataA), BattleLog(dataB) })
 		{

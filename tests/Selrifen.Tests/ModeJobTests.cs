@@ -211,7 +211,7 @@ public class ModeJobTests : GameTest
 		string data = Play.NewDataPath();
 		string output = Play.Run(Main(Role) + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 2; "
 			+ "click " + Pvp + "matching; until BattleScene(Clone) 30; until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; "
-			+ "call BattleUI_Sys.EndTrun; wait 1; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; call BattleUI_Sys.返回菜单; wait 2; "
+			+ "call BattleUI_Sys.EndTrun; wait 1; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until battle_win 30; wait 3; call BattleUI_Sys.返回菜单; wait 2; "
 			+ "call GameMain.EnterReplay; until 模式甲 20; wait 1; click ReplayControl/content/prefabVideo(Clone)/playBtn; until BattleScene(Clone) 30; wait 4; "
 			+ "call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepBack; wait 1; call BattleUI_Sys.RepPlay; until 玩家投降 60; wait 1; "
 			+ "call BattleUI_Sys.RepStop; wait 2; screen; quit", data);

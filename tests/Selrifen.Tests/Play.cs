@@ -95,7 +95,7 @@ public abstract class GameTest
 
 	// a battle won by the GM panel's 对手投降 after the mulligan, back to the screen it started from; the wait lets the experience
 	// show (BattleUI_Sys.ShowExp)
-	protected const string Won = "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until 获胜画面 30; wait 3; "
+	protected const string Won = "until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until battle_win 30; wait 3; "
 		+ "call BattleUI_Sys.返回菜单; wait 2; ";
 
 	// a campaign battle from the war map, won
