@@ -41,7 +41,7 @@ namespace LocalServer
                 case ReqChallengeBattleMessage r: ChallengeBattle(s, a, r); break;
                 case ReqChangeCardMessage r: ChangeCard(s, a, r.Changes); break;
                 // answered on the server's next tick, as a server loop answers it, never within the client's frame that sent it
-                case ReqDeployMessage r: System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (stateLock) { Deploy(s, a, r.Deploys); } }); break;
+                case ReqDeployMessage r: Later(() => Deploy(s, a, r.Deploys)); break;
                 case ReqPlayFinishMessage _: PlayFinish(s, a); break;
                 case ReqSurrenderMessage _:
                     if (a.Fight != null && !a.Fight.Ended)
@@ -52,6 +52,13 @@ namespace LocalServer
                 case ReqSaveFightLogMessage _: break;
                 case ReqFightLoadFinishMessage _: Rejoin(s, a); break;
             }
+        }
+
+        // half a second on, under the state lock, as the server's next tick; a fault is logged
+        void Later(Action act)
+        {
+            System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (stateLock) { act(); } })
+                .ContinueWith(t => Log("!! " + t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
         }
 
         // back into the running fight after a dropped link (105109 -> 105205): the players, the round as the server's state
@@ -134,16 +141,13 @@ namespace LocalServer
             round.Boxer1 = new BoxerRoundInfo() { CardsInHand = new List<Card>(), Cards = decks[0], CardsInLib = new List<int>(decks[0]), Hp = 初始生命, Mana = 0 };
             round.Boxer2 = new BoxerRoundInfo() { CardsInHand = new List<Card>(), Cards = decks[1], CardsInLib = new List<int>(decks[1]), Hp = 初始生命, Mana = 0 };
             // the players and the snapshot follow once the battle screen has loaded (its cells are set up a frame after it is made)
-            System.Threading.Tasks.Task.Delay(500).ContinueWith(_ =>
+            Later(() =>
             {
-                lock (stateLock)
-                {
-                    f.Send(boxers);
-                    s.Send(round);
-                    round.Index = 1;
-                    rival?.Session?.Send(round);
-                }
-            }).ContinueWith(t => Log("!! " + t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+                f.Send(boxers);
+                s.Send(round);
+                round.Index = 1;
+                rival?.Session?.Send(round);
+            });
             // what the client's BattleSystem.InitPlayerInfo/InitDeployInfo and its battle-start phase do to the state
             f.Seed(seed);
             f.StepStart = DateTime.Now;

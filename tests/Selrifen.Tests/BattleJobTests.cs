@@ -67,13 +67,13 @@ public class BattleJobTests : GameTest
 		WaitFor("btcard01", x => x.Fight != null && x.Fight.State.回合数 == 2);
 		server.Drop();
 		// the referee's life of both sides at each round's deploy, then at the end
+		string Life() => "P1BloodBar text=\"" + f.State.玩家状态[0].生命 + "\"\nBattleScene(Clone)/P2BloodBar text=\"" + f.State.玩家状态[1].生命 + "\"";
 		Dictionary<int, string> lives = new Dictionary<int, string>();
 		while (!f.Ended && !run.IsCompleted)
 		{
-			string life = "P1BloodBar text=\"" + f.State.玩家状态[0].生命 + "\"\nBattleScene(Clone)/P2BloodBar text=\"" + f.State.玩家状态[1].生命 + "\"";
 			if (f.State.当前阶段 == 游戏阶段.部署阶段)
 			{
-				lives[f.State.回合数] = life;
+				lives[f.State.回合数] = Life();
 			}
 			Thread.Sleep(50);
 		}
@@ -92,7 +92,7 @@ public class BattleJobTests : GameTest
 		// screen 4 on, then the end; each unit entered the field once in its round
 		Assert.Equal(2, Regex.Matches(Screen(output, 3), @"P1Arm/CELLS[012]/HPtext text=""\d""").Count);
 		Assert.True(lives.ContainsKey(3));
-		string end = "P1BloodBar text=\"" + f.State.玩家状态[0].生命 + "\"\nBattleScene(Clone)/P2BloodBar text=\"" + f.State.玩家状态[1].生命 + "\"";
+		string end = Life();
 		for (int i = 4; i <= 12; i++)
 		{
 			Assert.True(Screen(output, i).Contains("P1BloodBar text=\"\"") || Screen(output, i).Contains(lives.ContainsKey(i - 1) ? lives[i - 1] : end), Screen(output, i));
