@@ -98,7 +98,8 @@ public class BattleJobTests : GameTest
 			Assert.True(Screen(output, i).Contains("P1BloodBar text=\"\"") || Screen(output, i).Contains(lives.ContainsKey(i - 1) ? lives[i - 1] : end), Screen(output, i));
 		}
 		Assert.Matches("获胜画面/Image/battle_win|失败画面/GameObject/battle_lose", Screen(output, 12));
-		Assert.All(log.Split("收到部署记录"), round => Assert.Equal(Regex.Matches(round, @"\(x\dy\d\) 进场").Select(m => m.Value).Distinct().Count(), Regex.Matches(round, @"\(x\dy\d\) 进场").Count));
+		// each log file on its own: the rejoin starts a new file, whose first part places round 1's units again
+		Assert.All(Directory.GetFiles(data, "*.txt").SelectMany(file => File.ReadAllText(file).Split("收到部署记录")), round => Assert.Equal(Regex.Matches(round, @"\(x\dy\d\) 进场").Select(m => m.Value).Distinct().Count(), Regex.Matches(round, @"\(x\dy\d\) 进场").Count));
 		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 13));
 		Assert.Contains("ScenePVE/Canvas/goWarMap", Screen(output, 13));
 		Assert.Null(server.Find("btcard01").Fight);
