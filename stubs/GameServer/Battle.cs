@@ -240,6 +240,7 @@ namespace LocalServer
             List<Deploy> plays1 = Fight.Plays(accepted1, out burn1), plays2 = Fight.Plays(accepted2, out burn2);
             f.Deploys = new List<Deploy>[2];
             f.Seed(Rand.Next());
+            RecordDeploy(f.Player, new[] { accepted1, accepted2 }, f.RoundSeed);
             f.Send(new ResDeployInfoMessage()
             {
                 Seed = f.RoundSeed,

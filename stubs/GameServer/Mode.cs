@@ -62,7 +62,6 @@ namespace LocalServer
                     Operate(a, 玩家操作记录类型.换卡结束, 0, new Deploy());
                     NextRound(a);
                     break;
-                case ReqDeployMessage r: RecordDeploy(a, r.Deploys); break;
                 case ReqPlayFinishMessage _: NextRound(a); break;
                 case ReqFightRecordListMessage _: s.Send(new ResFightRecordListMessage() { RecordList = new List<FightRecordInfo>(a.Records) }); break;
                 case ReqFightRecordMessage r:
@@ -680,29 +679,24 @@ namespace LocalServer
             }
         }
 
-        // the player's deploy list as sent, the AI's plays of the round, then the end of the deploy phase with the round's seed
-        void RecordDeploy(Account a, List<Deploy> deploys)
+        // the round's plays as the server took them, each side's under its index, then the end of the deploy phase with the round's seed
+        void RecordDeploy(Account a, List<Deploy>[] deploys, long seed)
         {
             RecordingInfo rec;
             if (!Recorded(a, out rec))
             {
                 return;
             }
-            foreach (Deploy d in deploys ?? new List<Deploy>())
+            for (int side = 0; side < 2; side++)
             {
-                Operate(a, d.X == 100 ? 玩家操作记录类型.烧卡 : d.X == 101 ? 玩家操作记录类型.取消使用卡牌 : 玩家操作记录类型.使用卡牌, 0, d);
-            }
-            Fight f = a.Fight;
-            if (f != null)
-            {
-                foreach (卡牌使用方案 p in f.State.玩家状态[1].本轮部署方案)
+                foreach (Deploy d in deploys[side])
                 {
-                    Operate(a, 玩家操作记录类型.使用卡牌, 1, new Deploy() { CardId = p.卡牌ID, Guid = p.卡牌guID, Round = p.使用回合, X = p.位置X, Y = p.位置Y, Fighter = p.单位类型 ? FighterType.玩家单位 : FighterType.法术或诡计 });
+                    Operate(a, d.X == 100 ? 玩家操作记录类型.烧卡 : 玩家操作记录类型.使用卡牌, side, d);
                 }
             }
             Operate(a, 玩家操作记录类型.部署结束, 0, new Deploy());
             Operate(a, 玩家操作记录类型.部署结束, 1, new Deploy());
-            Operate(a, 玩家操作记录类型.部署阶段结束, 0, new Deploy(), f != null ? f.RoundSeed : 0);
+            Operate(a, 玩家操作记录类型.部署阶段结束, 0, new Deploy(), seed);
         }
 
         // the list row of a finished battle: the winner as Boxer1; the replay's end: the winner's side, and a surrender as its operation

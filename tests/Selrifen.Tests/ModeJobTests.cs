@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using LocalServer;
@@ -14,6 +15,7 @@ public class ModeJobTests : GameTest
 {
 	const string Role = "mdrole01";
 	const string Pvp = "GameMain/GameMainCanvasObj/UIPVPForm(Clone)/";
+	const string Hand = "BattleScene(Clone)/HandCardsZone/Card_inHand(Clone)";
 
 	static string[] leveled;
 
@@ -211,18 +213,20 @@ public class ModeJobTests : GameTest
 		Assert.InRange(a.Gold - (gold - 500 + 3 * 50) + a.Dust - dust, 100, 300);
 	}
 
-	// a fun match of two rounds, then its replay from the list: the step controls set the recorded round snapshots (on to
-	// round 2, back to round 1), and playing on runs to the opponent's surrender
+	// a ranked match of two rounds, units placed in the first, then its replay from the list: the step controls set the recorded
+	// round snapshots (on to round 2, back to round 1), and playing on brings in round 1's units of both sides and runs to the
+	// opponent's surrender
 	[Fact]
 	public void ReplayOfAPlayedBattleStepsThroughItsRoundsToItsEnd()
 	{
 		Leveled();
 		string data = Play.NewDataPath();
 		string output = Play.Run(Main(Role) + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 2; "
-			+ "click " + Pvp + "matching; until BattleScene(Clone) 30; until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; "
-			+ "call BattleUI_Sys.EndTrun; wait 1; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until battle_win 30; wait 3; call BattleUI_Sys.返回菜单; wait 2; "
+			+ "click " + Pvp + "matching; until BattleScene(Clone) 30; until changeBtn 30; call BattleUI_Sys.onChangeCard; until \"EndTurnButton button\" 30; wait 1; "
+			+ "drag " + Hand + "#4/et BattleScene(Clone)/BurnZone; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; drag " + Hand + "#2/et BattleScene(Clone)/P1Arm/CELLS1; "
+			+ "click BattleScene(Clone)/EndTurnButton; wait 1; until \"EndTurnButton button\" 30; call UIGM.OnClick 200; until battle_win 30; wait 3; call BattleUI_Sys.返回菜单; wait 2; "
 			+ "call GameMain.EnterReplay; until 模式甲 20; wait 1; click ReplayControl/content/prefabVideo(Clone)/playBtn; until BattleScene(Clone) 30; wait 4; "
-			+ "call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepBack; wait 1; call BattleUI_Sys.RepPlay; until 玩家投降 60; wait 1; "
+			+ "call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepNext; wait 1; call BattleUI_Sys.RepBack; wait 1; call BattleUI_Sys.RepPlay; wait 12; until 玩家投降 60; wait 1; "
 			+ "call BattleUI_Sys.RepStop; wait 2; screen; quit", data);
 		Passed(output);
 		Assert.Contains("接收消息 ： 119101", output);
@@ -230,6 +234,13 @@ public class ModeJobTests : GameTest
 		Assert.Contains("战场信息  回合数 == 2 阶段 == 部署阶段", log);
 		Assert.Contains("战场信息  回合数 == 1 阶段 == 部署阶段", log);
 		Assert.Contains("玩家操作记录类型.投降  玩家投降", log);
+		// the replay's round 1, played on from the step back, brings in the units that entered in the fight, both sides'
+		string[] logs = Directory.GetFiles(data, "*.txt").Select(File.ReadAllText).ToArray();
+		string live = logs.Single(x => x.Contains("进入战斗")), replay = logs.Single(x => x.Contains("录像推移"));
+		string[] entries = Regex.Matches(live, @"\S+\(x\dy\d\) 进场").Select(m => m.Value).ToArray();
+		Assert.Contains(entries, x => x.Contains("(x3"));
+		Assert.Contains(entries, x => !x.Contains("(x3"));
+		Assert.Equal(entries, Regex.Matches(replay.Substring(replay.LastIndexOf("录像推移")), @"\S+\(x\dy\d\) 进场").Select(m => m.Value));
 		Assert.DoesNotContain("BattleScene(Clone)", Screen(output, 0));
 	}
 
