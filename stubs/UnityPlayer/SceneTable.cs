@@ -118,6 +118,8 @@ namespace UnityPlayer
             { "BattleUI_Sys.EnManaNum", "enManaPanel/enManaBg" },
             { "CardInShop.StateText", "SellOutMask" },
             { "ShopControl.RefreshConfirmBtn", "RefreshBoxObj" },
+            { "SceneTournament.imageTournamentList", "canvas" },
+            { "SceneTournament.金库活动", "canvas/imageTournamentList" },
         };
 
         // Serialized objects that hold only what the code puts in them (a list's content), so Find makes no missing child there ("Type.field").
@@ -144,11 +146,12 @@ namespace UnityPlayer
         };
 
         // Serialized objects whose EventTrigger the missing prefab wires to methods of the script ("Type.field" -> "Event:Method,..."),
-        // and buttons whose click hides an object of the script ("Type.field" -> "Click:field").
+        // and buttons whose click hides an object of the script ("Type.field" -> "Click:field"; "Click:gameObject": the script's own).
         public static readonly Dictionary<string, string> Triggers = new Dictionary<string, string>
         {
             { "BattleUI_Sys.BurnZone", "PointerEnter:Enter燃烧卡牌区域,PointerExit:Exit燃烧卡牌区域,Drop:Dorp燃烧卡牌区域" },
             { "ShopControl.RefreshConfirmBtn", "Click:RefreshBoxObj" },
+            { "UIPVPWorldForm.m_closeBtn", "Click:gameObject" },
         };
 
         // Scripts whose [HideInInspector] fields the missing prefab sets as well (Unity serializes them) ("Type"; "Type.field" for one).

@@ -49,7 +49,7 @@ public class ModeJobTests : GameTest
 					+ "call ScenePVE.BackHome; call ScenePVE.BackHome; call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 2; screen; "
 					+ fun + fun + fun
 					+ "call PvpControl.OnBackClicked; call PvpControl.OnBackClicked; call UIGM.OnClick 8; wait 1; call GameMain.EnterPvp; wait 2; call PvpControl.OnClick 世界联赛; wait 2; screen; "
-					+ ranked + ranked + ranked + "quit", seconds: 300);
+					+ ranked + ranked + ranked + "click GameMain/GameMainCanvasObj/UIPVPWorldForm(Clone)/m_closeBtn; wait 1; screen; quit", seconds: 300);
 				for (int i = 0; i < 31; i++)
 				{
 					server.CrossDay();
@@ -91,6 +91,9 @@ public class ModeJobTests : GameTest
 			Assert.Equal(50, Header(Screen(runs[0], i), "goldText") - Header(Screen(runs[0], i - 1), "goldText"));
 		}
 		Assert.Contains("UIPVPWorldForm(Clone)/TextPlayerRank text=\"段位3\"", Screen(runs[0], 7));
+		// the form's close button leaves the hub
+		Assert.DoesNotContain("UIPVPWorldForm(Clone)", Screen(runs[0], 8));
+		Assert.Contains(Pvp + "matching", Screen(runs[0], 8));
 		Passed(runs[1]);
 		Assert.Contains("发送消息ID：121203", runs[1]);
 		Assert.Equal(300, Header(Screen(runs[1], 1), "goldText") - Header(Screen(runs[1], 0), "goldText"));
@@ -286,7 +289,8 @@ public class ModeJobTests : GameTest
 	{
 		MakeRole("mdlock01", "未解锁甲");
 		string output = Play.Run(Main("mdlock01") + "call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 世界联赛; wait 1; call PvpControl.OnClick 历练之地; wait 1; "
-			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; wait 3; call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; call Tournament#1.OnClick; wait 1; screen");
+			+ "click GameMain/GameMainCanvasObj/UIPVPForm(Clone)/matching; wait 3; call GameMain.EnterTourments; wait 1; call BoxTour.Open; wait 2; call Tournament#1.OnClick; wait 1; screen; "
+			+ "call UIGM.OnClick 15; wait 2; call SceneTournament.HideTournamentList; call GameMain.EnterTourments; wait 2; screen");
 		Assert.Contains("exit=0", output);
 		string screen = Screen(output, 0);
 		Assert.Contains("message text=\"历练等级3级解锁世界联赛\"", screen);
@@ -295,6 +299,12 @@ public class ModeJobTests : GameTest
 		Assert.Contains("message text=\"抱歉，未解锁该功能\"", screen);
 		Assert.Contains("message text=\"卡牌数量达到31张解锁梅基的幻术盒\"", screen);
 		Assert.Contains("message text=\"历练等级2级解锁远征星海\"", screen);
+		Assert.Contains("imageTournamentList/远征星海活动/TextPrompt text=\"历练等级2级解锁\"", screen);
+		Assert.Contains("imageTournamentList/金库活动/TextPrompt text=\"<color=#fd979dff>历练等级4级解锁</color>\"", screen);
+		// the list shown again after the GM panel's fun level: both entries open, the treasury with its open time
+		string unlocked = Screen(output, 1);
+		Assert.DoesNotMatch("TextPrompt text=\"[^\"]*级解锁", unlocked);
+		Assert.Matches("imageTournamentList/金库活动/TextOpenTime text=\"[^\"]*(开放时间  \\d\\d:\\d\\d-\\d\\d:\\d\\d|活动进行中)", unlocked);
 		Assert.DoesNotContain("接收消息 ： 105101", output);
 		Assert.DoesNotContain("发送消息ID：128202", output);
 		string fun = "call ScenePVE.BackHome; call ScenePVE.BackHome; call GameMain.EnterPvp; until PVPWorldSG 20; wait 1; call PvpControl.OnClick 历练之地; wait 1; ";

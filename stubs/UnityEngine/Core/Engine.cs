@@ -25,7 +25,8 @@
 //                                                   (PlaceholderComponents "Type.field/path/name": each one carries that script)
 //   Engine.PlaceholderTriggers["Type.field"] = "Event:Method,..."  the blank object of that field carries an EventTrigger whose entries
 //                                                   call those methods of the field's owner, as the prefab wires them
-//                                                   (a Button field's "Click:field": a click hides the owner's object in that field)
+//                                                   (a Button field's "Click:field": a click hides the owner's object in that field;
+//                                                   "Click:gameObject": the owner's own object)
 //   Engine.Reset()           destroys every object, saves and forgets PlayerPrefs, sets time to 0 (for tests)
 // Frame order: scene load, input, Start, FixedUpdate (+WaitForFixedUpdate), Start, Update, coroutines (null, WaitForSeconds, ...),
 // LateUpdate, WaitForEndOfFrame, deferred Destroy, OnApplicationQuit when Application.Quit was called.

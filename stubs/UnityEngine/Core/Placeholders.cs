@@ -85,7 +85,7 @@ namespace UnityEngine
                     var v = Blank(f.FieldType, f.Name, owner, depth, lenKey);
                     if (v != null) f.SetValue(target, v);
                     if (v is GameObject g && target is Object o && Engine.PlaceholderTriggers.TryGetValue(lenKey, out var calls)) Wire(g, o, calls);
-                    if (v is UI.Button b && Engine.PlaceholderTriggers.TryGetValue(lenKey, out var hide)) b.onClick.AddPersistentListener((Object)t.GetField(hide.Split(':')[1]).GetValue(target), "SetActive", false);
+                    if (v is UI.Button b && Engine.PlaceholderTriggers.TryGetValue(lenKey, out var hide)) b.onClick.AddPersistentListener(hide == "Click:gameObject" ? owner : (Object)t.GetField(hide.Split(':')[1]).GetValue(target), "SetActive", false);
                 }
         }
         static object Blank(Type ft, string name, GameObject owner, int depth, string lenKey)
