@@ -114,14 +114,15 @@ public class DeckJobTests : GameTest
 	}
 
 	// a second deck with cards bought in packs: a copy of the starter deck, optimised, less a card, then filled, keeps 30
-	// cards of its two races, taking only owned copies (3 at most) and the bought rares first; a third race is masked
+	// cards of its two races, taking only owned copies (3 at most) and the bought rares first; a third race is masked. The run waits for the copy's
+	// answer by the deck list's scrollbar, which comes with the list's second row
 	[Fact]
 	public void M5_ASecondDeckOfBoughtCardsIsOptimisedAndFilledToThirty()
 	{
 		const string Pack = "ShopControl/AreaLength0/tempTran/CardPackPrefab1/BuyPackBtn", Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
 		string output = Ready("dkrule01", "规则甲", "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Pack + "; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "
 			+ "click " + Anim + "button_panel/goldBtn; until " + Anim + "card_5 30; click " + Anim + "button_panel/closeBtn; call ShopControl.BackOnClick; wait 0.5; "
-			+ "call GameMain.EnterDeckManager; wait 0.5; call CardControl.ShowCurrentDeck 0; wait 0.3; click " + Manager + "/DeckDetail/CopyBtn; wait 0.5; "
+			+ "call GameMain.EnterDeckManager; wait 0.5; call CardControl.ShowCurrentDeck 0; wait 0.3; click " + Manager + "/DeckDetail/CopyBtn; until DeckGroupScroll/verticalScrollbar 30; "
 			+ "call CardControl.ShowCurrentDeck 1; wait 0.3; call DeckDetail.DeckOptions; wait 0.2; screen; "
 			+ "drag " + Manager + "/DeckDetail/CardInGroupTrans/CardDetail(Clone) " + Manager + "/displayCardList0; screen; "
 			+ "call DeckDetail.DeckOptions; wait 0.2; call CardControl.SelectRaceOnClick 2; screen; "
