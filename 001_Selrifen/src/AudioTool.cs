@@ -42,6 +42,7 @@ public class AudioTool : MonoBehaviour
     static public void StopBGM()
     {
         Instance.asBGM.Stop();
+        Instance.nowplayBGM = null;
     }
 
     static public void PlayBGM(string key)
