@@ -190,7 +190,9 @@ public class AutoPathGroup : MonoBehaviour {
                 transform.localRotation = Quaternion.Lerp(transform.localRotation, mTargetPath.LocalRotate, Time.deltaTime / mTargetPath.Time);
             }
 
-            if ((mTargetPath.LocalPosition - transform.localPosition).sqrMagnitude < 0.0002f) {
+            if ((!mTargetPath.IsPositon || (mTargetPath.LocalPosition - transform.localPosition).sqrMagnitude < 0.0002f)
+                && (!mTargetPath.IsScale || (mTargetPath.LocalScale - transform.localScale).sqrMagnitude < 0.0002f)
+                && (!mTargetPath.IsRotate || transform.localRotation == mTargetPath.LocalRotate)) {
                 Bind();
                 mAnimationRunStatus = false;
                 if (OnFinishListener != null) {
