@@ -379,7 +379,7 @@ public class BattleCell : MonoBehaviour
         while(渐变时间 > 0f)
         {
             渐变时间 -= Time.deltaTime;
-            地表改变.color = new Color(1, 1, 1, Mathf.Lerp(0.4f, 0f, 渐变时间));
+            地表改变.color = new Color(1, 1, 1, Mathf.Lerp(0.4f, 0f, 渐变时间 / 0.2f));
             yield return 0;
         }
         地表改变.color = new Color(1, 1, 1, 0.4f);
@@ -953,7 +953,7 @@ public class BattleCell : MonoBehaviour
         go1.layer = 5;
         SpriteRenderer sp = go1.AddComponent<SpriteRenderer>();
         go1.transform.SetParent(this.部署单位UI.transform.parent);
-        go1.transform.position = this.部署单位UI.transform.position;
+        go1.transform.position = from.部署单位UI.transform.position;
         go1.transform.localScale = this.部署单位UI.transform.localScale;
         sp.sprite = from.部署单位UI.sprite;
         sp.color = from.部署单位UI.color;
@@ -961,7 +961,7 @@ public class BattleCell : MonoBehaviour
         go2.layer = 5;
         sp = go2.AddComponent<SpriteRenderer>();
         go2.transform.SetParent(from.部署单位UI.transform.parent);
-        go2.transform.position = from.部署单位UI.transform.position;
+        go2.transform.position = this.部署单位UI.transform.position;
         go2.transform.localScale = from.部署单位UI.transform.localScale;
         sp.sprite = this.部署单位UI.sprite;
         sp.color = this.部署单位UI.color;
@@ -974,7 +974,7 @@ public class BattleCell : MonoBehaviour
 
             from.单位消失表现(BattleState.单位离场表现枚举.瞬间消失, 0f);
 
-            yield return 0;
+            yield return new WaitForSeconds(结算延迟);
         }
         float dt = 0.4f;
         while (dt > 0)
@@ -984,8 +984,8 @@ public class BattleCell : MonoBehaviour
             go1.transform.position = Vector3.Lerp(stpos, edpos, dt / 0.4f) - dv * (0.2f - Mathf.Abs(0.2f - dt));
             yield return 0;
         }
-        go2.transform.position = stpos;
-        go1.transform.position = edpos;
+        go2.transform.position = edpos;
+        go1.transform.position = stpos;
         yield return 0;
         Destroy(go1);
         Destroy(go2);
