@@ -69,6 +69,7 @@ public class BattleGuideController : Singleton<BattleGuideController>
         if (guideBean == null)
         {
             FLogger.LogError(LanguageTool.GetTextByKey("未找到当前战斗指引配置"));
+            return;
         }
         IsBattleGuide = true;
         //先初始化初始信息
