@@ -189,12 +189,12 @@ public class BattleItem : MonoBehaviour
         if(goWarMap==null)
         {
             goWarMap = GameObject.Find("ScenePVE/Canvas/goWarMap");
-            return;
+            if (goWarMap == null) return;
         }
         if(warMap==null)
         {
             warMap = goWarMap.GetComponent<WarMap>();
-            return;
+            if (warMap == null) return;
         }
         T_pveBean t_pve = SrcFactory.t_pveContainer.GetBean(m_battleID);
         if (关卡记录 == null && isLock)
