@@ -178,7 +178,7 @@ public abstract class BattleState
         {
             for (int i = 0; i < 3; i++)
             {
-                if (X == i)
+                if (X == i + (X < 3 ? 0 : 3))
                 {
                     continue;
                 }
@@ -191,7 +191,7 @@ public abstract class BattleState
             {
                 for (int n = 0; n < 3; n++)
                 {
-                    触发效应容器容器表[i + (X < 3 ? 0 : 3), n].注册(效果.效应_敌军, In, UT);
+                    触发效应容器容器表[i + (X < 3 ? 3 : 0), n].注册(效果.效应_敌军, In, UT);
                 }
             }
         }
@@ -234,7 +234,7 @@ public abstract class BattleState
         {
             for (int i = X - 1; i < X + 2; i++)
             {
-                if (i < 0 || i > 5)
+                if (i < (X < 3 ? 0 : 3) || i > (X < 3 ? 2 : 5))
                 {
                     continue;
                 }
@@ -2371,10 +2371,6 @@ public abstract class BattleState
             else
             {
                 this.玩家受伤(1 - atker.所属玩家INDEX, 剩余攻击力, atker, 普攻延迟);
-                if(Player.玩家数据.卡牌数值统计.TryGetValue(atker.单位模版.ID, out card))
-                {
-                    card.对玩家造成伤害 += 剩余攻击力;
-                }
                 if (atker.数据.回命 > 0)
                 {
                     this.Logdebug(atker.单位模版.Name, "  回命");
@@ -2921,7 +2917,6 @@ public abstract class BattleState
     {
         if (this.玩家状态[0].生命 <= 0 && this.玩家状态[1].生命 <= 0)
         {
-            GameCenter.battleSystem.randomFactory = new RandomFactory(Math.Abs(DateTime.Now.Millisecond));
             int index = GameCenter.battleSystem.randomFactory.NextInt(2);
             this.Logdebug("游戏结束原因.平局随机胜负  ==  获取随机数 == BattleState == 2125 == ", index, " == bound == ", 2, " == seed == ", GameCenter.battleSystem.randomFactory.seed);
             this.游戏结束(index, 游戏结束原因.平局随机胜负);
@@ -3073,7 +3068,6 @@ public abstract class BattleState
             }
             else
             {
-                GameCenter.battleSystem.randomFactory = new RandomFactory(Math.Abs(DateTime.Now.Millisecond));
                 int index = GameCenter.battleSystem.randomFactory.NextInt(2);
                 this.Logdebug("游戏结束原因.回合数平局随机胜负  ==  获取随机数 ===  BattleState  301  == ", index, " == bound == ", 2, " == seed == ", GameCenter.battleSystem.randomFactory.seed);
                 this.游戏结束(index, 游戏结束原因.回合数平局随机胜负);
