@@ -540,8 +540,8 @@ public class BattleUI_Sys : MonoBehaviour
                 popItemObj.transform.SetParent(公告位置.parent);
                 popItemObj.transform.localPosition = 公告位置.transform.localPosition;
                 popItemObj.transform.localScale = 公告位置.transform.localScale;
-                return;
             }
+            return;
         }
 
 
@@ -2340,6 +2340,10 @@ public class BattleUI_Sys : MonoBehaviour
         if (GameCenter.battleSystem.敌对玩家数据.头像 > 0)
         {
             headBean = SrcFactory.t_headContainer.GetBean(GameCenter.battleSystem.敌对玩家数据.头像);
+            if (headBean == null)
+            {
+                headBean = SrcFactory.t_headContainer.GetBean(1);
+            }
             opponentHead.sprite = CustomResources.GetSpriteByName("UI/Head/" + (headBean.CardId));
         }
         else if (GameCenter.battleSystem.敌对玩家数据.头像 <= 0)
@@ -2835,7 +2839,7 @@ public class BattleUI_Sys : MonoBehaviour
         {
             if (string.IsNullOrEmpty(特效ID))
             {
-                yield return null;
+                yield break;
             }
             GameObject asttt = GameDatas.UseObject("Fx/" + 特效ID);
             if (asttt != null)
@@ -3037,14 +3041,14 @@ public class BattleUI_Sys : MonoBehaviour
                     GameCenter.battleSystem.randomFactory = new RandomFactory(info.Seed);
                     部署阶段结束();
                     nextmove++;
-                    GameCenter.battleSystem.State.回合经过时间 = info.BoxerIndex;
+                    GameCenter.battleSystem.State.回合经过时间 = info.DurationRoundTime / 1000f;
                     return;
                 case 玩家操作记录类型.投降:
                     GameCenter.battleSystem.State.客户端中心提示("玩家投降", GameCenter.battleSystem.State.玩家状态[info.BoxerIndex].名称);
                     GameCenter.battleSystem.State.Logdebug("玩家操作记录类型.投降  玩家投降");
                     GameCenter.battleSystem.State.当前阶段 = 游戏阶段.战斗结束阶段;
                     nextmove++;
-                    GameCenter.battleSystem.State.回合经过时间 = info.DurationRoundTime;
+                    GameCenter.battleSystem.State.回合经过时间 = info.DurationRoundTime / 1000f;
                     拳头毁灭动画(info.BoxerIndex);
                     return;
                 case 玩家操作记录类型.换卡:
