@@ -596,9 +596,10 @@ public class BoxDeckbd : MonoBehaviour
 		yield return new WaitForSeconds(0.4f);
 		开启按钮.gameObject.SetActive(true);
 		动画中 = false;
-		GameCenter.magicBoxSystem.CardsInBox.AddRange(GameCenter.magicBoxSystem.NewCardsInBox);
+		List<int> 新加入卡牌 = new List<int>(GameCenter.magicBoxSystem.NewCardsInBox);
+		GameCenter.magicBoxSystem.CardsInBox.AddRange(新加入卡牌);
 		GameCenter.magicBoxSystem.NewCardsInBox.Clear();
-		GameCenter.magicBoxSystem.ReuqestSaveBoxCard(GameCenter.magicBoxSystem.NewCardsInBox, GameCenter.magicBoxSystem.CardsInBox);
+		GameCenter.magicBoxSystem.ReuqestSaveBoxCard(new List<int>(), 新加入卡牌);
 		卡组RECT.anchoredPosition = Vector2.zero;
 	}
 
