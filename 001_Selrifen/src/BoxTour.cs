@@ -553,6 +553,12 @@ public class BoxTour : MonoBehaviour
         }
 
         int UTCHour = DateTime.UtcNow.Hour;
+        if (GameDatas.clientGameData.流星拳赛相关.开启UTC时段.Count > 0)
+        {
+            int firstHour = GameDatas.clientGameData.流星拳赛相关.开启UTC时段.Min();
+            NextOpenHour = DateTime.UtcNow.AddHours(firstHour + 24 - UTCHour).ToLocalTime().Hour;
+            OpenHours = firstHour;
+        }
         for (int i = 0; i < GameDatas.clientGameData.流星拳赛相关.开启UTC时段.Count; i++)
         {
             if (UTCHour == GameDatas.clientGameData.流星拳赛相关.开启UTC时段[i])
