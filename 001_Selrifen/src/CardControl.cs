@@ -257,8 +257,9 @@ public class CardControl : MonoBehaviour
     /// </summary>
     public void CheckDeckList()
     {
-        int count = Player.PlayerData.DeckList.Count - GameCenter.cardSystem.GetDisplayDeckCount();
-        for (int i = 0; i < count; i++)
+        int start = GameCenter.cardSystem.GetDisplayDeckCount();
+        int count = Player.PlayerData.DeckList.Count - start;
+        for (int i = start; i < start + count; i++)
         {
             GameObject obj = GameObject.Instantiate(DeckPrefab) as GameObject;
             obj.transform.SetParent(DeckGroupTrans);
