@@ -219,6 +219,20 @@ public class CardControlTool
 
 public class CalDeckFunc : IComparer<CardInfo>
 {
+    //每次排序给每张卡一个随机值 同一次排序内结果一致
+    Dictionary<CardInfo, float> 随机值 = new Dictionary<CardInfo, float>();
+
+    float 取随机值(CardInfo c)
+    {
+        float v;
+        if (!随机值.TryGetValue(c, out v))
+        {
+            v = UnityEngine.Random.value;
+            随机值[c] = v;
+        }
+        return v;
+    }
+
     public int Compare(CardInfo x, CardInfo y)
     {
         if (x == null && y == null)
@@ -265,12 +279,12 @@ public class CalDeckFunc : IComparer<CardInfo>
                     return 1;
                 }
                 //都在当前卡组 随机返回
-                return UnityEngine.Random.Range(-1, 1);
+                return 取随机值(x).CompareTo(取随机值(y));
             }
             else
             {
                 //都不在当前卡组 随机返回
-                return UnityEngine.Random.Range(-1, 1);
+                return 取随机值(x).CompareTo(取随机值(y));
             }
         }
     }
