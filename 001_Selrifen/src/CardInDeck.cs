@@ -97,6 +97,7 @@ public class CardInDeck : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         else
         {
             CardIcon.transform.localPosition = new Vector2(-80, 0);
+            CardIcon.transform.localScale = cardScale;
         }
         CostRaceIcon.sprite = CustomResources.GetSpriteByName("UI/CardControl/card_q" + (int)cardInfo.dCardInfo.稀有度);
         CardLongImage.sprite = CustomResources.GetSpriteByName("UI/CardControl/dm_btn_race" + (int)cardInfo.dCardInfo.种族);
