@@ -90,6 +90,7 @@ public class CardPackAni : MonoBehaviour
     public void OpenPack(dCard[] 获得卡牌_稀有放后, bool[] 为全新卡牌, int[] 转换粉尘, int[] Num)
     {
         if (UIGuideManagerForm.Instance != null) UIGuideManagerForm.Instance.DoGuideUI(UIGuide.购买新手卡包);
+        gameObject.SetActive(true);
         for (int i = 0; i < 获得卡牌_稀有放后.Length; i++)
         {
             var card = m_packCard[i].transform.Find("card");
@@ -353,7 +354,7 @@ public class CardPaskCt : MonoBehaviour
         {
             Cards[i].transform.localRotation = qae[i];
         }
-        for (int i = 0; i <= nextindex; i++)
+        for (int i = 0; i <= nextindex && i < Cards.Length; i++)
         {
             Cards[i].transform.localRotation = Quaternion.identity;
         }
