@@ -121,6 +121,8 @@ public class CardsShop : MonoBehaviour
                 {
                     RefreshIcon.gameObject.SetActive(true);
                 }
+                RefresMoneyText.enabled = false;
+                RefreshIcon.enabled = true;
                 RefreshCount.text = LanguageTool.GetTextByKey("今日免费刷新次数", _FreeCount - _RefreshCount);
             }
             else
