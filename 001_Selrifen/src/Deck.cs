@@ -55,9 +55,9 @@ public class Deck : MonoBehaviour
 
     public void RefreshDeck(int index, 套牌 DeckTemp)
     {
-        if (DeckTemp.名称 == null || string.IsNullOrEmpty(DeckTemp.名称.Trim()))
+        if (DeckTemp == null || DeckTemp.名称 == null || string.IsNullOrEmpty(DeckTemp.名称.Trim()))
         {
-            DeckTemp.名称 = LanguageTool.GetTextByKey("未命名卡组");
+            if (DeckTemp != null) DeckTemp.名称 = LanguageTool.GetTextByKey("未命名卡组");
             DeckNameText.text = LanguageTool.GetTextByKey("未命名卡组");
         }
         else if (DeckTemp.名称.Equals("lQW6W8bLwjFNLng"))
@@ -72,7 +72,7 @@ public class Deck : MonoBehaviour
         }
 
         DeckIndex = index;
-        GroupID = DeckTemp.GroupId;
+        GroupID = DeckTemp != null ? DeckTemp.GroupId : 0;
 
         if (DeckTemp == null || DeckTemp.Deck == null)
         {
