@@ -63,6 +63,7 @@ namespace UnityEngine
             foreach (var o in Engine.FindAll(type)) return o;
             return null;
         }
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).ConvertAll(o => (T)o).ToArray();
     }
 
