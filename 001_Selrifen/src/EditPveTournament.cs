@@ -50,7 +50,7 @@ public class EditPveTournament : MonoBehaviour
 		{
 			return;
 		}
-		if (活动关卡库[关卡库索引] == null)
+		if (!活动关卡库.ContainsKey(关卡库索引) || 活动关卡库[关卡库索引] == null)
 		{
 			活动关卡库[关卡库索引] = new List<活动特殊关卡>();
 		}
