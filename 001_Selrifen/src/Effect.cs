@@ -129,7 +129,7 @@ public class Effect
 		{
 			mCanUse = false;
 			mTrailTimes.Clear();
-			var trailRenders = GetEffectObj().GetComponentsInChildren<TrailRenderer>();
+			var trailRenders = GetEffectObj().GetComponentsInChildren<TrailRenderer>(true);
 			foreach (var item in trailRenders)
 			{
 				mTrailTimes.Add(item.time);
@@ -186,7 +186,7 @@ public class Effect
 			int mIndex = 0;
 			foreach (var item in trailRenders)
 			{
-				item.time = mTrailTimes[mIndex];
+				if (mIndex < mTrailTimes.Count) item.time = mTrailTimes[mIndex];
 				mIndex++;
 			}
 			var meshRenderers = GetEffectObj().GetComponentsInChildren<MeshRenderer>(true);
