@@ -270,6 +270,7 @@ public class EffectManager : Singleton<EffectManager>{
         if (vfx.GetEffectObj() == null)
         {
             DestroyEffect(vfx);
+            list.RemoveAt(0);
             return null;
         }
         vfx.Reset();
