@@ -34,6 +34,7 @@ public class EffectToTarget : MonoBehaviour
             if (delayTime <= 0) return;
             延迟经过时间 += Time.deltaTime;
             if (delayTime > 延迟经过时间) return;
+            经过时间 += Time.deltaTime;
             if (销毁时间 + delayTime < 经过时间)
             {
                 Destroy(this.gameObject);
