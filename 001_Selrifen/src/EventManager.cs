@@ -362,9 +362,10 @@ public class EventManager : Singleton<EventManager>
             return false;
         }
         // Handlers run in registration order, oldest first, the reverse of the other overloads.
-        for (int i = 0; i < events.Count; i++ )
+        Delegate[] snapshot = events.ToArray();
+        for (int i = 0; i < snapshot.Length; i++ )
         {
-            Callback pFun = (Callback)events[i];
+            Callback pFun = (Callback)snapshot[i];
             pFun();
         }
         return true;
