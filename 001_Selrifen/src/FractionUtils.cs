@@ -45,7 +45,14 @@ public class FastBinaryReader : BinaryReader
 
     public unsafe override int ReadInt32()
     {
-        base.Read(_buffer, 0, 4);
+        int n = 0;
+        while (n < 4)
+        {
+            int r = base.Read(_buffer, n, 4 - n);
+            if (r == 0)
+                throw new EndOfStreamException();
+            n += r;
+        }
         fixed (byte* b = &_buffer[0])
         {
             return *((int*)b);
