@@ -79,6 +79,7 @@ public static class GameCenter {
         // Replaces every logic system with a fresh instance and rebuilds the SpineUnitRoot nodes;
         // EffectManager and TimerManager keep their state.
         LogicUninitialize();
+        networker.Initialize();
         NewLogicSystem();
         LogicInitialize();
     }
@@ -363,6 +364,7 @@ public static class GameCenter {
         giftSystem.UnInitialization();
         signSystem.UnInitialization();
         lampMessagelSystem.UnInitialization();
+        pvpSystem.UnInitialization();
     }
     #endregion
 
