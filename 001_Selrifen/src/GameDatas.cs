@@ -162,7 +162,7 @@ public class GameDatas
     {
         foreach (UnitBuffMod item in UnitBuffMod.系统BUFFS)
         {
-            Buffs_Dic.Add(item.ID, item);
+            Buffs_Dic[item.ID] = item;
         }
     }
 
@@ -198,7 +198,7 @@ public class GameDatas
         {
             if (Application.platform != RuntimePlatform.IPhonePlayer)
             {
-                using (FileStream fileStream = new FileStream(text, FileMode.Open))
+                using (FileStream fileStream = new FileStream(text, FileMode.Open, FileAccess.Read))
                 {
                     tc = Serializer.Deserialize<T>(fileStream);
                 }
