@@ -222,6 +222,9 @@ public class GameMain : MonoBehaviour {
 
         // 取消签到刷新
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Tip, 检测福利红点);
+
+        // 取消录像监听
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleVideo, 消息处理_请求录像数据结果);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Tip, OnSignInRefresh);
     }
 
@@ -735,6 +738,7 @@ public class GameMain : MonoBehaviour {
         messgae.Country = 当前切换国家;
         Networker.Instance.SendMessage(messgae, messgae.GetId());
         Player.PlayerData.Country = 当前切换国家;
+        PLAYER国旗.sprite = 国旗资源表[Player.PlayerData.Country];
         PLAYER国旗斜.sprite = 获取国旗斜(Player.PlayerData.Country);
         ShowMainUIAnima(true);
     }
@@ -1243,13 +1247,13 @@ public class GameMain : MonoBehaviour {
 
     private void OnApplicationPause(bool b)
     {
-        this.检测玩家状态();
-
         if (isPause != b)
         {
             statuChange = true;
         }
         isPause = b;
+
+        this.检测玩家状态();
     }
 
 

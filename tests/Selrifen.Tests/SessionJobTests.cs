@@ -136,6 +136,11 @@ public class SessionJobTests : GameTest
 		Assert.Contains("exit=0", run.Result);
 		// the quit from the main screen reaches the server (100203) before the link closes
 		Assert.True(s.Away);
+
+		// a device loses the focus before it pauses: the stop goes out with the pause, not on the way back
+		string output = Play.Run(NewRole("sbpause02", "暂停乙") + "wait 2; focus off; pause on; wait 1; pause off; focus on; wait 1; quit");
+		Assert.Contains("exit=0", output);
+		Assert.Matches(@"> pause on\n(\[Log\].*\n)*\[Log\] C2S_玩家关闭游戏\n", output);
 	}
 
 	[Fact]
