@@ -251,6 +251,7 @@ public class LanguageTool
 		catch (Exception)
 		{
 			FLogger.LogError(" parseLanguage :: " + text);
+			return text;
 		}
 		return fallback;
 	}
