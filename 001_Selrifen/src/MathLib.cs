@@ -315,7 +315,7 @@ public static class MathLib
         float squareDist = dx * dx + dz * dz;
         if (squareDist <= float.Epsilon)
         {
-            return Vector2.one;
+            return Vector2.left;
         }
 
         float invLength = InvSqrt(squareDist);
@@ -330,7 +330,7 @@ public static class MathLib
         float squareDist = dx * dx + dz * dz;
         if (squareDist <= float.Epsilon)
         {
-            return Vector2.one;
+            return Vector2.left;
         }
 
         float length = Mathf.Sqrt(squareDist);

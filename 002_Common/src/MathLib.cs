@@ -423,7 +423,7 @@ public static class MathLib
         float fSqr = fX * fX + fY * fY;
         if (fSqr <= float.Epsilon)
         {
-            return Vector2.one;
+            return Vector2.left;
         }
 
         float fHalfSqrt = InvSqrt(fSqr);
@@ -439,7 +439,7 @@ public static class MathLib
         float fSqr = fX * fX + fY * fY + fZ * fZ;
         if (fSqr <= float.Epsilon)
         {
-            return Vector3.one;
+            return Vector3.left;
         }
 
         float fHalfSqrt = InvSqrt(fSqr);
@@ -467,7 +467,7 @@ public static class MathLib
         float fSqr = fX * fX + fY * fY;
         if (fSqr <= float.Epsilon)
         {
-            return Vector2.one;
+            return Vector2.left;
         }
 
         float fInvSqrt = 1 / Mathf.Sqrt(fSqr);
@@ -483,7 +483,7 @@ public static class MathLib
         float fSqr = fX * fX + fY * fY + fZ * fZ;
         if (fSqr <= float.Epsilon)
         {
-            return Vector3.one;
+            return Vector3.left;
         }
 
         float fInvSqrt = 1 / Mathf.Sqrt(fSqr);
