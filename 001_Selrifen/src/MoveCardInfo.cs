@@ -274,11 +274,6 @@ public class MoveCardInfo : MonoBehaviour, IDragHandler, IEndDragHandler, IBegin
         CardTrans.localScale = Vector3.one;
         CardTrans.position = Vector3.Scale(Vector3.Scale(Input.mousePosition - screenOffset, GameMain.Instance.GameMainCanvasObj.transform.localScale), screenScale);
         CardInDeckTrans.position = Vector3.Scale(Vector3.Scale(Input.mousePosition - screenOffset, GameMain.Instance.GameMainCanvasObj.transform.localScale), screenScale);
-
-        // The raw Input.mousePosition is the last value set here; OnDrag applies the converted
-        // point on the next move.
-        CardTrans.position = Input.mousePosition;
-        CardInDeckTrans.position = Input.mousePosition;
     }
 
     public void OnPressCard(CardInfo card, Vector3 position, bool b = false)
@@ -338,9 +333,9 @@ public class MoveCardInfo : MonoBehaviour, IDragHandler, IEndDragHandler, IBegin
         }
         else
         {
-            // Without an entry only the position is reset, so the icon keeps the scale left by the
-            // previous card.
+            // Without an entry the position and the prefab scale are restored.
             CardIcon.transform.localPosition = new Vector2(-80, 0);
+            CardIcon.transform.localScale = cardScale;
         }
 
 
