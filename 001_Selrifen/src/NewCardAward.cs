@@ -97,6 +97,11 @@ public class NewCardAward : MonoBehaviour
                 break;
         }
 
+        if (NC)
+        {
+            新牌提示.SetActive(true);
+        }
+
         dt = 0.3333f;
         if (delay > 0.9f)
         {
