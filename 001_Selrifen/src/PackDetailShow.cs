@@ -138,7 +138,7 @@ public class PackDetailShow : MonoBehaviour
     {
         // Does nothing unless the panel is open and showing the same pack, so refreshes for other
         // packs do not overwrite what is displayed.
-        if (PackDetailTran.gameObject.activeSelf&&_mPackCache.cardBean.Id.Equals(_packCache.cardBean.Id))
+        if (PackDetailTran.gameObject.activeSelf && CardPackItem.activeSelf && _mPackCache.cardBean.Id.Equals(_packCache.cardBean.Id))
         {
             _mPackCache = _packCache;
             mCardPack.RefreshPack(_packCache);
@@ -330,7 +330,7 @@ public class PackDetailShow : MonoBehaviour
     public void RefreshPayItem(T_gemStoreBean config)
     {
         // Same guard as RefreshPack: the panel must be open and showing this same offer.
-        if (PackDetailTran.gameObject.activeSelf && _mGemStoreBeanConfig.Id.Equals(config.Id))
+        if (PackDetailTran.gameObject.activeSelf && PayPackItem.activeSelf && _mGemStoreBeanConfig.Id.Equals(config.Id))
         {
             SetBtnUnColor(true);
             // One-time offers already present in MapRecharge hide the pay button; all other offers
