@@ -56,7 +56,7 @@ public class PackShop : MonoBehaviour
 
     public static PackShop Instance
     {
-        get { return _Instance ?? (_Instance = new PackShop()); }
+        get { return _Instance; }
     }
 
 
@@ -110,7 +110,7 @@ public class PackShop : MonoBehaviour
             obj.transform.localScale = Vector3.one;
             Transform panel = PageCardPacks[i].transform.Find("PackRect");
             obj.SetActive(false);
-            for (int j = 0; j < cardShopList.Count; j++)
+            for (int j = 0; j < list.Count; j++)
             {
                 // Slot j goes on page i when i * 8 <= j < (i + 1) * 8, so page 1 receives entries
                 // 8 through 15.
