@@ -14,6 +14,7 @@ public class PackShow : CardBaseOld
 	Vector3 mPos;
 	Quaternion mRotation;
 	Vector3 mRota;
+	float mToX;
 	public bool isPlayTween;
 	bool isOverstep;
 
@@ -23,6 +24,7 @@ public class PackShow : CardBaseOld
 	{
 		OnAwake ();
 		CardTweenPos = GetComponent<TweenPosition> ();
+		mToX = CardTweenPos.to.x;
 		CardTweenRota = GetComponent<TweenRotation> ();
 		CardBtn = transform.Find ("RaceBg/CardBtn").GetComponent<Button> ();
 		mPos = transform.localPosition;
@@ -87,7 +89,7 @@ public class PackShow : CardBaseOld
 	public void CardOnClick ()
 	{
 		if (isCanClick) {
-			CardTweenPos.to.x += 1800;
+			CardTweenPos.to.x = mToX + 1800;
 			CardTweenPos.duration = 0.5f;
 			CardTweenPos.ResetToBeginning ();
 			CardTweenPos.onFinished.Clear ();
