@@ -130,6 +130,7 @@ public class PathUtils
         switch (Application.platform)
         {
             case RuntimePlatform.WindowsEditor:
+            case RuntimePlatform.OSXEditor:
             case RuntimePlatform.WindowsPlayer:
                 filePath = _configRootFilePath + relativePath;
                 break;
