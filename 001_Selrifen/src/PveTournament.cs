@@ -86,6 +86,7 @@ public class PveTournament : MonoBehaviour
 	{
 		EventManager.Instance.UnRegisterEventHandle(UIEventDefine.UIStarOceanRefresh ,刷新星海);
 		EventManager.Instance.UnRegisterEventHandle(UIEventDefine.UIStarOceanUnlock, 显示通关提示);
+		EventManager.Instance.UnRegisterEventHandle(UIEventDefine.PlayerDataRefresh, 重连刷新星海);
 	}
 
 	private void 消息处理_星海刷新(MemoryStream data)
