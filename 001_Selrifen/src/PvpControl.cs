@@ -238,7 +238,7 @@ public class PvpControl : MonoBehaviour
     public static PvpControl Instance
     {
         get {
-            return _instance ?? (_instance = new PvpControl());
+            return _instance;
         }
     }
 
@@ -730,9 +730,9 @@ public class PvpControl : MonoBehaviour
         if (sp2.GetComponent<Button>() != null)
         {
             sp2.GetComponent<Button>().enabled = true;
-
+            sp2.GetComponent<Button>().onClick.RemoveListener(ShowCard);
+            sp2.GetComponent<Button>().onClick.AddListener(ShowCard);
         }
-        sp2.GetComponent<Button>().onClick.AddListener(ShowCard);
     }
 
     /// <summary>
@@ -741,7 +741,7 @@ public class PvpControl : MonoBehaviour
     /// </summary>
     public void GetRewardCard(JSONArray jsonArr, Image sp, Text lable)
     {
-        dCard card = DBtools.GetCardMod(jsonArr[1][2].AsInt);
+        dCard card = DBtools.GetCardMod(jsonArr[0][2].AsInt);
         CardInfo dID = UITool.GetCardInfo(card);
 
         switch (dID.GetCardRarity())
@@ -766,8 +766,9 @@ public class PvpControl : MonoBehaviour
         if (sp.GetComponent<Button>() != null)
         {
             sp.GetComponent<Button>().enabled = true;
+            sp.GetComponent<Button>().onClick.RemoveListener(ShowCard);
+            sp.GetComponent<Button>().onClick.AddListener(ShowCard);
         }
-        sp.GetComponent<Button>().onClick.AddListener(ShowCard);
     }
 
     /// <summary>
@@ -787,7 +788,7 @@ public class PvpControl : MonoBehaviour
         card.transform.localPosition = Vector2.zero;
         card.transform.localScale = Vector3.one;
         var commonCard = card.GetComponent<UICardCommonForm>();
-        commonCard.Refresh(arr[1][2].AsInt);
+        commonCard.Refresh(arr[arr.Count - 1][2].AsInt);
         cardWindowText.text = string.Format(LanguageTool.GetTextByKey("进阶奖励卡牌提示"), commonCard.NameText.text);
 
     }
@@ -822,8 +823,8 @@ public class PvpControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Level-up window with one card. Only slot one is shown, and a new card view is created under
-    /// it on each call for the given card id.
+    /// Level-up window with one card. Only slot one is shown, and a card view is created under it
+    /// once and refreshed on each call for the given card id.
     /// </summary>
     private void LvUpReWardsCard(int type, string levelText)
     {
@@ -834,7 +835,10 @@ public class PvpControl : MonoBehaviour
         two.gameObject.SetActive(false);
         three.gameObject.SetActive(false);
 
-        lvUpcard1 = UITool.生成对象(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm"), one);
+        if (lvUpcard1 == null)
+        {
+            lvUpcard1 = UITool.生成对象(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm"), one);
+        }
         lvUpcard1.transform.localPosition = Vector2.zero;
         lvUpcard1.transform.localScale = Vector3.one;
         var commonCard1 = lvUpcard1.GetComponent<UICardCommonForm>();
@@ -1352,9 +1356,9 @@ public class PvpControl : MonoBehaviour
         bonusDoubleImage1.sprite = UITool.获得奖励图标(type1);
         bonusDoubleText1.text = Player.显示金币加成文本(count1);
         if (titleText == null || titleText == string.Empty)
-            funLvUpBonus.transform.Find("ImageWindow/TextBonusLabel1").GetComponent<Text>().text = LanguageTool.GetTextByKey("恭喜您获得了如下奖励");
+            goBonusDouble.transform.Find("ImageWindow/TextBonusLabel1").GetComponent<Text>().text = LanguageTool.GetTextByKey("恭喜您获得了如下奖励");
         else
-            funLvUpBonus.transform.Find("ImageWindow/TextBonusLabel1").GetComponent<Text>().text = LanguageTool.GetTextByKey(titleText);
+            goBonusDouble.transform.Find("ImageWindow/TextBonusLabel1").GetComponent<Text>().text = LanguageTool.GetTextByKey(titleText);
 
     }
 
@@ -1377,7 +1381,7 @@ public class PvpControl : MonoBehaviour
                     if (reward[1].RewardType == 0 || reward[1].RewardType == 1)
                     {
                         string 描述文本2 = string.Format(LanguageTool.GetTextByKey("进阶奖励提示"), DBLv);
-                        ShowDoubleBouns((奖励类型)reward[0].RewardType, reward[0].RewardNumber, (奖励类型)reward[1].RewardType, reward[1].RewardNumber);
+                        ShowDoubleBouns((奖励类型)reward[0].RewardType, reward[0].RewardNumber, (奖励类型)reward[1].RewardType, reward[1].RewardNumber, 描述文本2);
                     }
                 }
                 // The two checks are separate, but the second needs the second reward to be type 2
