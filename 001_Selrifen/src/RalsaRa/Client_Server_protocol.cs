@@ -246,6 +246,7 @@ using System.Collections.Generic;
 			this.种族2 = ro套牌.种族2;
 			this.Race1Num = ro套牌.Race1Num;
 			this.Race2Num = ro套牌.Race2Num;
+			this.可用 = ro套牌.可用;
 			this.战斗力 = ro套牌.战斗力;
 		}
 	}
