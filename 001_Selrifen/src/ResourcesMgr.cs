@@ -154,6 +154,15 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
         {
             LoadingInfo loadingInfo = loadingResources[resName];
             resAsyncOpt = loadingInfo.asyncOperation;
+            if (resAsyncOpt == null)
+            {
+                resAsyncOpt = new ResourceAsyncOperation();
+                if (isUseAssetBundle)
+                {
+                    resAsyncOpt.fullSize = FullSize(resName);
+                }
+                loadingInfo.asyncOperation = resAsyncOpt;
+            }
             loadingInfo.action += action;
         }
         else
@@ -333,7 +342,7 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
             string depResName = ResourceUtils.PathToResourceName(dep);
             if (IsLoaded(depResName))
             {
-                operation.loadedSize += FullSize(depResName);
+                operation.loadedSize += Size(depResName);
             }
             else if (IsLoading(depResName))
             {
@@ -341,7 +350,7 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
                 {
                     yield return null;
                 } while (IsLoading(depResName));
-                operation.loadedSize += FullSize(depResName);
+                operation.loadedSize += Size(depResName);
             }
             else
             {
@@ -592,8 +601,7 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
             }
             else
             {
-                a1.handler = Delegate.Combine(a1.handler, a2.handler);
-                return a1;
+                return new ActionPair(a1, a2);
             }
         }
         public static ActionBase operator -(ActionBase a1, ActionBase a2)
@@ -603,6 +611,32 @@ public class ResourcesMgr : UnitySingleton<ResourcesMgr>
         }
 
         public abstract void Invoke(UnityEngine.Object current);
+    }
+
+    class ActionPair : ActionBase
+    {
+        ActionBase first;
+        ActionBase second;
+        public ActionPair(ActionBase a1, ActionBase a2) : base(null)
+        {
+            first = a1;
+            second = a2;
+        }
+        public override bool IsAction()
+        {
+            return first.IsAction() || second.IsAction();
+        }
+        public override void Invoke(UnityEngine.Object current)
+        {
+            if (first.IsAction())
+            {
+                first.Invoke(current);
+            }
+            if (second.IsAction())
+            {
+                second.Invoke(current);
+            }
+        }
     }
 
     class ActionHandler : ActionBase
