@@ -125,7 +125,7 @@ public class ScenePVE : MonoBehaviour
         for (int i = 0; i < Player.PlayerData.CampaignLogList.Count; i++)
         {
             玩家战役记录 战役 = Player.PlayerData.CampaignLogList[i];
-            if (战役.已进入 == false)
+            if (战役.战役编号 == mapID && 战役.已进入 == false)
             {
                 战役.已进入 = true;
                 break;
