@@ -113,12 +113,13 @@ namespace Selrifen.Code.Logic
                 Debug.Log("当前安卓非wifi或者暂停中");
                 // Pauses everything before queuing the base download, so nothing transfers until
                 // the player confirms.
+                bool wasPaused = IsPaused();
                 PauseAll();
                 Singleton<UpdateManager>.Instance.BackDownloadTotalData();
                 //提示玩家开始静默更新
                 int total = GetBaseResTotalSize();
-                // With nothing to fetch no prompt is shown, yet the method still counts as
-                // initialized.
+                // With nothing to fetch no prompt is shown; only a pause made here is undone, and
+                // a later call tries again.
                 if (total > 0)
                 {
                     string tip = string.Format("游戏过程中需要下载{0:F1}MB资源", (total/1024f/1024f));
@@ -139,8 +140,12 @@ namespace Selrifen.Code.Logic
                         {
                             Application.Quit();
                         });
+                    _initialize = true;
                 }
-                _initialize = true;
+                else if (!wasPaused)
+                {
+                    ResumeAll();
+                }
             }
         }
 
