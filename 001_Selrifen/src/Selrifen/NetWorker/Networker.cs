@@ -210,10 +210,10 @@ namespace Selrifen.NetWorker
 			}
             try
             {
-                var nb = ObjToBuffer(msgObj);
                 int sendCount = 0;
-                lock (lockSendBuffer)
+                lock (lockSendCounter)
                 {
+                    var nb = ObjToBuffer(msgObj);
                     byte[] data = new byte[nb.Remain()];
                     Array.Copy(nb.ToBytes(), data, nb.Remain());
                     _sockeClient.PostMessage(data);
@@ -330,8 +330,9 @@ namespace Selrifen.NetWorker
 					{
 						messagehandler.Action ();
 					}
-					catch (Exception)
+					catch (Exception e)
 					{
+						UnityEngine.Debug.LogException (e);
 					} // try
 				}
 				_sockeClient.ReflushSendQueue ();
@@ -372,8 +373,9 @@ namespace Selrifen.NetWorker
                         {
                             messagehandler.Action();
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            UnityEngine.Debug.LogException(e);
                         } // try
                     }
                 } while (_sockeClient.ReceiveNormalMsgBufferCount() > 0);
