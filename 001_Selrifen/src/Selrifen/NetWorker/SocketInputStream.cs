@@ -116,6 +116,7 @@ namespace Selrifen.NetWorker
 		{
 			msgDataNormalList.Clear();
 			msgDataHandleInThreadList.Clear();
+			msgDataHighPriorityList.Clear();
 		}
 
 		private void ClearBufferTemp()
@@ -183,8 +184,8 @@ namespace Selrifen.NetWorker
 				//收到的消息包超过最大缓存
 				if (buffer.Remain() > MessageData.MaxMsgDataSize)
 				{
-					buffer.Clear();
 					UnityEngine.Debug.LogError(string.Format("消息缓存太大 msglength[{0}]", buffer.Remain()));
+					buffer.Clear();
 					break;
 				}
 
