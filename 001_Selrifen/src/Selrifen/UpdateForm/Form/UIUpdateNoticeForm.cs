@@ -597,13 +597,12 @@ namespace Selrifen.UpdateForm.Form
                 // 0 instead of dividing by zero.
                 _curPgrLabel.text = string.Format("{0:F1}%", total > 0 ? (float) downloaded / total * 100f : 0f);
                 int speed = _speedPerS;
-                // Speeds above 1000 are shown in MB/s after integer division by 1024, so 2500
-                // becomes 2 and reads "2.0MB/s"; smaller speeds read as whole KB/s.
+                // Speeds above 1000 are shown in MB/s after division by 1024, so 2500
+                // reads "2.4MB/s"; smaller speeds read as whole KB/s.
                 if (speed > 1000)
                 {
-                    speed /= 1024;
                     _curPgrValue.text = string.Format("{0:F1}MB/{1:F1}MB ({2:F1}MB/s)", downloaded / 1024f / 1024f,
-                                                      total / 1024f / 1024f, speed);
+                                                      total / 1024f / 1024f, speed / 1024f);
                 }
                 else
                 {
@@ -626,9 +625,8 @@ namespace Selrifen.UpdateForm.Form
             int speed = _speedPerS;
             if (speed > 1000)
             {
-                speed /= 1024;
                 _basePgrLabel.text = string.Format("{0:F1}MB/{1:F1}MB ({2:F1}MB/s)", downloaded / 1024f / 1024f,
-                                                   total / 1024f / 1024f, speed);
+                                                   total / 1024f / 1024f, speed / 1024f);
             }
             else
             {
