@@ -145,6 +145,7 @@ public class ServerInfoList : Singleton<ServerInfoList>
                 catch (Exception ex)
                 {
                    FLogger.LogError(string.Format("ReadServerElementFormData (json) Exception : Error[{0}]", ex.ToString()));
+                   info = null;
                 }
             }
         }
@@ -196,6 +197,10 @@ public class ServerInfoList : Singleton<ServerInfoList>
                             strState += ((int)ServerState.Opened).ToString();
                             strState += ",";
                             strState += SpellLoginServerLabel(labels);
+                            if (forceToShowServer)
+                            {
+                                break;
+                            }
                         }
                         else if (currentState == LSInfoStateEnums.close.ToString())
                         {
