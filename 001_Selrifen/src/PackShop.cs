@@ -129,6 +129,11 @@ public class PackShop : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UICardPackage_Refresh, RefreshCardPackage);
     }
 
+    private void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UICardPackage_Refresh, RefreshCardPackage);
+    }
+
     private void Update()
     {
         if (Input.GetMouseButtonDown(0))

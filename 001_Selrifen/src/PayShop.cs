@@ -63,6 +63,11 @@ public class PayShop : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle<ResRechargeMessage>(UIEventDefine.UIShop_ResRecharge, BuyProductCallBack);
     }
 
+    private void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<ResRechargeMessage>(UIEventDefine.UIShop_ResRecharge, BuyProductCallBack);
+    }
+
     public void PayShow()
     {
         商店红点.enabled = false;

@@ -126,13 +126,13 @@ public class ShopControl : MonoBehaviour
     #endregion  
     void Start()
     {
-        // Scales the background at 100 times a 16:9 reference. When the screen ratio, taken as an
-        // integer, is at or below 16:9, the width stays at the reference and the height grows by
+        // Scales the background at 100 times a 16:9 reference. When the screen ratio is at or
+        // below 16:9, the width stays at the reference and the height grows by
         // num / num2. Otherwise the width grows by num2 / num and the height stays at 1.
         if(this.cardBg != null)
         {
             float num = 1.7777778f;
-            int num2 = Screen.currentResolution.width / Screen.currentResolution.height;
+            float num2 = (float)Screen.currentResolution.width / Screen.currentResolution.height;
             this.cardBg.transform.localScale = ((float)num2 <= num) ? (100f * new Vector3(num, num / (float)num2, 1f)) : (100f * new Vector3((float)num2 / num, 1f, 1f));
         }
         // Stores the pay panel's starting position from the scene layout.
@@ -149,6 +149,7 @@ public class ShopControl : MonoBehaviour
     private void OnDestroy()
     {
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UICurrency_Refresh, 刷新金币);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<ResBuyCardPackageMessage>(UIEventDefine.UICardPackage_Buy, this.BuyPackCallback);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UICardUnlokShow, OnShowCardLock);
     }
 
@@ -325,7 +326,10 @@ public class ShopControl : MonoBehaviour
         // isInPve was set by ShowCardPackAni when the PVE canvas had to be hidden for the
         // animation; here that canvas is shown again.
         if (isInPve)
+        {
             ScenePVE.Instance.CanvasPVE.gameObject.SetActive(true);
+            isInPve = false;
+        }
         // During guide step 35 the shop closes entirely after the pack, so the guide can continue
         // from the return-from-shop step.
         if (UIGuideManagerForm.Instance != null && Player.PlayerData.GuideId == 35)
