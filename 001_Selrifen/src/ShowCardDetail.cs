@@ -18,9 +18,9 @@ public class ShowCardDetail : MonoBehaviour
     {
         get
         {
-            // Returns the component stored by Awake; if none is stored yet it constructs one with
-            // new.
-            return _instance ?? (_instance = new ShowCardDetail());
+            // Returns the component stored by Awake; if none is stored yet it looks up the one in
+            // the scene.
+            return _instance ?? (_instance = FindObjectOfType<ShowCardDetail>());
         }
     }
 
