@@ -172,6 +172,14 @@ public class SocialSystem
                 oldID = ID;
             }
         }
+        if (m_worldSocialMsgHistory[oldID] == SocialMsgType.SocialMsgChat)
+        {
+            m_worldChatHistory.Remove(oldID);
+        }
+        else
+        {
+            m_worldChallengeHistory.Remove(oldID);
+        }
         m_worldSocialMsgHistory.Remove(oldID);
     }
 
