@@ -41,6 +41,7 @@ public class SpriteGraphic : MaskableGraphic
     }
     protected override void OnEnable()
     {
+        base.OnEnable();
         if (m_spriteCanvasRenderer == null)
         {
             // The lookup runs only once. GetComponentInChildren also checks this object itself.
