@@ -8,7 +8,7 @@ public class SyncQueue<T>: Queue<T>
 	public SyncQueue()
 	{
 		_obj=new object();
-		_queue=new Queue<T>();
+		_queue=this;
 	}
 
 	public int Count
@@ -58,7 +58,7 @@ public class SyncQueue<T>: Queue<T>
 	{
 		lock(_obj)
 		{
-			return _queue.GetEnumerator();
+			return new Queue<T>(_queue).GetEnumerator();
 		}
 	}
 
