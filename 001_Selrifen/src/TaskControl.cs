@@ -212,10 +212,14 @@ public class TaskControl : MonoBehaviour {
             _nTime = dayLocalTime - GameCenter.heartSystem.ServerTime;
 			if(_nTime > 0 )
 				WeekTime.text = LanguageTool.GetTextByKey("每日任务倒计时") + UITool.添加颜色("00FF00FF", UITool.dateTime(_nTime));
+			else
+				dayLocalTime = DayTime();
         } else if (_mTaskBtnType == 任务按键类型.周任务) {
             _nTime = weeklocalTime - GameCenter.heartSystem.ServerTime;
 			if(_nTime > 0)
 				WeekTime.text = LanguageTool.GetTextByKey("周任务倒计时") + UITool.dateWeekTime(_nTime);
+			else
+				weeklocalTime = WeekDateTime();
         }
     }
 	
