@@ -22,6 +22,7 @@ public class TextAni : MonoBehaviour
     private int maxnum;
     private int num = 0;
     private float d = 0;
+    private string stKey;
 
     void Start()
     {
@@ -30,7 +31,9 @@ public class TextAni : MonoBehaviour
         maxnum = ed.Length;
         if (textType == TextAniType.Ordinary)
         {
-            st = LanguageTool.GetTextByKey(st);
+            if (stKey == null)
+                stKey = st;
+            st = LanguageTool.GetTextByKey(stKey);
         }
         else if (textType == TextAniType.Random)
         {
@@ -58,7 +61,9 @@ public class TextAni : MonoBehaviour
     {
         if (textType == TextAniType.Ordinary)
         {
-            st = LanguageTool.GetTextByKey(st);
+            if (stKey == null)
+                stKey = st;
+            st = LanguageTool.GetTextByKey(stKey);
         }
         else if (textType == TextAniType.Random)
         {
