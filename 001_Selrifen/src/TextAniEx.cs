@@ -11,12 +11,14 @@ public class TextAniEx : MonoBehaviour
     private int maxnum;
     private int num = 0;
     private float d = 0;
+    private string stKey;
     void Start()
     {
         uiText = GetComponent<Text>();
        
         maxnum = ed.Length;
-        st = LanguageTool.GetTextByKey(st);
+        stKey = st;
+        st = LanguageTool.GetTextByKey(stKey);
        
 
         uiText.text = st;
@@ -34,7 +36,7 @@ public class TextAniEx : MonoBehaviour
     }
     public void InitLanguage()
     {
-        st = LanguageTool.GetTextByKey(st);
+        st = LanguageTool.GetTextByKey(stKey);
         uiText.text = st;
     }
 }
