@@ -136,11 +136,12 @@ public abstract class UIBase : MonoBehaviour
     // 调用模拟的 Hide方法
     public void Hide()
     {
+        bool wasShow = mShowStatus;
         mShowStatus = false;
         if (CurrentEntity.IsLoaded)
         {
             bool haveAnimate = false;
-            if (mShowStatus)
+            if (wasShow)
                 haveAnimate = OnHideAnimate();
             if (!haveAnimate)
             {
