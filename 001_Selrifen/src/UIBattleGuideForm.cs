@@ -52,7 +52,7 @@ public class UIBattleGuideForm : MonoBehaviour
                 break;
             case 3:
                 _NowSeq.Kill(false);
-                Left_GreenFist.gameObject.SetActive(false);
+                Right_GreenFist.gameObject.SetActive(false);
                 _NowSeq = DOTween.Sequence();
                 _NowSeq1 = DOTween.Sequence();
                 _NowSeq.Append(Left_UpTip.DOFade(0.5f, 1)).Append(Left_UpTip.DOFade(1, 1));
@@ -69,7 +69,8 @@ public class UIBattleGuideForm : MonoBehaviour
             case 4:
                 _NowSeq.Kill(false);
                 _NowSeq1.Kill(false);
-                Left_GreenFist.gameObject.SetActive(false);
+                Left_UpTip.gameObject.SetActive(false);
+                Left_DownTip.gameObject.SetActive(false);
                 _NowSeq = DOTween.Sequence();
                 _NowSeq1 = DOTween.Sequence();
                 _NowSeq.Append(Right_UpTip.DOFade(0.5f, 1)).Append(Right_UpTip.DOFade(1, 1));
@@ -88,6 +89,7 @@ public class UIBattleGuideForm : MonoBehaviour
     public void FinishNowGuide()
     {
         _NowSeq.Kill(false);
+        _NowSeq1.Kill(false);
         for (int i = 0; i < ShowObjs.Count; i++)
         {
             ShowObjs[i].SetActive(false);
@@ -97,6 +99,8 @@ public class UIBattleGuideForm : MonoBehaviour
 
     public void OnDestroy()
     {
+        _NowSeq.Kill(false);
+        _NowSeq1.Kill(false);
         Singleton<EventManager>.Instance.UnRegisterEventHandle<int>(UIEventDefine.UIBattleGuide, playGuide);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIFinishBattleGuide, FinishNowGuide);
     }
