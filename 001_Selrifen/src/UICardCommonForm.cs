@@ -93,6 +93,8 @@ public class UICardCommonForm : CardBase
             {
                 if (spineUnit != null && spineUnit.modelType != default(ModelType))
                     Singleton<SpineModelMgr>.Instance.DestoryUnit(spineUnit.OnlyID);
+                spineUnit = null;
+                cardBean = null;
                 Icon.enabled = true;
                 Icon.sprite = CustomResources.GetSpriteByName(cardInfo.dCardInfo.图片精灵);
                 Icon.SetNativeSize();
