@@ -36,7 +36,7 @@ public class UICardRecommendForm : MonoBehaviour
         if(UICardCommonFormArray != null) return;
         // Slides the comment face to local x 235 over 0.4 seconds; PlayTween restarts this tweener
         // on every call.
-        CommentTweener = CommentFace.DOLocalMoveX(235, 0.4F, false);
+        CommentTweener = CommentFace.DOLocalMoveX(235, 0.4F, false).SetAutoKill(false);
         UICardCommonFormArray = new UICardCommonForm[3];
         for (int i = 0; i < 3; i++)
         {

@@ -175,6 +175,12 @@ namespace DG.Tweening
             return t;
         }
 
+        // Tweens here are never killed on completion (see the top), as if auto-kill were off.
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
+        {
+            return t;
+        }
+
         public static T SetDelay<T>(this T t, float delay) where T : Tween
         {
             if (t != null && !t.isLocked)
