@@ -58,8 +58,8 @@ public class UIFragmentPackForm : MonoBehaviour
 
     public  void OnCardPackClick()
     {
-        // Builds the title and description keys from the pack's displayed, already-localised name
+        // Builds the title and description keys from the cached gift's untranslated name key
         // plus a suffix.
-        ShopControl.Instance.ShowDesc(LanguageTool.GetTextByKey(PackText.text + "标题"), UITool.添加换行符(LanguageTool.GetTextByKey(PackText.text + "描述")));
+        ShopControl.Instance.ShowDesc(LanguageTool.GetTextByKey(_giftCache.Name + "标题"), UITool.添加换行符(LanguageTool.GetTextByKey(_giftCache.Name + "描述")));
     }
 }
