@@ -205,7 +205,7 @@ public partial class UIGuideManagerForm : MonoBehaviour
                 {
                     Debug.Log(Player.PlayerData.GuideId);
                 }
-                ID = info.ID;
+                ID = info != null ? info.ID : ins[index].ID;
                 Player.PlayerData.GuideId = ID;
             }
         }
