@@ -81,7 +81,7 @@ public class UIHeadList : MonoBehaviour
         for (int i = 0; i < HeadObject.Count; i++)
         {
             HeadObject[i].RefreshHeadColor(false);
-            if (HeadObject[i].Data.isHave)
+            if (HeadObject[i].Data != null && HeadObject[i].Data.isHave)
             {
                 HeadObject[i].RefreshHeadColor(true);
                 if (Player.PlayerData.Head == HeadObject[i].CfgInfo.Id)
@@ -265,7 +265,7 @@ public class UIHeadList : MonoBehaviour
     {
         for (int i = 0; i < HeadObject.Count; i++)
         {
-            if(head.HeadId == HeadObject[i].CfgInfo.Id)
+            if(HeadObject[i].CfgInfo != null && head.HeadId == HeadObject[i].CfgInfo.Id)
             {
                 HeadObject[i].Data.isHave = true;
                 if (head.Limit == 0)
@@ -287,7 +287,7 @@ public class UIHeadList : MonoBehaviour
     {
         for(int i = 0; i < HeadObject.Count; i++)
         {
-            if(id == HeadObject[i].CfgInfo.Id)
+            if(HeadObject[i].CfgInfo != null && id == HeadObject[i].CfgInfo.Id)
             {
                 HeadObject[i].RefreshHeadColor(false);
                 HeadObject[i].Data.isHave = false;
