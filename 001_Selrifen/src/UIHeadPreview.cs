@@ -17,6 +17,11 @@ public class UIHeadPreview : MonoBehaviour
 	void Start () {
         Singleton<EventManager>.Instance.RegisterEventHandle<UIHeadItem>(UIEventDefine.UIRefreshHeadPreview, OnRefreshHeadPreview);
 	}
+
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<UIHeadItem>(UIEventDefine.UIRefreshHeadPreview, OnRefreshHeadPreview);
+    }
 	
 	// Update is called once per frame
 	void Update () {
@@ -142,6 +147,9 @@ public class UIHeadPreview : MonoBehaviour
         }
         else
         {
+            headItem = null;
+            useButton.interactable = false;
+            useButtonImage.material = disColor;
             headIcon.sprite = null;
             serviceLife.text = string.Empty;
             condition.text = string.Empty;
