@@ -685,8 +685,8 @@ public class UITool
 
     public static int 获取UTC转本地时间点(int hour)
     {
-        utcDateTime = new System.DateTime(2017, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        return utcDateTime.ToLocalTime().AddHours(hour).Hour;
+        utcDateTime = System.DateTime.UtcNow.Date;
+        return utcDateTime.AddHours(hour).ToLocalTime().Hour;
     }
 
     /// <summary>
@@ -929,6 +929,11 @@ public class Balloon : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle<int>(UIEventDefine.UIBalloonVitality, 播放获得体力);
     }
 
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<int>(UIEventDefine.UIBalloonVitality, 播放获得体力);
+    }
+
     public void OnClick()
     {
         //防止多次点击
@@ -980,7 +985,7 @@ public class Balloon : MonoBehaviour
             yield return new WaitForSeconds(1);
         }
 
-        powerText2.text = "+" + value;
+        powerText2.text = "+" + secondPower;
         tweenPos2.gameObject.SetActive(true);
         tweenPos2.enabled = true;
         tweenPos2.PlayForward();
@@ -1031,6 +1036,12 @@ public class BattleDeck : MonoBehaviour
     {
         刷新当前卡组();
         ChangeState();
+    }
+
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISelectDeck_Refresh, 刷新当前卡组);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UISelectDeck_Refresh, ChangeState);
     }
 
 
