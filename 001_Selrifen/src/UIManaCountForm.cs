@@ -23,6 +23,12 @@ public class UIManaCountForm : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        if (ManaTween != null)
+            ManaTween.Kill();
+    }
+
     void OnEnable()
     {
         if (ManaTween != null)
@@ -42,6 +48,11 @@ public class UIManaCountForm : MonoBehaviour
 
     public void Reset()
     {
+        if (ManaTween != null)
+        {
+            ManaTween.Kill();
+            ManaTween = null;
+        }
         NumText.text = "0";
         slider.value = 0;
     }
@@ -54,7 +65,9 @@ public class UIManaCountForm : MonoBehaviour
     {
         NumText.text = Num.ToString();
         // The fill is Num / 30 * scale: 6 cards at scale 1 gives 0.2.
-        ManaTween = slider.DOValue(Num / 30 * scale, 1f).SetLoops(1);
+        if (ManaTween != null)
+            ManaTween.Kill();
+        ManaTween = slider.DOValue(Num / 30 * scale, 1f).SetLoops(1).SetAutoKill(false);
         ManaTween.PlayForward();
     }
 }
