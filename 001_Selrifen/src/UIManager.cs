@@ -441,7 +441,8 @@ public sealed class UIManager : Singleton<UIManager>
                     {
                         if (ui.TypeStatus == UIType.Main)
                         {
-                            ShowSingletonUIs();
+                            ShowSingletonUIs(ui);
+                            Remove(ui);
                         }
                     }
                     //不是单例
@@ -773,6 +774,11 @@ public sealed class UIManager : Singleton<UIManager>
                     ui.Hide();
                     ui.__Destroy(true);
                     ui.CurrentEntity.Root.transform.parent = UICachePoolRoot.transform;
+                }
+                else
+                {
+                    ui.Hide();
+                    ui.__Destroy(false);
                 }
             }
         }
