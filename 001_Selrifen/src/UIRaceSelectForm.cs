@@ -43,6 +43,11 @@ public class UIRaceSelectForm : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle<int>(UIEventDefine.UIRefreshRace, RefreshRace);
     }
 
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<int>(UIEventDefine.UIRefreshRace, RefreshRace);
+    }
+
     public void Refresh(int Index)
     {
 
