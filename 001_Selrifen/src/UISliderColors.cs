@@ -57,14 +57,14 @@ public class UISliderColors : MonoBehaviour
 
     public void OnValueChanged(float value)
     {
-		// The value is scaled across the colour entries. With three colours, 0.75 gives val 1.5
-		// and index 1, which lerps colours 1 and 2 at t 0.5; 1.0 gives index 2 and uses the last
-		// colour as it is.
-		float val = value * (colors.Length - 1);
+		// The value's position in the slider's range is scaled across the colour entries. With three
+		// colours, a position of 0.75 gives val 1.5 and index 1, which lerps colours 1 and 2 at t 0.5;
+		// 1.0 gives index 2 and uses the last colour as it is.
+		float t = (mSlider != null) ? Mathf.InverseLerp(mSlider.minValue, mSlider.maxValue, value) : Mathf.Clamp01(value);
+		float val = t * (colors.Length - 1);
 		int index = Mathf.FloorToInt(val);
 
-		// This first colour stays in use only when index is at or past Length, for example a value
-		// above 1.
+		// This first colour is a fallback only; the clamped position keeps index below Length.
 		Color color = colors[0];
 
 		if (index + 1 < colors.Length)

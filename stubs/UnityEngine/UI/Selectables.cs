@@ -72,9 +72,10 @@ namespace UnityEngine.UI
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        float m_Value, m_MaxValue = 1;
+        float m_Value, m_MinValue, m_MaxValue = 1;
         public SliderEvent onValueChanged = new SliderEvent();
 
+        public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
 
         public virtual float value
@@ -82,7 +83,7 @@ namespace UnityEngine.UI
             get { return m_Value; }
             set
             {
-                float v = Mathf.Clamp(value, 0, m_MaxValue);
+                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
                 if (m_Value == v) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
