@@ -61,25 +61,16 @@ public class UISocialForm : MonoBehaviour
         m_maskBtn.onClick.AddListener(Hide);
 
         // 注册聊天事件
-        Singleton<EventManager>.Instance.RegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveWorldMsg, (Msg) =>
-        {
-            AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_World);
-        });
+        Singleton<EventManager>.Instance.RegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveWorldMsg, OnReceiveWorldMsg);
 
         // 注册聊天事件
-        Singleton<EventManager>.Instance.RegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveFriendMsg, (Msg) =>
-        {
-            AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_Private);
-        });
+        Singleton<EventManager>.Instance.RegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveFriendMsg, OnReceiveFriendMsg);
 
         // 注册好友信息刷新
         Singleton<EventManager>.Instance.RegisterEventHandle((System.Enum)UIEventDefine.UISocialRefreshFriendInfo, m_friendForm.RefreshFriendItem);
 
         //删除好友
-        Singleton<EventManager>.Instance.RegisterEventHandle((System.Enum)UIEventDefine.UISocialDelFriend, () =>
-        {
-            m_friendForm.onSelectFriend(0);
-        });
+        Singleton<EventManager>.Instance.RegisterEventHandle((System.Enum)UIEventDefine.UISocialDelFriend, OnDelFriend);
 
         // 注册挑战消息返回
         Singleton<EventManager>.Instance.RegisterEventHandle<ClientChallengeInfo, SocialSystem.ChallengeStateEnum>((System.Enum)UIEventDefine.UISocialReceiveChallenge, UpdateChallengeState);
@@ -397,6 +388,21 @@ public class UISocialForm : MonoBehaviour
         }
     }
 
+    private void OnReceiveWorldMsg(ClientChatInfo Msg)
+    {
+        AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_World);
+    }
+
+    private void OnReceiveFriendMsg(ClientChatInfo Msg)
+    {
+        AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_Private);
+    }
+
+    private void OnDelFriend()
+    {
+        m_friendForm.onSelectFriend(0);
+    }
+
     public void ShowFriendRedPoint(bool isShow)
     {
         m_friendRedPoint.SetActive(isShow);
@@ -406,25 +412,16 @@ public class UISocialForm : MonoBehaviour
     private void OnDestroy()
     {
         // 注销聊天事件
-        Singleton<EventManager>.Instance.UnRegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveWorldMsg, (Msg) =>
-        {
-            AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_World);
-        });
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveWorldMsg, OnReceiveWorldMsg);
 
         // 注销聊天事件
-        Singleton<EventManager>.Instance.UnRegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveFriendMsg, (Msg) =>
-        {
-            AddChatData(Msg, SocialSystem.ChatTypeEnum.ChatType_Private);
-        });
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<ClientChatInfo>((System.Enum)UIEventDefine.UISocialReceiveFriendMsg, OnReceiveFriendMsg);
 
         // 注销好友信息刷新
         Singleton<EventManager>.Instance.UnRegisterEventHandle((System.Enum)UIEventDefine.UISocialRefreshFriendInfo, m_friendForm.RefreshFriendItem);
 
         //删除好友
-        Singleton<EventManager>.Instance.UnRegisterEventHandle((System.Enum)UIEventDefine.UISocialDelFriend, () =>
-        {
-            m_friendForm.onSelectFriend(0);
-        });
+        Singleton<EventManager>.Instance.UnRegisterEventHandle((System.Enum)UIEventDefine.UISocialDelFriend, OnDelFriend);
 
         // 注销挑战消息返回
         Singleton<EventManager>.Instance.UnRegisterEventHandle<ClientChallengeInfo, SocialSystem.ChallengeStateEnum>((System.Enum)UIEventDefine.UISocialReceiveChallenge, UpdateChallengeState);
