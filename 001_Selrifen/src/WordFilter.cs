@@ -240,6 +240,7 @@ public class WordFilter
 			{
 				if (wordNode != null && wordNode.isWordEnd)
 				{
+					matchFrom = start;
 					matchTo = start;
 					hasMatch = true;
 					found += masked[start].ToString();
