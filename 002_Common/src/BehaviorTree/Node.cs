@@ -198,7 +198,7 @@ namespace BehaviorTree
 
     public class NonePrioritySelector : PrioritySelector
     {
-        private NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
+        public NonePrioritySelector(Precondition pred = null, string name = null, params Node[] children) : base(pred, name, children)
 	    {
 	    }
 
