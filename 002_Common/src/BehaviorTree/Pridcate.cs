@@ -49,6 +49,11 @@ namespace BehaviorTree
             m_rhs = rhs;
         }
 
+        public static PreconditionAND Create(Precondition lhs, Precondition rhs)
+        {
+            return new PreconditionAND(lhs, rhs);
+        }
+
         override public bool Evaluate(object context)
         {
             return m_lhs.Evaluate(context) && m_rhs.Evaluate(context);
@@ -66,6 +71,11 @@ namespace BehaviorTree
             m_rhs = rhs;
         }
 
+        public static PreconditionOR Create(Precondition lhs, Precondition rhs)
+        {
+            return new PreconditionOR(lhs, rhs);
+        }
+
         override public bool Evaluate(object context)
         {
             return m_lhs.Evaluate(context) || m_rhs.Evaluate(context);
@@ -81,6 +91,11 @@ namespace BehaviorTree
         {
             m_lhs = lhs;
             m_rhs = rhs;
+        }
+
+        public static PreconditionXOR Create(Precondition lhs, Precondition rhs)
+        {
+            return new PreconditionXOR(lhs, rhs);
         }
 
         override public bool Evaluate(object context)
