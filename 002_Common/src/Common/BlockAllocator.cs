@@ -204,7 +204,7 @@ namespace Common
             m_statistics.SpareCurrent = m_freeBlocks.Count;
             // Average free count per Tick call, taken from the running sum and call count that
             // Tick keeps.
-            m_statistics.SpareAverage = (int)((float)m_statistics.AdditiveSpare / (float)m_statistics.FrameCount);
+            m_statistics.SpareAverage = m_statistics.FrameCount > 0 ? (int)((float)m_statistics.AdditiveSpare / (float)m_statistics.FrameCount) : 0;
             
             return m_statistics;
         }
