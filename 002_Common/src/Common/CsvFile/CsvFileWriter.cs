@@ -18,7 +18,7 @@ namespace Common.CsvFile{
 				if (!firstColumn) { builder.Append(','); }
 				// A field holding a quote or comma is wrapped in quotes, with inner quotes
 				// doubled, so a,"b becomes "a,""b".
-				if (value.IndexOfAny(new char[] { '"', ',' }) != -1) {
+				if (value.IndexOfAny(new char[] { '"', ',', '\r', '\n' }) != -1) {
 					builder.AppendFormat("\"{0}\"", value.Replace("\"", "\"\""));
 				} else {
 					builder.Append(value);
