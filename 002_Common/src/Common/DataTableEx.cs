@@ -823,7 +823,7 @@ namespace Common
                 {
                     DataTableEx childTable = val.ToTable();
                     sb.Append(string.Format("{0}:\n", name));
-                    sb.Append(string.Format("{0}\n", childTable.ToString(level + 1)));
+                    sb.Append(string.Format("{0}\n", childTable != null ? childTable.ToString(level + 1) : string.Empty));
                 }
             }
 
@@ -850,7 +850,7 @@ namespace Common
                     {
                         DataTableEx childTable = val.ToTable();
                         sb.Append(string.Format("[{0}]:\n", i));
-                        sb.Append(string.Format("{0}\n", childTable.ToString(level + 1)));
+                        sb.Append(string.Format("{0}\n", childTable != null ? childTable.ToString(level + 1) : string.Empty));
                     }
                 }
             }
