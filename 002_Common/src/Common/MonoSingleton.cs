@@ -56,6 +56,7 @@ namespace Common
 		{
 			if (_sharedInstance != null)
 			{
+				_sharedInstance.gameObject.SetActive(false);
 				GameObject.Destroy(_sharedInstance.gameObject);
 			}
 			// Cleared at once because Unity finishes destruction later, letting the next access
@@ -70,6 +71,7 @@ namespace Common
 			if (_sharedInstance != null && _sharedInstance.gameObject != this.gameObject) 
 			{
 				GameObject.Destroy(this.gameObject);
+				return;
 			} 
 			else if (_sharedInstance == null) {
 				_sharedInstance = this.GetComponent<T> ();
