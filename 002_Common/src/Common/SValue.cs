@@ -172,7 +172,7 @@ namespace Common
         /// Nil and Table both give the literal text "null", while String returns the stored
         /// reference itself.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             if (_val.type == Type.String)
                 return obj as string;
@@ -184,7 +184,7 @@ namespace Common
                 return _val.dVal.ToString();
             if (_val.type == Type.Bool)
                 return _val.bVal.ToString();
-            if (_val.type == Type.UserData)
+            if (_val.type == Type.UserData && obj != null)
                 return obj.ToString();
             return "null";
         }
