@@ -175,7 +175,7 @@ namespace Common {
         /// <summary>
         /// Numbers are formatted with the current culture, and Nil gives the literal text "null".
         /// </summary>
-        public string ToString() {
+        public override string ToString() {
             if (_val.type == Type.String) {
                 return (string)obj;
             }
@@ -193,7 +193,9 @@ namespace Common {
             }
             else if (_val.type == Type.UserData) {
                 // Calls the stored object's own ToString.
-                return obj.ToString();
+                if (obj != null) {
+                    return obj.ToString();
+                }
             }
 
             return "null";
