@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using LocalServer;
 using Xunit;
 
-// The battle jobs (B1-B3) driven through the player as a user would, against the in-process server, and the battle rules
+// The battle jobs driven through the player as a user would, against the in-process server, and the battle rules
 // (the project's BattleState, run headless as the server referees it) that they rest on.
 [Collection("Game")]
 public class BattleJobTests : GameTest
@@ -36,7 +36,7 @@ public class BattleJobTests : GameTest
 	// server drops the links, and a card is played in it; from round 3 on the fist alone is pressed each round (the empty
 	// round's confirmation, EndTrun) to the fight's end, with the life on screen the referee's every round.
 	[Fact]
-	public void B1_CardsAreSwappedPlayedTakenBackAndBurnedAndTheFightGoesOnAfterADroppedLinkToItsEnd()
+	public void CardsAreSwappedPlayedTakenBackAndBurnedAndTheFightGoesOnAfterADroppedLinkToItsEnd()
 	{
 		string login = NewRole("btcard01", "出牌甲");
 		server.SendMail("btcard01", "补给", "冥想", "[[2,1,2401]]");
@@ -108,7 +108,7 @@ public class BattleJobTests : GameTest
 	// barrier 1_2 is locked until 1_1 is won (t_pve pve_num 1); the win pays its gold to the header. A vitality buy costs
 	// diamonds on screen and shows the vitality the server holds; the war map shows the balloon's next time
 	[Fact]
-	public void B2_B3_BarrierOpensWhenThePreviousIsWonAndVitalityIsBought()
+	public void BarrierOpensWhenThePreviousIsWonAndVitalityIsBought()
 	{
 		string output = Play.Run(NewRole("btcamp01", "战役甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; screen; "
 			+ "call BattleItem#2.OnClick; wait 0.5; screen; click MessageBoxPrefab(Clone)/okBtn2; " + WonBattle + "wait 1; screen; "
@@ -143,7 +143,7 @@ public class BattleJobTests : GameTest
 	// two friends' challenge (both play it): the challenger says a quick phrase and shows an expression, which reach the
 	// other side; each side sees its own in its own bubble
 	[Fact]
-	public void B1_ABattleChatPhraseAndExpressionReachTheOpponent()
+	public void ABattleChatPhraseAndExpressionReachTheOpponent()
 	{
 		MakeRole("btchat01", "聊天甲");
 		MakeRole("btchat02", "聊天乙");
@@ -179,7 +179,7 @@ public class BattleJobTests : GameTest
 	// t_guideStage, the steps of t_guide) and the closing step; each step's id reaches the server (102204). The main screen
 	// it ends on handles the second link as after a login: a campaign win then raises the level in the header
 	[Fact]
-	public void B4_ANewRoleWalksTheTutorialAndItsScriptedBattlesThenACampaignWinRaisesItsLevel()
+	public void ANewRoleWalksTheTutorialAndItsScriptedBattlesThenACampaignWinRaisesItsLevel()
 	{
 		const string Round = "drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS0; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "
 			+ "until PcDamprefab(Clone) 60; wait 6; drag " + Hand + "#1/et BattleScene(Clone)/P1Arm/CELLS1; until \"EndTurnButton button\" 10; click BattleScene(Clone)/EndTurnButton; "

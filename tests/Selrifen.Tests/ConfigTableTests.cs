@@ -24,7 +24,7 @@ public class ConfigTableTests
 		return container;
 	}
 
-	// B4: the tutorial's rows as UIGuideManagerForm walks them. The two scripted battles (groups 1 and 2) each end in an
+	// The tutorial's rows as UIGuideManagerForm walks them. The two scripted battles (groups 1 and 2) each end in an
 	// exit-battle step on leaving the battle, whose continue (LoadNext) starts the next group; the UI phase (group 3) starts
 	// on its direct trigger and ends in an exit-guide step at an id of 62 or more, past which GameMain loads no guide. The
 	// stages place their units as [[id,x,y]] (BattleGuideController.cs:140), ours on x 0-2 and the enemy's on 3-5.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using LocalServer;
 using Xunit;
 
-// M4 (card collection, card detail) and M5 (decks), driven through the player's card manager against the in-process server,
+// The card collection, card detail and decks, driven through the player's card manager against the in-process server,
 // and the deck rules they rest on.
 [Collection("Game")]
 public class DeckJobTests : GameTest
@@ -40,7 +40,7 @@ public class DeckJobTests : GameTest
 	static readonly int[] AllCards = { 1001, 1002, 1101, 1102, 1201, 1202, 1301, 1302, 1401, 1402, 1501, 1502, 1601, 1602, 2001, 2101, 2201, 2301, 2401, 2501, 2601 };
 
 	[Fact]
-	public void M4_CollectionFiltersPagesShowsTheDetailAndClearsTheNewMarker()
+	public void CollectionFiltersPagesShowsTheDetailAndClearsTheNewMarker()
 	{
 		string output = Ready("dkcoll01", "藏卡甲", "call GameMain.EnterDeckManager; wait 0.5; screen; call CardControl.NextPageOnClick; screen; "
 			+ "call CardControl.SelectRaceOnClick 2; screen; toggle " + Manager + "/选择法术 off; screen; "
@@ -69,7 +69,7 @@ public class DeckJobTests : GameTest
 	}
 
 	[Fact]
-	public void M5_DecksAreBuiltByRaceEditedSavedRenamedCopiedAndDeleted()
+	public void DecksAreBuiltByRaceEditedSavedRenamedCopiedAndDeleted()
 	{
 		string race = Manager + "/UIBuildDeckForm(Clone)/RaceGroupTrans/UIBuildRaceItemForm(Clone)";
 		string output = Ready("dkdeck01", "组卡甲", "call GameMain.EnterDeckManager; wait 0.5; call CardControl.AddNewDeckOnClick; wait 0.3; "
@@ -104,7 +104,7 @@ public class DeckJobTests : GameTest
 	}
 
 	[Fact]
-	public void M5_APickedDeckMustHoldThirtyCardsForAFight()
+	public void APickedDeckMustHoldThirtyCardsForAFight()
 	{
 		string output = Ready("dkpick01", "选卡甲", "call SceneTournament.ShowDeckList; wait 0.3; call BattleDeck.选择当前卡组; screen; "
 			+ "click \"SceneTournament/DeckSelectTram/prefabDeckSelect(Clone)/ImageMask/ImageWindow/Button (1)\"; wait 0.2; screen");
@@ -117,7 +117,7 @@ public class DeckJobTests : GameTest
 	// cards of its two races, taking only owned copies (3 at most) and the bought rares first; a third race is masked. The run waits for the copy's
 	// answer by the deck list's scrollbar, which comes with the list's second row
 	[Fact]
-	public void M5_ASecondDeckOfBoughtCardsIsOptimisedAndFilledToThirty()
+	public void ASecondDeckOfBoughtCardsIsOptimisedAndFilledToThirty()
 	{
 		const string Pack = "ShopControl/AreaLength0/tempTran/CardPackPrefab1/BuyPackBtn", Anim = "ShopControl/OpenPackCanvasObj/cardain_all_2(Clone)/";
 		string output = Ready("dkrule01", "规则甲", "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Pack + "; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "

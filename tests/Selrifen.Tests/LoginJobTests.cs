@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// S5-S9, S17: login, role creation, the main screen, message boxes and tips, played through the player stand-in.
+// Login, role creation, the main screen, message boxes and tips, played through the player stand-in.
 [Collection("Game")]
 public class LoginJobTests : GameTest
 {
@@ -30,7 +30,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S5_AccountLoginChecksTheAccountAndPasswordThenOpensRoleCreation()
+	public void AccountLoginChecksTheAccountAndPasswordThenOpensRoleCreation()
 	{
 		string output = Play.Run(Boot + Login("abc") + Login("abcdefghijklmnopq") + Login("ab_cd") + Login("abcdé")
 			+ Login("lj05acct", "12345") + "screen; " + Login("lj05acct") + "until CreatePlayer/inputName");
@@ -52,7 +52,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S6_SdkLoginTakesTheServerListAndLogsTheSdkUserIn()
+	public void SdkLoginTakesTheServerListAndLogsTheSdkUserIn()
 	{
 		string output = Play.Run(Boot + "call Title.好玩登陆; until CreatePlayer/inputName");
 		Passed(output);
@@ -61,7 +61,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S7_LoginFailuresShowTheCodesBoxAndGiveTheLoginBack()
+	public void LoginFailuresShowTheCodesBoxAndGiveTheLoginBack()
 	{
 		string data = Play.NewDataPath();
 		Passed(Play.Run(Boot + Login("lj07fail") + "until CreatePlayer/inputName", data));
@@ -106,7 +106,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S8_CreateRoleChecksTheNameAndEntersTheMainScreen()
+	public void CreateRoleChecksTheNameAndEntersTheMainScreen()
 	{
 		string output = Play.Run(Boot + Login("lj08first") + "until CreatePlayer/inputName; "
 			+ "call CreatePlayer.点击创建角色按钮; type CreatePlayer/inputName a; call CreatePlayer.点击创建角色按钮; "
@@ -133,7 +133,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S9_ANamedAccountGoesStraightToTheMainScreenWithTheStateTheServerPushes()
+	public void ANamedAccountGoesStraightToTheMainScreenWithTheStateTheServerPushes()
 	{
 		string data = Play.NewDataPath();
 		Passed(Play.Run(CreateRole("lj09acct", "守望者") + SkipGuide, data));
@@ -153,7 +153,7 @@ public class LoginJobTests : GameTest
 	}
 
 	[Fact]
-	public void S17_TipsShowAndGoAway()
+	public void TipsShowAndGoAway()
 	{
 		MakeRole("lj17acct", "传令兵");
 		string output = Play.Run(Boot + Login("lj17acct") + "until GameMain/playerNameForm/playerName 40; call GameMain.ShowSocialUI true; "

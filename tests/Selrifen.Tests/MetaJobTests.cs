@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using LocalServer;
 using Xunit;
 
-// The meta jobs M6-M17 (tasks, achievements, mail, friends, chat, challenges, rank list, sign-in, welfare, profile,
+// The meta jobs (tasks, achievements, mail, friends, chat, challenges, rank list, sign-in, welfare, profile,
 // announcements, GM and test panels), each driven through the player from the main screen, against the in-process server.
 [Collection("Game")]
 public class MetaJobTests : GameTest
@@ -34,7 +34,7 @@ public class MetaJobTests : GameTest
 
 	// the login and two packs complete their daily tasks; each claimable row comes first when the list is drawn
 	[Fact]
-	public void M6_TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
+	public void TasksMoveWithTheLoginAndPacksAndPayTheirRewardAndLiveness()
 	{
 		string output = Play.Run(NewRole("mtask01", "任务甲")
 			+ "call GameMain.EnterShop; until \"免费次数: 1\" 30; click " + Tile + "0/BuyPackBtn; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; "
@@ -73,7 +73,7 @@ public class MetaJobTests : GameTest
 	// the battle moves the battle tasks and its campaign's achievement (成就2); the starter deck's power moves 成就1, whose
 	// tiers are claimed one by one before its row jumps to the screen it names
 	[Fact]
-	public void M7_ABattleMovesTasksAndAnAchievementAndTheDeckOneClaimedTierByTierThenItJumps()
+	public void ABattleMovesTasksAndAnAchievementAndTheDeckOneClaimedTierByTierThenItJumps()
 	{
 		string output = Play.Run(NewRole("mach01", "成就甲") + "call GameMain.EnterPVE; call WorldMapProgress.onEnterMap; wait 1; " + WonBattle
 			+ "call GameMain.EnterTask; until 完成3场战斗 10; wait 1; screen; call TaskControl.TaskButton 1; wait 1; screen; call TaskControl.HideTask; "
@@ -102,7 +102,7 @@ public class MetaJobTests : GameTest
 	const string Mail = "GameMain/GameMainCanvasObj/UiMailForm(Clone)/scrollTrans/mEmailItem(Clone)";
 
 	[Fact]
-	public void M8_MailListReadClaimAndDeleteClearTheRedDot()
+	public void MailListReadClaimAndDeleteClearTheRedDot()
 	{
 		Task<string> run = Task.Run(() => Play.Run(NewRole("mmail01", "邮件甲")
 			+ "until GameMain/EmailTipScale 30; call BroadcastSys.打开邮件; wait 1; screen; click " + Mail + "#2/MailBtn; wait 1; screen; "
@@ -145,7 +145,7 @@ public class MetaJobTests : GameTest
 	const string Expressions = Social + "m_expressionUINode/UIExpressionForm(Clone)/m_scrollView/";
 
 	[Fact]
-	public void M9_M10_FriendsAddedByNameAndByIdAndDeletedWorldAndPrivateChat()
+	public void FriendsAddedByNameAndByIdAndDeletedWorldAndPrivateChat()
 	{
 		Task<string> b = Task.Run(() => Play.Run(NewRole("msoc02", "社交乙")
 			+ "call GameMain.ShowSocialUI true; until 大家好 60; until " + Social + "m_friendRedPoint 60; click " + Social + "m_friendBtn; wait 1; click " + FriendList + "m_headBtn; "
@@ -206,7 +206,7 @@ public class MetaJobTests : GameTest
 	// played by both with the starter deck: each side's first card entering the board on both screens, then a surrender
 	// and the result on both
 	[Fact]
-	public void M11_FriendChallengesCancelledRefusedThenPlayedByBothToTheirResult()
+	public void FriendChallengesCancelledRefusedThenPlayedByBothToTheirResult()
 	{
 		Account x = Role("mchal01", "挑战甲"), y = Role("mchal02", "挑战乙");
 		long first = (long)typeof(GameServer).GetField("nextChallengeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
@@ -272,7 +272,7 @@ public class MetaJobTests : GameTest
 	// sign pops up on each new day (crossday; the first is signed when the role is made), day 6 paying a card of the rare
 	// rarity, day 7 the card picked in the welfare panel; the header's level and the honour panel with the server's counts
 	[Fact]
-	public void M12_M13_M15_RankListSignInToDaySevenHeadFlagLevelAndHonour()
+	public void RankListSignInToDaySevenHeadFlagLevelAndHonour()
 	{
 		Role("mprof02", "资料乙");
 		string close = "call UISignControlForm.OnClose; click MessageAwardPrefab(Clone)/OkBtn1; wait 2; ";
@@ -326,7 +326,7 @@ public class MetaJobTests : GameTest
 
 	// two announcements: both in the list, and both run on the marquee, one after the other (15 s each)
 	[Fact]
-	public void M16_TwoAnnouncementsRunOnTheMarqueeAndOnePaysItsReward()
+	public void TwoAnnouncementsRunOnTheMarqueeAndOnePaysItsReward()
 	{
 		string login = NewRole("mnote01", "公告甲");
 		Task<string> run = Task.Run(() => Play.Run(login
@@ -358,7 +358,7 @@ public class MetaJobTests : GameTest
 	// month card's gift is refused until the GM panel gives a month card; the newbie banner; the test panel's pack unlock
 	// (a locked pack bought), typed money and all cards
 	[Fact]
-	public void M14_M17_GmResultsPointsRewardMonthCardNewbieBannerAndTestPanel()
+	public void GmResultsPointsRewardMonthCardNewbieBannerAndTestPanel()
 	{
 		string output = Play.Run(NewRole("mgm01", "管理甲") + "call UIGM.OnClick 1; until 11099 10; type UIGM/mChatInput \"&addfenchen 300\"; call UIGM.SendMsg; until 800 10; screen; "
 			+ "call UIGM.OnClick 18; wait 2; call GameMain.OpenUIBoonForm; until 积分达到100可领取 10; wait 1; screen; call UIIntegrationForm.领取积分; until 已领取 10; wait 1; screen; "

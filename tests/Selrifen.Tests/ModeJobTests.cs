@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using LocalServer;
 using Xunit;
 
-// The PVP modes and replays (B5-B11), each driven through the player from the main screen as a user would, against the
+// The PVP modes and replays, each driven through the player from the main screen as a user would, against the
 // in-process server. One role is made once for the class and reaches every mode by playing: four won campaign battles
 // (level 5), three won fun matches (fun level 4) and three won ranked matches (grade 3); a month of the server's days
 // (the console's crossday) then ends the ranked season. Each test plays its mode with that role, opened by the GM panel

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using LocalServer;
 using Xunit;
 
-// The session jobs S10-S16, each driven through the player as a user would, against the in-process server.
+// The session jobs, each driven through the player as a user would, against the in-process server.
 [Collection("Game")]
 public class SessionJobTests : GameTest
 {

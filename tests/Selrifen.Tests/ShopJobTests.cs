@@ -5,7 +5,7 @@ using LocalServer;
 using SimpleJSON;
 using Xunit;
 
-// M1-M3: card packs, the dust and secret shops and the paid store, played through the player stand-in.
+// Card packs, the dust and secret shops and the paid store, played through the player stand-in.
 [Collection("Game")]
 public class ShopJobTests : GameTest
 {
@@ -32,7 +32,7 @@ public class ShopJobTests : GameTest
 	}
 
 	[Fact]
-	public void M1_CardPacksOpenFreeThenForGoldAndDiamondsAndUnlockTheExpertPack()
+	public void CardPacksOpenFreeThenForGoldAndDiamondsAndUnlockTheExpertPack()
 	{
 		string output = Play.Run(NewRole("shpack01", "开包甲") + "call GameMain.EnterShop; until \"免费次数: 1\" 30; screen; "
 			+ "click " + Tile + "0/BuyPackBtn; call PackDetailShow.GoldBuy; until " + Anim + "card_5 30; screen; "
@@ -97,7 +97,7 @@ public class ShopJobTests : GameTest
 	}
 
 	[Fact]
-	public void M2_DustShopRefreshesFreeThenForDustAndSellsACardAndTheSecretShopOpensAtLevelThree()
+	public void DustShopRefreshesFreeThenForDustAndSellsACardAndTheSecretShopOpensAtLevelThree()
 	{
 		string output = Play.Run(NewRole("shdust01", "粉尘甲") + "call GameMain.EnterShop; call ShopControl.区域显示 3; until 神秘商店尚未解锁 30; "
 			+ "call ShopControl.区域显示 2; call CardsShop.Show; until 今日免费刷新次数：1 30; "
@@ -145,7 +145,7 @@ public class ShopJobTests : GameTest
 	}
 
 	[Fact]
-	public void M3_PaidStoreListsItsItemsAndAnUnpaidPurchaseGrantsNothing()
+	public void PaidStoreListsItsItemsAndAnUnpaidPurchaseGrantsNothing()
 	{
 		string output = Play.Run(NewRole("shpay01", "充值甲") + "call GameMain.EnterShop; call ShopControl.区域显示 1; until 购买后30天有效 30; "
 			+ "call PayItem.BuyOnClick; call PackDetailShow.PayItemClick; wait 1; screen; call PayItem#2.BuyOnClick; wait 1; screen; call PayItem#3.BuyOnClick; wait 1; screen");
