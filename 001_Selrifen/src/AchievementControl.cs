@@ -66,7 +66,7 @@ public class AchievementControl : MonoBehaviour
         {
             if (i >= items.Count)
             {
-                GameObject obj = Instantiate(ItemTemplate.gameObject) as GameObject;
+                GameObject obj = Instantiate(ItemTemplate.gameObject);
                 obj.transform.SetParent(Content);
                 obj.transform.localScale = Vector3.one;
                 items.Add(obj.GetComponent<AchievementItem>());

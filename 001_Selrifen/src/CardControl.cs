@@ -229,7 +229,7 @@ public class CardControl : MonoBehaviour
 
         for (int i = 0; i < Enum.GetValues(typeof(种族枚举)).Length - 1; i++)
         {
-            GameObject obj = GameObject.Instantiate(RaceSelectPrefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(RaceSelectPrefab);
             UIRaceSelectForm raceSelectForm = obj.GetComponent<UIRaceSelectForm>();
             raceSelectForm.SelectRace = SelectRaceOnClick;
             mRaceFilterList.Add(raceSelectForm);
@@ -261,7 +261,7 @@ public class CardControl : MonoBehaviour
         int count = Player.PlayerData.DeckList.Count - start;
         for (int i = start; i < start + count; i++)
         {
-            GameObject obj = GameObject.Instantiate(DeckPrefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(DeckPrefab);
             obj.transform.SetParent(DeckGroupTrans);
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = Vector3.zero;

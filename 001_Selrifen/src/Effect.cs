@@ -74,7 +74,7 @@ public class Effect
 			FLogger.LogError("Instantiate [" + ResName + "] failed");return;
 		}
 
-		mEffectObj = GameObject.Instantiate(go) as GameObject;
+		mEffectObj = GameObject.Instantiate(go);
 
 		mEffectScript = mEffectObj.GetComponent<EffectScript>();
 		if (mEffectScript == null)

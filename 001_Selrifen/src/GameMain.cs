@@ -803,7 +803,7 @@ public class GameMain : MonoBehaviour {
         GameObject go = null;
         if (DeckSelect.Instance == null)
         {
-            go = UnityEngine.Object.Instantiate(prefabDeckSelect) as GameObject;
+            go = UnityEngine.Object.Instantiate(prefabDeckSelect);
             if (go != null)
             {
                 go.transform.SetParent(content);
@@ -1120,7 +1120,7 @@ public class GameMain : MonoBehaviour {
         if (null == m_MessagePieceResult)
         {
             GameObject messagePiecePrefab = CustomResources.GetPrefabByName("UI/MessagePieceResult");
-            m_MessagePieceResult = Instantiate(messagePiecePrefab) as GameObject;
+            m_MessagePieceResult = Instantiate(messagePiecePrefab);
             m_MessagePieceResult.transform.SetParent(GameMainCanvasObj.transform);
             m_MessagePieceResult.transform.localPosition = Vector3.zero;
             m_MessagePieceResult.transform.localScale = Vector3.one;

@@ -72,7 +72,7 @@ public class PackShop : MonoBehaviour
         List<T_cardshopBean> list = SrcFactory.t_cardshopContainer.GetList;
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject obj = Instantiate(CardPackPrefab) as GameObject;
+            GameObject obj = Instantiate(CardPackPrefab);
             obj.name = CardPackPrefab.name + i;
             CardPack pack = obj.GetComponent<CardPack>();
             obj.transform.SetParent(tempTran);
@@ -104,7 +104,7 @@ public class PackShop : MonoBehaviour
         int pageIndex = list.Count / 8 + x;
         for (int i = 0; i < pageIndex; i++)
         {
-            GameObject obj = GameObject.Instantiate(PackArea) as GameObject;
+            GameObject obj = GameObject.Instantiate(PackArea);
             PageCardPacks.Add(obj);
             obj.transform.SetParent(PackTrans);
             obj.transform.localScale = Vector3.one;
@@ -116,7 +116,7 @@ public class PackShop : MonoBehaviour
                 // 8 through 15.
                 if (j >= i * 8 && j < (i + 1) * 8)
                 {
-                    GameObject os = Instantiate(CardPackPrefab) as GameObject;
+                    GameObject os = Instantiate(CardPackPrefab);
                     os.transform.SetParent(panel);
                     os.transform.localScale = Vector3.one;
                     os.SetActive(false);

@@ -251,7 +251,7 @@ public class PayShop : MonoBehaviour
         PayArea.SetActive(false);
         for (int i = 0; i < m_maxPage; i++)
         {
-            GameObject go = Instantiate(PayArea) as GameObject;
+            GameObject go = Instantiate(PayArea);
             go.transform.SetParent(PayTrans);
             go.transform.localScale = Vector3.one;
             go.SetActive(true);
@@ -265,7 +265,7 @@ public class PayShop : MonoBehaviour
             {
                 if (j >= i * 8 && j < (i + 1) * 8)
                 {
-                    GameObject shopItemNew = Instantiate(PayItemPrefab) as GameObject;
+                    GameObject shopItemNew = Instantiate(PayItemPrefab);
                     shopItemNew.transform.SetParent(PayTranList[i]);
                     shopItemNew.transform.localScale = Vector2.one;
 

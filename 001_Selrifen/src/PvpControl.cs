@@ -804,7 +804,7 @@ public class PvpControl : MonoBehaviour
         卡牌介绍窗口.SetActive(true);
         if (card2 == null)
         {
-            card2 = (GameObject.Instantiate(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm")) as GameObject);
+            card2 = GameObject.Instantiate(CustomResources.GetPrefabByName("UI/CardManager/UICardCommonForm"));
         }
         card2.transform.parent = cardCon;
         card2.transform.localPosition = Vector2.zero;

@@ -107,7 +107,7 @@ public class PvpResult : MonoBehaviour
             yield return new WaitForSeconds(0.04f);
             if (_oldMaxScore <= _oldScroe + i)
             {
-                GameObject s = (GameObject)Instantiate(ast);
+                GameObject s = Instantiate(ast);
                 s.transform.SetParent(textPlayerRank.transform);
                 s.transform.localPosition = new Vector2(0, 25);
                 s.transform.localScale = new Vector2(1.5f, 1f);

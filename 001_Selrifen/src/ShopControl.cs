@@ -458,7 +458,7 @@ public class ShopControl : MonoBehaviour
     void loadCardPackAni()
     {
         GameObject prefab = CustomResources.GetPrefabByName("Model/UI/cardain_all_2");
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         m_cardPackAni = go.AddComponent<CardPackAni>();
         go.transform.SetParent(this.OpenPackCanvasObj.transform);
         go.transform.localScale = new Vector3(70, 70, 70);
@@ -593,7 +593,7 @@ public class ShopControl : MonoBehaviour
         if (this.m_UIGetFragmentForm == null)
         {
             GameObject prefab = CustomResources.GetPrefabByName("UI/UIGetFragmentForm");
-            this.m_UIGetFragmentForm = GameObject.Instantiate(prefab) as GameObject;
+            this.m_UIGetFragmentForm = GameObject.Instantiate(prefab);
             this.m_UIGetFragmentForm.transform.parent = OpenPackCanvasObj.transform;
             this.m_UIGetFragmentForm.transform.localPosition = Vector3.zero;
             this.m_UIGetFragmentForm.transform.localScale = Vector3.one;

@@ -326,7 +326,7 @@ public class TaskControl : MonoBehaviour {
         for (int i = 0; i < GameCenter.taskSystem.DailyTasksList.Count - detailCount; i++)
         {
 
-            GameObject go =Instantiate(TaskPrefab) as GameObject;
+            GameObject go =Instantiate(TaskPrefab);
             go.transform.SetParent(scrollTrans);
             go.transform.localScale = Vector3.one;
             tempObjs.Add(go);
@@ -360,7 +360,7 @@ public class TaskControl : MonoBehaviour {
         int detailCount = TaskDetailList.Count;
         for (int i = 0; i < GameCenter.taskSystem.WeekTasksList.Count - detailCount; i++)
         {
-            GameObject go = Instantiate(TaskPrefab) as GameObject;
+            GameObject go = Instantiate(TaskPrefab);
             go.transform.SetParent(scrollTrans);
             go.transform.localScale = Vector3.one;
 			tempObjs.Add(go);

@@ -37,7 +37,7 @@ public class UIFriendForm : MonoBehaviour
         friends.AddRange(GameCenter.socialSystem.GetTempFriendList());
         for (int i = 0; i < friends.Count; i++)
         {
-            GameObject obj = Instantiate(m_friendItem) as GameObject;
+            GameObject obj = Instantiate(m_friendItem);
             obj.transform.SetParent(m_friendScrollView);
             obj.transform.localScale = Vector3.one;
             FriendItem item = obj.GetComponent<FriendItem>();
@@ -106,7 +106,7 @@ public class UIFriendForm : MonoBehaviour
         }
         bool isSelf = msg.Chat.Sender == Player.PlayerData.PlayerId;
         bool isExpression = msg.Chat.Content.Length > 0 && msg.Chat.Content[0] == '&';
-        GameObject obj = Instantiate(CustomResources.GetPrefabByName("UI/Social/" + (isExpression ? "ChatItemExpression" : "ChatItemText") + (isSelf ? "1" : "2"))) as GameObject;
+        GameObject obj = Instantiate(CustomResources.GetPrefabByName("UI/Social/" + (isExpression ? "ChatItemExpression" : "ChatItemText") + (isSelf ? "1" : "2")));
         if (isExpression)
         {
             obj.GetComponent<ChatItemExpression>().SetChatData(msg);
@@ -136,7 +136,7 @@ public class UIFriendForm : MonoBehaviour
         {
             Destroy(m_challengeObjMap[challengeID]);
         }
-        GameObject obj = Instantiate(CustomResources.GetPrefabByName("UI/Social/ChallengeItem")) as GameObject;
+        GameObject obj = Instantiate(CustomResources.GetPrefabByName("UI/Social/ChallengeItem"));
         obj.GetComponent<ChallengeItem>().Refresh(challengeInfo, state);
         AddChatObj(obj, challengeID);
         m_challengeObjMap[challengeID] = obj;

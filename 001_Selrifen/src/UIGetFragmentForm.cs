@@ -36,7 +36,7 @@ public class UIGetFragmentForm : MonoBehaviour
         {
             if (rewardList[i].领取类型 == 2)
             {
-                GameObject go = GameObject.Instantiate(m_cardItem) as GameObject;
+                GameObject go = GameObject.Instantiate(m_cardItem);
                 go.transform.parent = m_itemParent;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one * 1.3f;

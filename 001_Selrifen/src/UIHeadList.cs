@@ -252,7 +252,7 @@ public class UIHeadList : MonoBehaviour
     private UIHeadItem CreateGrid(int index, HeadData data)
     {
         GameObject temp = null;
-        temp = GameObject.Instantiate(headItem.gameObject, headGrid.transform) as GameObject;
+        temp = GameObject.Instantiate(headItem.gameObject, headGrid.transform);
         temp.name = headItem.gameObject.name + index.ToString();
         temp.gameObject.SetActive(true);
 

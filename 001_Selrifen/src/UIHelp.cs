@@ -613,7 +613,7 @@ public class UITool
             return null;
         }
 
-        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        GameObject obj = GameObject.Instantiate(go);
         if (parent != null)
         {
             obj.transform.SetParent(parent.transform);
@@ -625,7 +625,7 @@ public class UITool
 
     public static GameObject 生成Rect对象(GameObject go, Transform parent)
     {
-        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        GameObject obj = GameObject.Instantiate(go);
         obj.transform.SetParent(parent.transform);
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;

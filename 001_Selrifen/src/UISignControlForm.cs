@@ -56,7 +56,7 @@ public class UISignControlForm : MonoBehaviour
         for (int i = 0; i < tempAra.Count; i++)
         {
 
-            GameObject ItemObj = GameObject.Instantiate(PrefabSignItem) as GameObject;
+            GameObject ItemObj = GameObject.Instantiate(PrefabSignItem);
             //0~3 放在上面
             ItemObj.transform.SetParent(i < 4 ? UpGroupTran : DownGroupTran);
 
@@ -96,7 +96,7 @@ public class UISignControlForm : MonoBehaviour
     public void WeekDayButton()
     {
         GameObject obj = CustomResources.GetPrefabByName("UI/UISignWeekRewardForm");
-        GameObject panelObj = GameObject.Instantiate(obj) as GameObject;
+        GameObject panelObj = GameObject.Instantiate(obj);
         UISignWeekRewardForm panel = panelObj.GetComponent<UISignWeekRewardForm>();
     }
     IEnumerator ShowAwarDialog()

@@ -32,7 +32,7 @@ public class UISocialForm : MonoBehaviour
     private void Awake()
     {
         GameObject friendFormPrefab = CustomResources.GetPrefabByName("UI/Social/UIFriendForm");
-        GameObject friendFormObj = Object.Instantiate(friendFormPrefab) as GameObject;
+        GameObject friendFormObj = Object.Instantiate(friendFormPrefab);
         friendFormObj.transform.parent = m_friendChatPanel.transform;
         friendFormObj.transform.localPosition = Vector3.zero;
         friendFormObj.transform.localScale = Vector3.one;
@@ -40,7 +40,7 @@ public class UISocialForm : MonoBehaviour
         m_friendForm.FriendRedPointCall = ShowFriendRedPoint;
 
         GameObject worldFormPrefab = CustomResources.GetPrefabByName("UI/Social/UIWorldForm");
-        GameObject worldFormObj = Object.Instantiate(worldFormPrefab) as GameObject;
+        GameObject worldFormObj = Object.Instantiate(worldFormPrefab);
         worldFormObj.transform.SetParent(m_worldChatPanel.transform);
         worldFormObj.transform.localPosition = Vector3.zero;
         worldFormObj.transform.localScale = Vector3.one;
@@ -356,7 +356,7 @@ public class UISocialForm : MonoBehaviour
         if (m_expressionFrom == null)
         {
             GameObject expressionFormPrefab = CustomResources.GetPrefabByName("UI/Social/UIExpressionForm");
-            GameObject expressionFormObj = Object.Instantiate(expressionFormPrefab) as GameObject;
+            GameObject expressionFormObj = Object.Instantiate(expressionFormPrefab);
             expressionFormObj.transform.parent = m_expressionUINode.transform;
             expressionFormObj.transform.localPosition = new Vector3(-146, 162, 0);
             expressionFormObj.transform.localScale = Vector3.one;

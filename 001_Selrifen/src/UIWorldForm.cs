@@ -57,12 +57,12 @@ public class UIWorldForm : MonoBehaviour
             if (msg.Chat.Sender == Player.PlayerData.PlayerId)
             {
                 m_chatItem_expression1 = m_chatItem_expression1 == null ? CustomResources.GetPrefabByName("UI/Social/ChatItemExpression1") : m_chatItem_expression1;
-                obj = Instantiate(m_chatItem_expression1) as GameObject;
+                obj = Instantiate(m_chatItem_expression1);
             }
             else
             {
                 m_chatItem_expression2 = m_chatItem_expression2 == null ? CustomResources.GetPrefabByName("UI/Social/ChatItemExpression2") : m_chatItem_expression2;
-                obj = Instantiate(m_chatItem_expression2) as GameObject;
+                obj = Instantiate(m_chatItem_expression2);
             }
 
             ChatItemExpression itemExpression = obj.GetComponent<ChatItemExpression>();
@@ -73,12 +73,12 @@ public class UIWorldForm : MonoBehaviour
             if (msg.Chat.Sender == Player.PlayerData.PlayerId)
             {
                 m_chatItem_text1 = m_chatItem_text1 == null ? CustomResources.GetPrefabByName("UI/Social/ChatItemText1") : m_chatItem_text1;
-                obj = Instantiate(m_chatItem_text1) as GameObject;
+                obj = Instantiate(m_chatItem_text1);
             }
             else
             {
                 m_chatItem_text2 = m_chatItem_text2 == null ? CustomResources.GetPrefabByName("UI/Social/ChatItemText2") : m_chatItem_text2;
-                obj = Instantiate(m_chatItem_text2) as GameObject;
+                obj = Instantiate(m_chatItem_text2);
             }
 
             ChatItemText itemText = obj.GetComponent<ChatItemText>();
@@ -120,7 +120,7 @@ public class UIWorldForm : MonoBehaviour
         }
 
         m_challengeItem = m_challengeItem == null ? CustomResources.GetPrefabByName("UI/Social/ChallengeItem") : m_challengeItem;
-        GameObject obj = Instantiate(m_challengeItem) as GameObject;
+        GameObject obj = Instantiate(m_challengeItem);
         ChallengeItem challengeItem = obj.GetComponent<ChallengeItem>();
         challengeItem.Refresh(challengeInfo, state);
         obj.name = challengeInfo.Challenge.ChallengeId.ToString();
