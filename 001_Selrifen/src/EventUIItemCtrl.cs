@@ -115,7 +115,7 @@ public class EventUIItemCtrl : MonoBehaviour
         ((RectTransform)body.transform).pivot = new Vector2(piv, 0.5f);
         body.transform.SetParent(this.transform.parent.parent);
         this.transform.SetParent(消失后去处);
-        ((LayoutElement)GetComponent<LayoutElement>()).enabled = (true);
+        GetComponent<LayoutElement>().enabled = true;
 
         yield return null;
         yield return null;

@@ -34,7 +34,7 @@ public class SpriteColorBlink : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        SP = (Graphic)GetComponent<Graphic>();
+        SP = GetComponent<Graphic>();
         if (SP == null)
         {
             SR = GetComponent<SpriteRenderer>();
