@@ -364,9 +364,9 @@ public class CardControl : MonoBehaviour
         }
 
         GameCenter.cardSystem.isSaving = true;
-        if (GameCenter.cardSystem.GetCardList().Count < 30)
+        if (GameCenter.cardSystem.GetCardList().Count < CardSystem.DeckMaxNum)
         {
-            MessageBox.ShowMessage("提示", string.Format(LanguageTool.GetTextByKey("卡组不足提示"), 30),
+            MessageBox.ShowMessage("提示", string.Format(LanguageTool.GetTextByKey("卡组不足提示"), CardSystem.DeckMaxNum),
             MessageBoxButtonChoice.OkAndCancel, GameCenter.cardSystem.OnReqDeckConfirmOkEvent, delegate
             {
                 GameCenter.cardSystem.isSaving = false;

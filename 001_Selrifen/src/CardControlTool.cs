@@ -77,18 +77,18 @@ public class CardControlTool
             }
         }
         num = deckList.Count;
-        if (num < 30)
+        if (num < CardSystem.DeckMaxNum)
         {
             for (int i = 3; i >= 0; i--)
             {
                 List<CardInfo> tempCards = selfList.FindAll(s =>
                 s.GetCardRarity() == (卡牌稀有度)(i));
-                bool start = tempCards.Count <= (30 - num);
+                bool start = tempCards.Count <= (CardSystem.DeckMaxNum - num);
                 tempCards.Sort(new CalDeckFunc());
                 for (int j = 0; j < tempCards.Count; j++)
                 {
                     AddCard(tempCards[j]);
-                    if (num >= 30)
+                    if (num >= CardSystem.DeckMaxNum)
                     {
                         return deckList;
                     }
@@ -151,7 +151,7 @@ public class CardControlTool
                     }
                     deckList.Add(tempCards[j].GetCardID());
                     num++;
-                    if (num >= 30)
+                    if (num >= CardSystem.DeckMaxNum)
                     {
                         return deckList;
                     }
@@ -168,7 +168,7 @@ public class CardControlTool
                     }
                     deckList.Add(tempCards[j].GetCardID());
                     num++;
-                    if (num >= 30)
+                    if (num >= CardSystem.DeckMaxNum)
                     {
                         return deckList;
                     }
@@ -178,20 +178,20 @@ public class CardControlTool
         }
 
         num = deckList.Count;
-        if (num < 30)
+        if (num < CardSystem.DeckMaxNum)
         {
             for (int i = 3; i >= 0; i--)
             {
                 List<CardInfo> tempCards = selfList.FindAll(s =>
                 s.GetCardRarity() == (卡牌稀有度)(i));
 
-                bool start = tempCards.Count <= (30 - num);
+                bool start = tempCards.Count <= (CardSystem.DeckMaxNum - num);
                 tempCards.Sort(new CalDeckFunc());
 
                 for (int j = 0; j < tempCards.Count; j++)
                 {
                     AddCard(tempCards[j]);
-                    if (num >= 30)
+                    if (num >= CardSystem.DeckMaxNum)
                     {
                         return deckList;
                     }
@@ -203,7 +203,7 @@ public class CardControlTool
 
     public static void AddCard(CardInfo card)
     {
-        if (num >= 30)
+        if (num >= CardSystem.DeckMaxNum)
         {
             return;
         }

@@ -388,7 +388,7 @@ public class CardSystem
             }
             deckInfo.Deck = CardControlTool.BuildDeck(RaceIndex);
         }
-        else if (deckInfo.Deck.Count < 30)
+        else if (deckInfo.Deck.Count < DeckMaxNum)
         {
             deckInfo.Deck = CardControlTool.AddDeckFinish(cardInDeck, RaceIndex);
         }

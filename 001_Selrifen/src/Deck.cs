@@ -111,7 +111,7 @@ public class Deck : MonoBehaviour
             Race1Icon.gameObject.SetActive(false);
         }
 
-        if (DeckTemp.Deck.Count < 30)
+        if (DeckTemp.Deck.Count < CardSystem.DeckMaxNum)
         {
             DeckNameText.color = redColor;
         }

@@ -125,7 +125,7 @@ public class DeckDetail : MonoBehaviour
     public void Init()
     {
         CardInDeck script;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < CardSystem.DeckMaxNum; i++)
         {
             GameObject obj = GameObject.Instantiate(CardInDeckPrefab);
             script = obj.GetComponent<CardInDeck>();
@@ -174,7 +174,7 @@ public class DeckDetail : MonoBehaviour
         {
             DeckOptionText.text = LanguageTool.GetTextByKey("一键组卡");
         }
-        else if (deck.Deck.Count < 30)
+        else if (deck.Deck.Count < CardSystem.DeckMaxNum)
         {
             DeckOptionText.text = LanguageTool.GetTextByKey("一键补齐");
         }
@@ -203,7 +203,7 @@ public class DeckDetail : MonoBehaviour
             }
             GameCenter.cardSystem.BuildDeck();
         }
-        else if (GameCenter.cardSystem.deckCardNum < 30)
+        else if (GameCenter.cardSystem.deckCardNum < CardSystem.DeckMaxNum)
         {
             if (!isShowTip)
             {
@@ -212,7 +212,7 @@ public class DeckDetail : MonoBehaviour
                 {
                     cardTotalNum += Player.各个种族卡牌数量[CardSystem.RaceIndex[i]];
                 }
-                if (cardTotalNum < 30)
+                if (cardTotalNum < CardSystem.DeckMaxNum)
                 {
                     MessageBox.ShowMessage("提示", "自动组卡卡牌不足提示", MessageBoxButtonChoice.Ok, Click, null);
                     return;
@@ -334,7 +334,7 @@ public class DeckDetail : MonoBehaviour
         {
             DeckOptionText.text = LanguageTool.GetTextByKey("一键组卡");
         }
-        else if (GameCenter.cardSystem.deckCardNum < 30)
+        else if (GameCenter.cardSystem.deckCardNum < CardSystem.DeckMaxNum)
         {
             DeckOptionText.text = LanguageTool.GetTextByKey("一键补齐");
         }
@@ -395,8 +395,8 @@ public class DeckDetail : MonoBehaviour
         }
         isOptionBuild = false;
         mAttackValue = attackValue;
-        CardTotalNum.text = 30 + "";
-        CardNowNum.text = GameCenter.cardSystem.deckCardNum < 30 ? UITool.添加颜色("B42626", GameCenter.cardSystem.deckCardNum.ToString()) : GameCenter.cardSystem.deckCardNum.ToString();
+        CardTotalNum.text = CardSystem.DeckMaxNum + "";
+        CardNowNum.text = GameCenter.cardSystem.deckCardNum < CardSystem.DeckMaxNum ? UITool.添加颜色("B42626", GameCenter.cardSystem.deckCardNum.ToString()) : GameCenter.cardSystem.deckCardNum.ToString();
         RefreshRaceIcon();
         CalcMana();
     }

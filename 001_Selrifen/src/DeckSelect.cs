@@ -92,7 +92,7 @@ public class DeckSelect : MonoBehaviour
 
     void onSelectOK()
     {
-        if (Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < 30)
+        if (Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < CardSystem.DeckMaxNum)
         {
             MessageTipControl.ShowMessage("对战提示_套牌不合法");
             return;

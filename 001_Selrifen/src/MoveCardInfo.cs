@@ -233,11 +233,11 @@ public class MoveCardInfo : MonoBehaviour, IDragHandler, IEndDragHandler, IBegin
             if (!isDragFromDeck)
             {
                 //点击添加卡牌
-                if (GameCenter.cardSystem.deckCardNum < 30)
+                if (GameCenter.cardSystem.deckCardNum < CardSystem.DeckMaxNum)
                 {
                     CardControl.Instance.SelectCardOnClick(cardInfo);
                 }
-                else if (GameCenter.cardSystem.deckCardNum == 30)
+                else if (GameCenter.cardSystem.deckCardNum == CardSystem.DeckMaxNum)
                 {
                     MessageBox.ShowMessage("提示", "套牌张数已满");
                     CardControl.Instance.RefreshCardAll(false);

@@ -415,7 +415,7 @@ public class PveTournament : MonoBehaviour
     //请求进入战斗
     public void 请求进入战斗()
 	{
-		if (battleDeck.deck.Deck.Count != 30)
+		if (battleDeck.deck.Deck.Count != CardSystem.DeckMaxNum)
 		{
 			MessageBox.ShowMessage("提示", "参战卡组数量不足");
 			return;

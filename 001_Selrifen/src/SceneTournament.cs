@@ -541,7 +541,7 @@ public class SceneTournament : MonoBehaviour
         // rejects the match. The checks run in this order: fewer than 30 cards, wins at 金库胜利次数上限,
         // losses at 金库失败次数每日上限. Only when all pass is the match requested and loading shown.
         PlayerPrefs.SetInt(ClientSetting.Account + "DeckIndex", Player.当前套牌编号);
-        if (Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < 30)
+        if (Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < CardSystem.DeckMaxNum)
         {
             MessageBox.ShowMessage("提示", "卡牌不足无法挑战", MessageBoxButtonChoice.Ok, null, null, string.Empty, string.Empty);
             return;

@@ -1051,13 +1051,13 @@ public class BattleDeck : MonoBehaviour
         deck = mDeck;
         当前类型 = 类型;
         textName.text = deck.名称;
-        if (deck.Deck.Count < 30)
+        if (deck.Deck.Count < CardSystem.DeckMaxNum)
         {
-            textNum.text = UITool.添加颜色("A40000", deck.Deck.Count + "") + "/" + 30;
+            textNum.text = UITool.添加颜色("A40000", deck.Deck.Count + "") + "/" + CardSystem.DeckMaxNum;
         }
         else
         {
-            textNum.text = deck.Deck.Count + "/" + 30;
+            textNum.text = deck.Deck.Count + "/" + CardSystem.DeckMaxNum;
         }
 
 

@@ -614,7 +614,7 @@ public class WarMap : MonoBehaviour
             return;
         }
 
-        if (是否开启30张验证 && Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < 30)
+        if (是否开启30张验证 && Player.PlayerData.DeckList[Player.当前套牌编号].Deck.Count < CardSystem.DeckMaxNum)
         {
             MessageBox.ShowMessage("错误", "卡牌不足30张无法挑战", MessageBoxButtonChoice.Ok, null);
             return;
