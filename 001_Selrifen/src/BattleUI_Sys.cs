@@ -399,7 +399,7 @@ public class BattleUI_Sys : MonoBehaviour
             c += curstr;
             c += "\n";
         }
-        byte[] a = Encoding.GetEncoding(65001).GetBytes(c);
+        byte[] a = Encoding.UTF8.GetBytes(c);
         byte[] tempArray = ZipByte("temp", a);
         int totalLength = tempArray.Length;
         int byteLen = 9216;

@@ -38,7 +38,7 @@ public class UIWorldForm : MonoBehaviour
 
     private void DestoryOldObj()
     {
-        if (m_chatScrollView.childCount >= 30)
+        if (m_chatScrollView.childCount >= SocialSystem.m_worldMaxMsgCount)
         {
             GameObject go = m_chatScrollView.GetChild(0).gameObject;
             long key = System.Convert.ToInt64(go.name);
@@ -85,7 +85,7 @@ public class UIWorldForm : MonoBehaviour
             itemText.SetChatData(msg);
         }
 
-        if (m_chatScrollView.childCount >= 30)
+        if (m_chatScrollView.childCount >= SocialSystem.m_worldMaxMsgCount)
         {
            DestoryOldObj();
         }
@@ -114,7 +114,7 @@ public class UIWorldForm : MonoBehaviour
             }
         }
 
-        if (m_chatScrollView.childCount >= 30)
+        if (m_chatScrollView.childCount >= SocialSystem.m_worldMaxMsgCount)
         {
             DestoryOldObj();
         }
