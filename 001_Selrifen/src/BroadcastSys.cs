@@ -142,6 +142,11 @@ public class BroadcastSys : MonoBehaviour
     }
 
     // Use this for initialization
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UILamp_Refresh, RrefreshLamp);
+    }
+
     void Start()
     {
         Network.注册消息(MsgType.S2C_公告更新, 消息处理_公告更新);

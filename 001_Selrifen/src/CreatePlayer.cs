@@ -36,6 +36,7 @@ public class CreatePlayer : MonoBehaviour
     private void OnDestroy()
     {
         Network.注销消息(RalsaRa.MsgType.ACK_LOGINSUCCESS);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIStartCartoon, 消息处理_创建角色结果);
     }
 
     public void 检测角色名变动()

@@ -218,6 +218,7 @@ public class GameMain : MonoBehaviour {
         if (welfareTimer != null) welfareTimer.Stop();
 
         // 取消监听国旗播放事件
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<bool>(UIEventDefine.UIEmail_Tips, ShowAndHideMailTip);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UINationalFlagOpen, OnNationalFlagOpen);
 
         // 取消签到刷新

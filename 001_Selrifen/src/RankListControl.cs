@@ -89,6 +89,11 @@ public class RankListControl : MonoBehaviour
         Singleton<EventManager>.Instance.RegisterEventHandle<ResRanksMessage>(UIEventDefine.UIRankListRefresh, RankFresh);
     }
 
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<ResRanksMessage>(UIEventDefine.UIRankListRefresh, RankFresh);
+    }
+
     /// <summary>
     /// 刷新排行信息
     /// </summary>

@@ -43,6 +43,10 @@ public class ReplayControl : MonoBehaviour {
         _instance = this;
     }
 
+    void OnDestroy() {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBattleVideoList, 消息处理_请求录像列表结果);
+    }
+
 	void Start () {
 
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIBattleVideoList, 消息处理_请求录像列表结果);

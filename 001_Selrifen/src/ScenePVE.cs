@@ -39,6 +39,11 @@ public class ScenePVE : MonoBehaviour
         m_openedMap.Clear();
     }
 
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<int>(UIEventDefine.UIPVEReward, 消息处理_PVE关卡战斗结果);
+    }
+
     // Use this for initialization
     void Start()
     {

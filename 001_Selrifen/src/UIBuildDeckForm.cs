@@ -36,6 +36,11 @@ public class UIBuildDeckForm : MonoBehaviour
     }
 
 
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIBuildDeck, RefreshTip);
+    }
+
     void Start()
     {
         Init();

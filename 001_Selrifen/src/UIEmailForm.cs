@@ -53,6 +53,12 @@ public class UIEmailForm : MonoBehaviour {
     public GameObject 已领取图标;
     List<MailReward> 邮件奖励列表 = new List<MailReward>();
     
+    void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIEmail_Refresh, RefreshAllEmail);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<List<Reward>>(UIEventDefine.UIEmail_Receive_Item, ShowReward);
+    }
+
     void Start()
     {
         Singleton<EventManager>.Instance.RegisterEventHandle(UIEventDefine.UIEmail_Refresh, RefreshAllEmail);

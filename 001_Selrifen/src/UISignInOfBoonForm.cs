@@ -29,6 +29,13 @@ public class UISignInOfBoonForm : MonoBehaviour
 	public TweenAlpha tipDes;
 	private int SignOpenTime;
 
+	void OnDestroy()
+	{
+		EventManager.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Tip, RefreshAward);
+		EventManager.Instance.UnRegisterEventHandle(UIEventDefine.UISignIn_Click, FreshClickBtn);
+		EventManager.Instance.UnRegisterEventHandle<ResSigninRewardMessage>(UIEventDefine.UISignIn_Refresh, ShowSignReward);
+	}
+
 	void Start () 
 	{
 		EventManager.Instance.RegisterEventHandle(UIEventDefine.UISignIn_Tip, RefreshAward);

@@ -154,6 +154,8 @@ public class WarMap : MonoBehaviour
     {
         Singleton<EventManager>.Instance.UnRegisterEventHandle<int>(UIEventDefine.UIBuyVitality, BuyEnergyResult);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIRecoveryVitality, 恢复活力);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle<bool, object>(UIEventDefine.UIPVEEnterFight, 消息处理_请求挑战关卡结果);
+        Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIPVE_Refresh, Refresh);
     }
 
     private List<WarMapItem> listWarMapItems = new List<WarMapItem>();
