@@ -2351,7 +2351,6 @@ public abstract class BattleState
             return 0;
         }
         this.单位行动表现(atker, 攻击动作枚举.普攻, 0f);
-        卡牌数据 card = null;
         if (target == null)
         {
             this.Logdebug(atker.单位模版.Name, "(x", atker.X, "y", atker.Y, ")(", atker.数据.攻击, "/", atker.数据.生命, ")  攻击玩家");
