@@ -257,9 +257,7 @@ public class CardControl : MonoBehaviour
     /// </summary>
     public void CheckDeckList()
     {
-        int start = GameCenter.cardSystem.GetDisplayDeckCount();
-        int count = Player.PlayerData.DeckList.Count - start;
-        for (int i = start; i < start + count; i++)
+        for (int i = GameCenter.cardSystem.GetDisplayDeckCount(); i < Player.PlayerData.DeckList.Count; i++)
         {
             GameObject obj = GameObject.Instantiate(DeckPrefab);
             obj.transform.SetParent(DeckGroupTrans);
