@@ -169,15 +169,19 @@ public class Player
         if (i + num > MaxNum)
         {
             增加粉尘(GameDatas.clientGameData.粉尘转换价格[(int)card.稀有度] * (i + num - MaxNum));
+            num = MaxNum - i;
         }
-        else
+        if (num > 0)
         {
             if (i == 0)
             {
                 GameCenter.cardSystem.NewCardList.Add(CardId);
                 GameCenter.cardSystem.NewCardListFive.Add(CardId);
             }
-            PlayerData.HaveCardList.Add(CardId);
+            for (int n = 0; n < num; n++)
+            {
+                PlayerData.HaveCardList.Add(CardId);
+            }
         }
         刷新玩家卡牌();
         GameMain.Instance.m_worldMap.Refresh();

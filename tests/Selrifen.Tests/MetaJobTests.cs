@@ -356,7 +356,8 @@ public class MetaJobTests : GameTest
 
 	// the GM panel's results reach the header at once (gold, dust, the points that open a points reward, claimed); the
 	// month card's gift is refused until the GM panel gives a month card; the newbie banner; the test panel's pack unlock
-	// (a locked pack bought), typed money and all cards
+	// (a locked pack bought), typed money and all cards; the GM panel's all cards reach the collection, each as many times
+	// as a deck may hold it
 	[Fact]
 	public void GmResultsPointsRewardMonthCardNewbieBannerAndTestPanel()
 	{
@@ -391,5 +392,8 @@ public class MetaJobTests : GameTest
 		Assert.Contains("playerNameForm/diamondText text=\"" + a.Diamond + "\"", money);
 		Assert.Contains("playerNameForm/fenchenText text=\"" + a.Dust + "\"", money);
 		Assert.Equal(GameDatas.Cards_Dic.Count, a.Cards.Count(c => c.Value > 0));
+		string cards = Screen(Play.Run(NewRole("mgm02", "管理乙") + "call UIGM.OnClick 6; wait 2; call GameMain.EnterDeckManager; wait 0.5; screen"), 0);
+		Assert.Contains("displayCardList0/CountText text=\"x3\"", cards);
+		Assert.DoesNotContain("CountText text=\"x1\"", cards);
 	}
 }
