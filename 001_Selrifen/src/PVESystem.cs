@@ -220,7 +220,7 @@ public class PVESystem
         LastVitalityTime = msg.RecoverVitalityTime;
         BalloonNum = msg.VitalityBalloon;
         RecoverBalloonTime = msg.RecoverVitalityBalloonTime;
-        if (BalloonNum > 0)
+        if (BalloonNum > 0 && WarMap.Instance != null)
         {
             WarMap.Instance.生成气球(GameCenter.pveSystem.BalloonNum);
         }
