@@ -255,6 +255,8 @@ public class Title : MonoBehaviour
     private void OnDestroy()
     {
         Network.注销消息(RalsaRa.MsgType.ACK_LOGIN);
+        FOTEventDispatch.UnregisterEvent(EventType.OnConnect, OnLoginConnect);
+        FOTEventDispatch.UnregisterEvent(EventType.LoginOut, OnLoginOut);
         Singleton<EventManager>.Instance.UnRegisterEventHandle(UIEventDefine.UIReturnLand, OnReturnLand);
     }
 
