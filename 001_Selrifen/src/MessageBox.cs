@@ -104,9 +104,10 @@ public class MessageBox : MonoBehaviour
     /// </summary>
     public static void ShowMessage(string titleInfo, string messageInfo, 奖励类型 awardType, int awardNum, UnityAction onOkEvent = null)
     {
-        GameObject box = GameObject.Instantiate(_instance.MessageBoxPrefab);
-        box.transform.localScale = Vector3.zero;
+        GameObject box = GameObject.Instantiate(_instance.MessageAwardPrefab);
+        box.transform.localScale = Vector3.one;
         AwardBox = box.GetComponent<MessageAwardBox>();
+        AwardBox.ShowAward(new List<Reward>() { new Reward() { RewardType = (int)awardType, RewardNumber = awardNum } }, messageInfo, onOkEvent);
         box.SetActive(true);
         isShow = true;
     }
@@ -262,7 +263,8 @@ public class MessageBoxTime : MonoBehaviour
     public void ShowMessage(string titleInfo, string messageInfo, float countDown, MessageBoxButtonChoice mode, UnityAction onOkEvent = null, UnityAction onCancelEvent = null, UnityAction onTimeOverEvent = null, string OKInfo = "", string cancelInfo = "")
     {
         //-------------设置变量-------------
-        m_countDown = 0;    //单位秒
+        m_countDown = countDown;    //单位秒
+        m_onTimeOverEvent = onTimeOverEvent;
 
         m_messageInfo = messageInfo;
 
@@ -321,8 +323,16 @@ public class MessageBoxTime : MonoBehaviour
     }
     void Update()
     {
-        m_countDown += Time.deltaTime;
+        if (m_countDown <= 0)
+        {
+            return;
+        }
+        m_countDown -= Time.deltaTime;
         m_timeText.text = parseTime(m_countDown);
+        if (m_countDown <= 0 && m_onTimeOverEvent != null)
+        {
+            m_onTimeOverEvent();
+        }
     }
     public void CloseWin()
     {
