@@ -357,8 +357,8 @@ namespace RalsaRa
 
                 e.UserToken = msg;
                 e.SetBuffer(0, recbufLenth);
-                if (!baseSocket.ReceiveAsync(e))  //异步读取
-                    recOver(e.UserToken, e);
+                if (!baseSocket.ReceiveAsync(e))  //异步读取,同步完成时另起任务,不在本栈上递归
+                    System.Threading.Tasks.Task.Run(() => recOver(e.UserToken, e));
             }
         }
 
@@ -605,7 +605,7 @@ namespace RalsaRa
                 var EP = baseSocket.RemoteEndPoint as IPEndPoint;
                 if (EP == null) return String.Empty;
 
-                return EP.Address.ToString().Substring(7);
+                return EP.Address.IsIPv4MappedToIPv6 ? EP.Address.MapToIPv4().ToString() : EP.Address.ToString();
             }
         }
 
@@ -666,8 +666,8 @@ namespace RalsaRa
             lock (RPC回调字典)
                 RPC回调字典.Add(id, new Action<byte[]>(ms =>
                 {
-                    rET.收到回调 = true;
                     rET.msg = Serializer.Deserialize<T>(new MemoryStream(ms));
+                    rET.收到回调 = true;
 
                     //收到回调
                     lock (RPC回调字典)
