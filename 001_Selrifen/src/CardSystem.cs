@@ -344,13 +344,13 @@ public class CardSystem
 
     public void AddCard(int id) //添加卡牌
     {
-        if (id <= 0 || cardInDeck.Count >= DeckMaxNum)
-        {
-            return;
-        }
         if (cardInDeck == null)
         {
             deckInfo.Deck = new List<int>();
+        }
+        if (id <= 0 || cardInDeck.Count >= DeckMaxNum)
+        {
+            return;
         }
         if (cardInDeck.Contains(id))
         {
