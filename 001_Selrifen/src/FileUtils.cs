@@ -226,7 +226,7 @@ public static class FileUtils
             return File.ReadAllText(fullPath);
         }
 
-        TextAsset asset = UnitySingleton<ResourcesMgr>.Instance.Load<TextAsset>(Path.GetFileNameWithoutExtension(fullPath), true);
+        TextAsset asset = UnitySingleton<ResourcesMgr>.Instance.Load<TextAsset>(_configPath + Path.GetFileNameWithoutExtension(fullPath), true);
         if (asset != null)
         {
             return asset.text;
