@@ -12,6 +12,7 @@
 
 using Selrifen.Code.Logic;
 using Selrifen.Update.Common;
+using Selrifen.UpdateForm.Center;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -112,6 +113,7 @@ namespace Selrifen.UpdateForm.Form
             {
                 if (_instance == null)
                 {
+                    UpdateCenter.LoadPrefabFromResources(MyUpdateNoticeUIPath, "UIUpdateNoticeForm");
                     _instance.OnFirstShow();
                     _instance.Close();
                 }
